@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class AndroidPermissionScript : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+        RequestPermission();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+    public void RequestPermission()
+    {
+        // Asks for WRITE_EXTERNAL_STORAGE. Both denial callbacks call this again at once,
+        // including after "never ask again".
+        UniAndroidPermission.RequestPermission(AndroidPermission.WRITE_EXTERNAL_STORAGE, OnAllow, OnDeny, OnDenyAndNeverAskAgain);
+    }
+
+    /// <summary>
+    /// Nothing further is done when access is granted.
+    /// </summary>
+    private void OnAllow()
+    {
+    }
+
+    private void OnDeny()
+    {
+        RequestPermission();
+    }
+
+    private void OnDenyAndNeverAskAgain()
+    {
+        RequestPermission();
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using GooglePlayGames;
+using GooglePlayGames.BasicApi;
+
+public class ColliderAdjust : MonoBehaviour {
+	public float angle;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	/// <summary>
+	/// Only untagged triggers count. Each one turns the grandparent by -angle degrees around Y.
+	/// </summary>
+	void OnTriggerEnter(Collider other){
+		if (other.tag.Equals ("Untagged")) {
+			transform.parent.parent.Rotate(new Vector3(0, -angle, 0));
+			transform.parent.parent.Translate(new Vector3(0, 0, 0));
+		}
+	}
+}

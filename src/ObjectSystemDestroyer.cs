@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ObjectSystemDestroyer : MonoBehaviour
+{
+
+	/// <summary>
+	/// In seconds by Unity convention.
+	/// </summary>
+	public float timeToDestroy;
+	
+}
