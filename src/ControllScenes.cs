@@ -67,6 +67,12 @@ public class ControllScenes : MonoBehaviour {
 		// analytics.
 		analytics = transform.GetComponent<AnalyticsMethodScript> ();
 
+		// The screens switched on through components are this object's children, filled before
+		// any screen is instantiated beside them.
+		components = new Transform[transform.childCount];
+		for (int i = 0; i < components.Length; i++)
+			components [i] = transform.GetChild (i);
+
 		// This calls goHome, so navigateOrder already starts with "a" before goCheckView adds a
 		// stored screen.
 		LoadResourcesAsynchronouslyAlt();

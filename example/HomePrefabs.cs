@@ -1,0 +1,48 @@
+// The host's Home/* prefabs: the menu screens that ControllScenes instantiates under Controll. Each
+// screen holds its canvas (and, once its issue lands, its controller beside it); buttons reach
+// ControllScenes as the prefab's On Click lists would.
+using System;
+using UnityEngine;
+using static Host;
+
+/// <summary>Builders of the menu screen prefabs, registered under their Resources paths.</summary>
+public static class HomePrefabs
+{
+	public static void register()
+	{
+		screen("Home", canvas => {
+			button(canvas, "SinglePlayer", () => controll().goSinglePlayerNewYork());
+			button(canvas, "Chicago", () => controll().goSinglePlayerChicago());
+			button(canvas, "USA", () => controll().goSinglePlayerUSA());
+			button(canvas, "GrandPrix", () => controll().goGrandPrixScene());
+			button(canvas, "Multiplayer", () => controll().goMultiplayer());
+			button(canvas, "Settings", () => controll().goSettings());
+			button(canvas, "MyProgress", () => controll().goMyProgress());
+			button(canvas, "Music", () => controll().goSelectMusic());
+			button(canvas, "Lan", () => controll().goLobbyLan());
+		});
+		screen("SelectArtist", canvas => button(canvas, "Select", () => controll().selectArtist()));
+		screen("SelectCar", canvas => button(canvas, "Select", () => controll().selectCar()));
+		screen("SelectSkill", canvas => button(canvas, "Select", () => controll().selectSkill()));
+		screen("Settings", canvas => button(canvas, "Credits", () => controll().goCredits()));
+		screen("Credits", canvas => { });
+		screen("MyProgress", canvas => { });
+		screen("Multiplayer", canvas => { });
+		foreach (string city in new[] { "SinglePlayerNewYork", "SinglePlayerChicago", "SinglePlayerUSA", "GrandPrixScene" })
+			screen(city, canvas => button(canvas, "Track1", () => controll().goDifficult()));
+		screen("Difficult", canvas => button(canvas, "Easy", () => controll().goSelectArtist()));
+	}
+
+	/// <summary>A screen prefab "Home/NAME": the root holds "CanvasNAME", whose children the build adds, and a Back button.</summary>
+	static void screen(string name, Action<Transform> build)
+	{
+		Resources.register("Home/" + name, () => {
+			GameObject root = node(name);
+			Transform canvas = node("Canvas" + name, root.transform).transform;
+			build(canvas);
+			if (name != "Home")
+				button(canvas, "Back", () => controll().back());
+			return root;
+		});
+	}
+}

@@ -1,0 +1,92 @@
+// The host: does what Unity does with the game's scenes and prefabs. It builds each scene the code
+// loads and each Resources prefab it asks for, with the names, children, components and inspector
+// values the scripts look up, and blank placeholders for art and sound.
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>Registers the scene builders and the Resources prefabs with the engine stand-in.</summary>
+public static class Host
+{
+	/// <summary>Screens that ControllScenes switches on instead of instantiating, in navigate-letter order under Controll.</summary>
+	public static readonly string[] controllChildren = {
+		"Home", "SelectArtist", "SelectCar", "SelectMusic", "Settings", "SinglePlayerUSA",
+		"SinglePlayerChicago", "Multiplayer", "LobbyLan", "Difficult", "GrandPrixDifficult"
+	};
+
+	/// <summary>Registers every scene and prefab builder.</summary>
+	public static void setup()
+	{
+		Engine.scenes["SceneHomeNew"] = buildHome;
+		Engine.scenes["SceneLoading"] = () => node("Loading").AddComponent<SceneLoader>();
+		HomePrefabs.register();
+	}
+
+	/// <summary>Starts the game on the home scene; fresh empties the engine, the saved values and the services first, as a new install.</summary>
+	public static void start(bool fresh = true)
+	{
+		if (fresh) {
+			Engine.reset();
+			UnityEngine.Analytics.Analytics.events.Clear();
+			GooglePlayGames.PlayGamesPlatform.reset();
+		}
+		setup();
+		Engine.loadScene("SceneHomeNew");
+		Engine.step();
+	}
+
+	static void buildHome()
+	{
+		if (GPGManagerScript.Instance == null)
+			node("GPGManager").AddComponent<GPGManagerScript>();
+		GameObject controll = node("Controll");
+		controll.AddComponent<AnalyticsMethodScript>();
+		foreach (string name in controllChildren)
+			node(name, controll.transform).SetActive(false);
+		controll.AddComponent<ControllScenes>();
+	}
+
+	// ---- building helpers ----
+
+	/// <summary>A new object under parent (or at the root).</summary>
+	public static GameObject node(string name, Transform parent = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null)
+			go.transform.SetParent(parent, false);
+		return go;
+	}
+
+	/// <summary>A button whose click runs the action, as a prefab's On Click list would.</summary>
+	public static GameObject button(Transform parent, string name, Action onClick)
+	{
+		GameObject go = node(name, parent);
+		go.AddComponent<Button>().onClick.AddListener(() => onClick());
+		return go;
+	}
+
+	/// <summary>A text element.</summary>
+	public static Text text(Transform parent, string name, string value = "")
+	{
+		Text t = node(name, parent).AddComponent<Text>();
+		t.text = value;
+		return t;
+	}
+
+	/// <summary>The menu's screen switcher in the current scene.</summary>
+	public static ControllScenes controll()
+	{
+		return GameObject.Find("Controll").GetComponent<ControllScenes>();
+	}
+}
+
+/// <summary>The loading scene's part: loads the scene named by "Scene Selection" (empty: home).</summary>
+public class SceneLoader : MonoBehaviour
+{
+	void Start()
+	{
+		string scene = PlayerPrefs.GetString("Scene Selection");
+		SceneManager.LoadSceneAsync(scene == "" ? "SceneHomeNew" : scene);
+	}
+}

@@ -1,0 +1,63 @@
+// The host's console: starts the game and reads typed commands standing for touches and keys.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>Starts the game, then runs one command a line from standard input.</summary>
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Host.start(false);
+		Console.WriteLine("Commands: click PATH, key KEY, frames N, show PATH, prefs KEY, quit");
+		string line;
+		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+			run(line.Trim());
+		Application.Quit();
+	}
+
+	/// <summary>Runs one typed command.</summary>
+	public static void run(string line)
+	{
+		string[] parts = line.Split(new[] { ' ' }, 2);
+		string arg = parts.Length > 1 ? parts[1] : "";
+		switch (parts[0]) {
+		case "click":
+			if (!Engine.click(GameObject.Find(arg)))
+				Console.WriteLine("no active object at " + arg);
+			Engine.step();
+			break;
+		case "key":
+			Input.press((KeyCode)Enum.Parse(typeof(KeyCode), arg));
+			Engine.step();
+			break;
+		case "frames":
+			Engine.run(int.Parse(arg));
+			break;
+		case "show":
+			show(arg);
+			break;
+		case "prefs":
+			Console.WriteLine(arg + " = " + (PlayerPrefs.get(arg) ?? "(none)"));
+			break;
+		case "":
+			break;
+		default:
+			Console.WriteLine("unknown command: " + parts[0]);
+			break;
+		}
+	}
+
+	static void show(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		if (go == null) {
+			Console.WriteLine("no active object at " + path);
+			return;
+		}
+		Console.WriteLine(path + " (active)" + string.Concat(go.GetComponentsInChildren<Text>().Select(t => "\n  text " + t.name + ": " + t.text)));
+		foreach (Transform child in go.transform)
+			Console.WriteLine("  child " + child.name + (child.gameObject.activeSelf ? "" : " (inactive)"));
+	}
+}

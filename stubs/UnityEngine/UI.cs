@@ -1,0 +1,174 @@
+// Stand-in for Unity's UnityEvent, EventSystems and UI components (Text, RawImage, Image, Button,
+// Slider, InputField, CanvasRenderer) and the plain assets they show (Texture, Sprite).
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	/// <summary>A list of listeners, called in the order they were added.</summary>
+	[Serializable]
+	public class UnityEvent
+	{
+		List<UnityAction> listeners = new List<UnityAction>();
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
+	}
+
+	[Serializable]
+	public class UnityEvent<T0>
+	{
+		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0); }
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class EventSystem : Behaviour
+	{
+		public static EventSystem current;
+	}
+
+	public class BaseEventData
+	{
+		public BaseEventData(EventSystem eventSystem) { }
+	}
+
+	public class PointerEventData : BaseEventData
+	{
+		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+		public Vector2 position;
+	}
+
+	public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll, Select, Deselect, Move, BeginDrag, EndDrag, Submit, Cancel }
+
+	/// <summary>Entries run by the host's clicks: PointerDown, PointerUp, PointerClick.</summary>
+	public class EventTrigger : Behaviour
+	{
+		[Serializable]
+		public class TriggerEvent : UnityEvent<BaseEventData> { }
+
+		[Serializable]
+		public class Entry
+		{
+			public EventTriggerType eventID = EventTriggerType.PointerClick;
+			public TriggerEvent callback = new TriggerEvent();
+		}
+
+		public List<Entry> triggers = new List<Entry>();
+	}
+}
+
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+		public int width, height;
+	}
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+	}
+	public class Sprite : Object { }
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		public Texture mainTexture;
+	}
+
+	/// <summary>The alpha a UI element is drawn with.</summary>
+	public class CanvasRenderer : Component
+	{
+		float alpha = 1f;
+		public float GetAlpha() { return alpha; }
+		public void SetAlpha(float value) { alpha = value; }
+	}
+
+	public class Canvas : Behaviour
+	{
+		public int sortingOrder;
+	}
+}
+
+namespace UnityEngine.UI
+{
+	/// <summary>A drawn UI element: color, and a fade that completes at once.</summary>
+	public class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+		public Material material;
+		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+		{
+			color.a = alpha;
+			gameObject.GetComponent<CanvasRenderer>()?.SetAlpha(alpha);
+		}
+	}
+
+	public class Text : Graphic
+	{
+		public string text = "";
+		public int fontSize = 14;
+	}
+
+	public class RawImage : Graphic
+	{
+		public Texture texture;
+	}
+
+	public class Image : Graphic
+	{
+		public Sprite sprite;
+		public float fillAmount = 1f;
+	}
+
+	public class Selectable : Behaviour
+	{
+		public bool interactable = true;
+	}
+
+	public class Button : Selectable
+	{
+		[Serializable]
+		public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+	}
+
+	/// <summary>Setting value clamps it and fires onValueChanged when it changes.</summary>
+	public class Slider : Selectable
+	{
+		[Serializable]
+		public class SliderEvent : UnityEvent<float> { }
+		public SliderEvent onValueChanged = new SliderEvent();
+		public float minValue = 0f, maxValue = 1f;
+		public bool wholeNumbers;
+		[SerializeField] float current;
+
+		public float value
+		{
+			get { return current; }
+			set
+			{
+				float v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue);
+				if (v == current)
+					return;
+				current = v;
+				onValueChanged.Invoke(v);
+			}
+		}
+	}
+
+	public class InputField : Selectable
+	{
+		public string text = "";
+	}
+}
