@@ -20,27 +20,35 @@ public static class HomePrefabs
 			button(canvas, "MyProgress", () => controll().goMyProgress());
 			button(canvas, "Music", () => controll().goSelectMusic());
 			button(canvas, "Lan", () => controll().goLobbyLan());
+			button(canvas, "Share", null).AddComponent<ShareDialog>();
+			GameObject card = button(canvas, "Card", null);
+			card.AddComponent<RotationCardScript>();
+			wire(card, card.AddComponent<CloseCardAnimationScript>().play);
 		});
 		screen("SelectArtist", canvas => button(canvas, "Select", () => controll().selectArtist()));
 		screen("SelectCar", canvas => button(canvas, "Select", () => controll().selectCar()));
 		screen("SelectSkill", canvas => button(canvas, "Select", () => controll().selectSkill()));
-		screen("Settings", canvas => button(canvas, "Credits", () => controll().goCredits()));
-		screen("Credits", canvas => { });
-		screen("MyProgress", canvas => { });
+		MenuScreens.register();
 		screen("Multiplayer", canvas => { });
 		foreach (string city in new[] { "SinglePlayerNewYork", "SinglePlayerChicago", "SinglePlayerUSA", "GrandPrixScene" })
 			screen(city, canvas => button(canvas, "Track1", () => controll().goDifficult()));
 		screen("Difficult", canvas => button(canvas, "Easy", () => controll().goSelectArtist()));
 	}
 
-	/// <summary>A screen prefab "Home/NAME": the root holds "CanvasNAME", whose children the build adds, and a Back button.</summary>
-	static void screen(string name, Action<Transform> build)
+	/// <summary>
+	/// A screen prefab "Home/NAME": the root holds an EventSystem, the controller object
+	/// "ControllNAME" and the canvas "CanvasNAME", whose children the build adds; a Back button
+	/// unless the controller wires its own.
+	/// </summary>
+	public static void screen(string name, Action<Transform> build, bool backButton = true)
 	{
 		Resources.register("Home/" + name, () => {
 			GameObject root = node(name);
+			node("EventSystem", root.transform).AddComponent<UnityEngine.EventSystems.EventSystem>();
+			node("Controll" + name, root.transform);
 			Transform canvas = node("Canvas" + name, root.transform).transform;
 			build(canvas);
-			if (name != "Home")
+			if (backButton)
 				button(canvas, "Back", () => controll().back());
 			return root;
 		});

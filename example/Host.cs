@@ -45,6 +45,25 @@ public static class Host
 		foreach (string name in controllChildren)
 			node(name, controll.transform).SetActive(false);
 		controll.AddComponent<ControllScenes>();
+		scenery();
+	}
+
+	/// <summary>What every scene carries beside its own objects: the music, detail that follows the graphics level, the FPS overlay and the achievement ids.</summary>
+	public static void scenery()
+	{
+		GameObject music = node("Music");
+		music.AddComponent<AudioSource>().clip = new AudioClip { name = "menu", length = 120f };
+		music.AddComponent<SetMusicVolumeScript>();
+		QualityHandlerScript quality = node("Scenery").AddComponent<QualityHandlerScript>();
+		quality.highOption = node("HighDetail", quality.transform);
+		quality.mediumOption = node("MediumDetail", quality.transform);
+		GameObject sparkles = node("Sparkles");
+		sparkles.AddComponent<ParticleSystemRenderer>();
+		MaterialChangerScript materials = sparkles.AddComponent<MaterialChangerScript>();
+		materials.highOption = new Material { name = "SparklesHigh" };
+		materials.mediumOption = new Material { name = "SparklesMedium" };
+		node("FPS").AddComponent<FPS>();
+		node("GoogleConstants").AddComponent<GoogleConstantsScript>();
 	}
 
 	// ---- building helpers ----
@@ -62,8 +81,26 @@ public static class Host
 	public static GameObject button(Transform parent, string name, Action onClick)
 	{
 		GameObject go = node(name, parent);
-		go.AddComponent<Button>().onClick.AddListener(() => onClick());
+		go.AddComponent<Button>();
+		if (onClick != null)
+			wire(go, () => onClick());
 		return go;
+	}
+
+	/// <summary>Adds a persistent On Click call to a method of a component in the same prefab (copied along with it).</summary>
+	public static void wire(GameObject go, UnityEngine.Events.UnityAction call)
+	{
+		(go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick.AddListener(call);
+	}
+
+	/// <summary>An object with an EventTrigger, whose children are the named markers (a highlight or pressed image).</summary>
+	public static Transform trigger(Transform parent, string name, params string[] children)
+	{
+		GameObject go = node(name, parent);
+		go.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+		foreach (string child in children)
+			node(child, go.transform);
+		return go.transform;
 	}
 
 	/// <summary>A text element.</summary>

@@ -68,10 +68,3 @@ public class SetEffectVolumeScript : MonoBehaviour
         }
     }
 }
-
-public static class SetEffectVolumeVariables
-{
-    public static float currentVolume { get; set; }
-    public static bool endRace { get; set; }
-    public static bool VolumeChanged { get; set; }
-}

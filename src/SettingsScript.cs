@@ -51,6 +51,7 @@ public class SettingsScript : MonoBehaviour {
         entry5.eventID = EventTriggerType.PointerDown;
         entry5.callback.AddListener((eventData) => { backClick(); });
         back.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry5 = new EventTrigger.Entry();
         entry5.eventID = EventTriggerType.PointerUp;
         entry5.callback.AddListener((eventData) => { backUp(); });
         back.GetComponent<EventTrigger>().triggers.Add(entry5);
@@ -60,6 +61,7 @@ public class SettingsScript : MonoBehaviour {
         back.GetComponent<EventTrigger>().triggers.Add(entry5);
 
         credits = item.Find("Credits");
+        entry5 = new EventTrigger.Entry();
         entry5.eventID = EventTriggerType.PointerUp;
         entry5.callback.AddListener((eventData) => { creditsUp(); });
         credits.GetComponent<EventTrigger>().triggers.Add(entry5);
@@ -71,6 +73,7 @@ public class SettingsScript : MonoBehaviour {
         // This is found by child index rather than by name, so reordering the children of
         // Components changes which object becomes the privacy policy button.
         privacyPolicy = item.GetChild(27).transform;
+        entry5 = new EventTrigger.Entry();
         entry5.eventID = EventTriggerType.PointerUp;
         entry5.callback.AddListener((eventData) => { ppUp(); });
         privacyPolicy.GetComponent<EventTrigger>().triggers.Add(entry5);

@@ -253,6 +253,7 @@ namespace UnityEngine
 						invokes.Add((inv.owner, inv.method, inv.at + Math.Max(inv.repeat, Time.fixedDeltaTime), inv.repeat));
 					call(inv.owner, inv.method);
 				}
+			GUI.labels.Clear();
 			foreach (string message in new[] { "LateUpdate", "OnGUI" })
 				foreach (MonoBehaviour b in all)
 					if (b.started && running(b))
@@ -541,20 +542,28 @@ namespace UnityEngine
 				Delegate result = null;
 				foreach (Delegate part in d.GetInvocationList()) {
 					Object target;
-					Delegate rebound = part.Target is Object t && map.TryGetValue(t, out target)
-						? Delegate.CreateDelegate(part.GetType(), target, part.Method) : part;
+					Delegate rebound = part;
+					if (part.Target is Object t && map.TryGetValue(t, out target))
+						rebound = Delegate.CreateDelegate(part.GetType(), target, part.Method);
+					else if (part.Target != null && part.Target.GetType().Name.StartsWith("<>c__DisplayClass"))
+						rebound = Delegate.CreateDelegate(part.GetType(), copyObject(part.Target, map), part.Method);
 					result = Delegate.Combine(result, rebound);
 				}
 				return result;
 			}
-			if (v.GetType().IsSerializable && v.GetType().Assembly != typeof(object).Assembly) {
-				object n = RuntimeHelpers.GetUninitializedObject(v.GetType());
-				for (Type t = v.GetType(); t != null && t != typeof(object); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(AnyInstance | BindingFlags.DeclaredOnly))
-						f.SetValue(n, copyValue(f.GetValue(v), map));
-				return n;
-			}
+			if (v.GetType().IsSerializable && v.GetType().Assembly != typeof(object).Assembly)
+				return copyObject(v, map);
 			return v;
+		}
+
+		/// <summary>A copy of a plain object (a serializable class, or the captures of a listener) with references remapped.</summary>
+		static object copyObject(object v, Dictionary<Object, Object> map)
+		{
+			object n = RuntimeHelpers.GetUninitializedObject(v.GetType());
+			for (Type t = v.GetType(); t != null && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(AnyInstance | BindingFlags.DeclaredOnly))
+					f.SetValue(n, copyValue(f.GetValue(v), map));
+			return n;
 		}
 
 		// ---- input from the host ----
@@ -564,17 +573,24 @@ namespace UnityEngine
 		{
 			if (go == null || !go.activeInHierarchy)
 				return false;
-			var data = new PointerEventData(EventSystem.current);
-			foreach (EventTriggerType type in new[] { EventTriggerType.PointerDown, EventTriggerType.PointerUp, EventTriggerType.PointerClick })
-				foreach (EventTrigger trigger in go.GetComponents<EventTrigger>())
-					if (trigger.isActiveAndEnabled)
-						foreach (EventTrigger.Entry entry in trigger.triggers.ToList())
-							if (entry.eventID == type)
-								guard(() => entry.callback.Invoke(data));
-			foreach (Button button in go.GetComponents<Button>())
-				if (button.isActiveAndEnabled && button.interactable)
-					guard(() => button.onClick.Invoke());
+			pointer(go, EventTriggerType.PointerDown);
+			pointer(go, EventTriggerType.PointerUp);
+			List<Button> buttons = go.GetComponents<Button>().Where(b => b.isActiveAndEnabled && b.interactable).ToList();
+			pointer(go, EventTriggerType.PointerClick);
+			foreach (Button button in buttons)
+				guard(() => button.onClick.Invoke());
 			return true;
+		}
+
+		/// <summary>One pointer event on the object: the EventTrigger entries of that type.</summary>
+		public static void pointer(GameObject go, EventTriggerType type)
+		{
+			var data = new PointerEventData(EventSystem.current);
+			foreach (EventTrigger trigger in go.GetComponents<EventTrigger>())
+				if (trigger.isActiveAndEnabled)
+					foreach (EventTrigger.Entry entry in trigger.triggers.ToList())
+						if (entry.eventID == type)
+							guard(() => entry.callback.Invoke(data));
 		}
 
 		static void guard(Action a)

@@ -33,7 +33,7 @@ public class NavigationTests
 		Engine.step();
 		click("Controll/Home(Clone)/CanvasHome/Settings");
 		Assert.Equal(new[] { "Settings(Clone)" }, screens());
-		click("Controll/Settings(Clone)/CanvasSettings/Credits");
+		click("Controll/Settings(Clone)/CanvasSettings/Components/Credits");
 		Assert.Equal(new[] { "Credits(Clone)" }, screens());
 		Assert.Equal(new[] { "Home", "Single Player New York", "Difficult", "Select Artist", "Select Car", "Select Skill", "Settings", "Credits" }
 			.Select(s => "Navigation - " + s), navigations());
