@@ -25,14 +25,27 @@ public static class HomePrefabs
 			card.AddComponent<RotationCardScript>();
 			wire(card, card.AddComponent<CloseCardAnimationScript>().play);
 		});
-		screen("SelectArtist", canvas => button(canvas, "Select", () => controll().selectArtist()));
+		screen("SelectArtist", canvas => {
+			button(canvas, "Select", () => controll().selectArtist());
+			difficulty(canvas);
+		});
 		screen("SelectCar", canvas => button(canvas, "Select", () => controll().selectCar()));
 		screen("SelectSkill", canvas => button(canvas, "Select", () => controll().selectSkill()));
 		MenuScreens.register();
 		screen("Multiplayer", canvas => { });
-		foreach (string city in new[] { "SinglePlayerNewYork", "SinglePlayerChicago", "SinglePlayerUSA", "GrandPrixScene" })
+		foreach (string city in new[] { "SinglePlayerChicago", "SinglePlayerUSA" })
 			screen(city, canvas => button(canvas, "Track1", () => controll().goDifficult()));
-		screen("Difficult", canvas => button(canvas, "Easy", () => controll().goSelectArtist()));
+		RaceMenuScreens.register();
+	}
+
+	/// <summary>The stored difficulty shown as one of five markers and a label.</summary>
+	static void difficulty(Transform canvas)
+	{
+		Transform level = node("Difficulty", canvas).transform;
+		DifficultChoiceScript choice = level.gameObject.AddComponent<DifficultChoiceScript>();
+		UnityEngine.UI.RawImage marker(int i) { return node("lvl0" + i, level).AddComponent<UnityEngine.UI.RawImage>(); }
+		choice.lvl01 = marker(1); choice.lvl02 = marker(2); choice.lvl03 = marker(3); choice.lvl04 = marker(4); choice.lvl05 = marker(5);
+		level.gameObject.AddComponent<DifficultComponentScript>().difficultText = text(level, "DifficultyText");
 	}
 
 	/// <summary>

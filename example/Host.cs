@@ -15,11 +15,23 @@ public static class Host
 		"SinglePlayerChicago", "Multiplayer", "LobbyLan", "Difficult", "GrandPrixDifficult"
 	};
 
+	/// <summary>The race scenes, named as RacesConstantsScript knows them.</summary>
+	public static readonly string[] raceScenes = {
+		RacesConstantsScript.SCENEESSEX, RacesConstantsScript.SCENESOUTHGREEN, RacesConstantsScript.SCENESOUTHGREENREV,
+		RacesConstantsScript.SCENEESSEXREV, RacesConstantsScript.SCENENORMAL, RacesConstantsScript.SCENENORMALREV,
+		RacesConstantsScript.SCENEBUILDING, RacesConstantsScript.SCENECENTRALPARK, RacesConstantsScript.SCENEBRIDGE,
+		RacesConstantsScript.SCENEBUILDINGREV, RacesConstantsScript.SCENEBRIDGEREV, RacesConstantsScript.SCENECENTRALPARKREV,
+		RacesConstantsScript.SCENEBRSTATECAPITOLPARK, RacesConstantsScript.SCENEBRTRAIN, RacesConstantsScript.SCENEBRSTADIUM,
+		"SceneSouthGreenStreetNewMultiplayer"
+	};
+
 	/// <summary>Registers every scene and prefab builder.</summary>
 	public static void setup()
 	{
 		Engine.scenes["SceneHomeNew"] = buildHome;
 		Engine.scenes["SceneLoading"] = () => node("Loading").AddComponent<SceneLoader>();
+		foreach (string scene in raceScenes)
+			Engine.scenes[scene] = buildRace;
 		HomePrefabs.register();
 	}
 
@@ -44,7 +56,17 @@ public static class Host
 		controll.AddComponent<AnalyticsMethodScript>();
 		foreach (string name in controllChildren)
 			node(name, controll.transform).SetActive(false);
+		RaceMenuScreens.grandPrixDifficult(controll.transform.Find("GrandPrixDifficult"));
 		controll.AddComponent<ControllScenes>();
+		scenery();
+	}
+
+	/// <summary>A race scene: the race root carries the race settings for the scene's name.</summary>
+	static void buildRace()
+	{
+		GameObject race = node("Race");
+		race.tag = "Race";
+		race.AddComponent<RacesConstantsScript>();
 		scenery();
 	}
 

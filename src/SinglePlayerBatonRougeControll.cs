@@ -13,7 +13,7 @@ public class SinglePlayerBatonRougeControll : MonoBehaviour
     /// Every scene lookup and every PPC star or record query is keyed by this string. The scene
     /// must contain a sibling named "CanvasSinglePlayer" plus this value.
     /// </summary>
-    private string city = "BatonRouge";
+    private string city = "NewYork";
 
     private Transform[] step;
     private Transform[] stepBlock;
@@ -588,7 +588,7 @@ public class SinglePlayerBatonRougeControll : MonoBehaviour
         M = ((int)miles % 100) / 10;
         ml = (int)miles % 10;
 
-        string raceRecordTime = t + m + ":" + s + S + ":" + F + M + ml;
+        string raceRecordTime = t.ToString() + m + ":" + s + S + ":" + F + M + ml;
         transform.parent.Find("CanvasSinglePlayer" + city).Find("Component").Find("Scroll View").Find("Viewport").Find("Content").Find("Race" + idRace).Find("Card")
                        .Find("RaceTime").GetComponent<Text>().text = "Race Record " + raceRecordTime;
     }

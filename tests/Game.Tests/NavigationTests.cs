@@ -17,8 +17,8 @@ public class NavigationTests
 	{
 		Assert.Equal(new[] { "Home(Clone)" }, screens());
 		click("Controll/Home(Clone)/CanvasHome/SinglePlayer");
-		click("Controll/SinglePlayerNewYork(Clone)/CanvasSinglePlayerNewYork/Track1");
-		click("Controll/Difficult(Clone)/CanvasDifficult/Easy");
+		click("Controll/SinglePlayerNewYork(Clone)/CanvasSinglePlayerNewYork/Component/Scroll View/Viewport/Content/Race1");
+		click("Controll/Difficult(Clone)/CanvasDifficult/Component/Medium");
 		Assert.Equal(new[] { "SelectArtist(Clone)" }, screens());
 		click("Controll/SelectArtist(Clone)/CanvasSelectArtist/Select");
 		Assert.Equal(new[] { "SelectCar(Clone)" }, screens());
@@ -70,8 +70,8 @@ public class NavigationTests
 	public void backOverTheDifficultyOverlayRebuildsTheScreenUnderIt()
 	{
 		click("Controll/Home(Clone)/CanvasHome/GrandPrix");
-		click("Controll/GrandPrixScene(Clone)/CanvasGrandPrixScene/Track1");
-		click("Controll/Difficult(Clone)/CanvasDifficult/Easy");
+		click("Controll/GrandPrixScene(Clone)/CanvasGrandPrixScene/Component/Scroll View/Viewport/Content/Chicago");
+		click("Controll/Difficult(Clone)/CanvasDifficult/Component/Medium");
 		click("Controll/SelectArtist(Clone)/CanvasSelectArtist/Back");
 		Assert.Equal(new[] { "GrandPrixScene(Clone)", "Difficult(Clone)" }, screens());
 	}
