@@ -25,11 +25,7 @@ public static class HomePrefabs
 			card.AddComponent<RotationCardScript>();
 			wire(card, card.AddComponent<CloseCardAnimationScript>().play);
 		});
-		screen("SelectArtist", canvas => {
-			button(canvas, "Select", () => controll().selectArtist());
-			difficulty(canvas);
-		});
-		screen("SelectCar", canvas => button(canvas, "Select", () => controll().selectCar()));
+		SelectionScreens.register();
 		screen("SelectSkill", canvas => button(canvas, "Select", () => controll().selectSkill()));
 		MenuScreens.register();
 		screen("Multiplayer", canvas => { });
@@ -39,7 +35,7 @@ public static class HomePrefabs
 	}
 
 	/// <summary>The stored difficulty shown as one of five markers and a label.</summary>
-	static void difficulty(Transform canvas)
+	public static void difficulty(Transform canvas)
 	{
 		Transform level = node("Difficulty", canvas).transform;
 		DifficultChoiceScript choice = level.gameObject.AddComponent<DifficultChoiceScript>();
@@ -53,13 +49,13 @@ public static class HomePrefabs
 	/// "ControllNAME" and the canvas "CanvasNAME", whose children the build adds; a Back button
 	/// unless the controller wires its own.
 	/// </summary>
-	public static void screen(string name, Action<Transform> build, bool backButton = true)
+	public static void screen(string name, Action<Transform> build, bool backButton = true, string canvasName = null)
 	{
 		Resources.register("Home/" + name, () => {
 			GameObject root = node(name);
 			node("EventSystem", root.transform).AddComponent<UnityEngine.EventSystems.EventSystem>();
 			node("Controll" + name, root.transform);
-			Transform canvas = node("Canvas" + name, root.transform).transform;
+			Transform canvas = node(canvasName ?? "Canvas" + name, root.transform).transform;
 			build(canvas);
 			if (backButton)
 				button(canvas, "Back", () => controll().back());

@@ -133,6 +133,15 @@ public static class Host
 		return t;
 	}
 
+	/// <summary>A finger swiping across the screen to the left or right, over two frames.</summary>
+	public static void swipe(bool left)
+	{
+		Input.touch(TouchPhase.Began, new Vector2(Screen.width / 2, Screen.height / 2));
+		Engine.step();
+		Input.touch(TouchPhase.Ended, new Vector2(Screen.width / 2 + (left ? -300 : 300), Screen.height / 2));
+		Engine.step();
+	}
+
 	/// <summary>The menu's screen switcher in the current scene.</summary>
 	public static ControllScenes controll()
 	{

@@ -10,7 +10,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Host.start(false);
-		Console.WriteLine("Commands: click PATH, key KEY, frames N, show PATH, prefs KEY, quit");
+		Console.WriteLine("Commands: click PATH, key KEY, swipe left|right, frames N, show PATH, prefs KEY, quit");
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 			run(line.Trim());
@@ -31,6 +31,9 @@ public static class Program
 		case "key":
 			Input.press((KeyCode)Enum.Parse(typeof(KeyCode), arg));
 			Engine.step();
+			break;
+		case "swipe":
+			Host.swipe(arg == "left");
 			break;
 		case "frames":
 			Engine.run(int.Parse(arg));

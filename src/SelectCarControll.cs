@@ -279,7 +279,7 @@ public class SelectCarControll : MonoBehaviour {
 	/// carsCount is taken afterwards, so it counts only the cars that remain.
 	/// </summary>
 	void checkEligibleCars() {
-		for(int i = 0; i < carsAvailable.Length; i++) {
+		for(int i = carsAvailable.Length - 1; i >= 0; i--) {
 			if(!carsAvailable[i]) {
 				carBlock.RemoveAt(i);
 				carValues.RemoveAt(i);

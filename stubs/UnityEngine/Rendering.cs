@@ -56,3 +56,9 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) { labels.Add(text); }
 	}
 }
+
+namespace UnityEngine.SocialPlatforms.GameCenter
+{
+	/// <summary>The iOS Game Center platform; the game only names its namespace.</summary>
+	public class GameCenterPlatform { }
+}

@@ -147,19 +147,34 @@ namespace UnityEngine
 		public static void Quit() { PlayerPrefs.Save(); }
 	}
 
-	/// <summary>Keys the host pressed this frame.</summary>
+	/// <summary>Keys the host pressed and touches it made this frame.</summary>
 	public static class Input
 	{
 		internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static List<Touch> touches = new List<Touch>();
 		public static Vector3 acceleration;
 
 		/// <summary>Presses and releases a key during the next frame.</summary>
 		public static void press(KeyCode key) { down.Add(key); held.Add(key); up.Add(key); }
-		internal static void endFrame() { down.Clear(); held.Clear(); up.Clear(); }
+		/// <summary>A touch seen during the next frame.</summary>
+		public static void touch(TouchPhase phase, Vector2 position) { touches.Add(new Touch { phase = phase, position = position }); }
+		public static int touchCount { get { return touches.Count; } }
+		public static Touch GetTouch(int index) { return touches[index]; }
+		internal static void endFrame() { down.Clear(); held.Clear(); up.Clear(); touches.Clear(); }
 		internal static void reset() { endFrame(); acceleration = Vector3.zero; }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
+	}
+
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public struct Touch
+	{
+		public int fingerId;
+		public Vector2 position;
+		public Vector2 deltaPosition;
+		public TouchPhase phase;
 	}
 
 	public enum KeyCode

@@ -84,6 +84,19 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
+		public Shader shader;
+	}
+
+	/// <summary>A shader, known by name only.</summary>
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public class Camera : Behaviour
+	{
+		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
+		public float fieldOfView = 60f;
 	}
 
 	/// <summary>The alpha a UI element is drawn with.</summary>

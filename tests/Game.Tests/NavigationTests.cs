@@ -20,12 +20,12 @@ public class NavigationTests
 		click("Controll/SinglePlayerNewYork(Clone)/CanvasSinglePlayerNewYork/Component/Scroll View/Viewport/Content/Race1");
 		click("Controll/Difficult(Clone)/CanvasDifficult/Component/Medium");
 		Assert.Equal(new[] { "SelectArtist(Clone)" }, screens());
-		click("Controll/SelectArtist(Clone)/CanvasSelectArtist/Select");
+		click("Controll/SelectArtist(Clone)/CanvasArtistSelection/Component/Select");
 		Assert.Equal(new[] { "SelectCar(Clone)" }, screens());
-		click("Controll/SelectCar(Clone)/CanvasSelectCar/Select");
+		click("Controll/SelectCar(Clone)/CanvasSelectCar/Component/Select");
 		Assert.Equal(new[] { "SelectSkill(Clone)" }, screens());
 		click("Controll/SelectSkill(Clone)/CanvasSelectSkill/Back");
-		click("Controll/SelectCar(Clone)/CanvasSelectCar/Back");
+		click("Controll/SelectCar(Clone)/CanvasSelectCar/Component/Back");
 		Assert.Equal(new[] { "SelectArtist(Clone)" }, screens());
 		Host.controll().back();
 		Host.controll().back();
@@ -72,7 +72,7 @@ public class NavigationTests
 		click("Controll/Home(Clone)/CanvasHome/GrandPrix");
 		click("Controll/GrandPrixScene(Clone)/CanvasGrandPrixScene/Component/Scroll View/Viewport/Content/Chicago");
 		click("Controll/Difficult(Clone)/CanvasDifficult/Component/Medium");
-		click("Controll/SelectArtist(Clone)/CanvasSelectArtist/Back");
+		click("Controll/SelectArtist(Clone)/CanvasArtistSelection/Component/Back");
 		Assert.Equal(new[] { "GrandPrixScene(Clone)", "Difficult(Clone)" }, screens());
 	}
 

@@ -36,9 +36,9 @@ public class RaceMenuTests
 		click(Difficult + "Hard");
 		Assert.Equal(new[] { "SelectArtist(Clone)" }, screens());
 		Engine.step();
-		Assert.True(shown("Controll/SelectArtist(Clone)/CanvasSelectArtist/Difficulty/lvl03"));
-		Assert.False(shown("Controll/SelectArtist(Clone)/CanvasSelectArtist/Difficulty/lvl02"));
-		Assert.Equal("I CAN DO IT", text("Controll/SelectArtist(Clone)/CanvasSelectArtist/Difficulty/DifficultyText"));
+		Assert.True(shown("Controll/SelectArtist(Clone)/CanvasArtistSelection/Difficulty/lvl03"));
+		Assert.False(shown("Controll/SelectArtist(Clone)/CanvasArtistSelection/Difficulty/lvl02"));
+		Assert.Equal("I CAN DO IT", text("Controll/SelectArtist(Clone)/CanvasArtistSelection/Difficulty/DifficultyText"));
 		Assert.Empty(Engine.errors);
 	}
 
