@@ -21,6 +21,8 @@ public static class HomePrefabs
 			button(canvas, "Music", () => controll().goSelectMusic());
 			button(canvas, "Lan", () => controll().goLobbyLan());
 			button(canvas, "Share", null).AddComponent<ShareDialog>();
+			button(canvas, "MusicNext", () => musicPlayer().Next(PPC.GetFloat("Music volume")));
+			button(canvas, "MusicBack", () => musicPlayer().Back(PPC.GetFloat("Music volume")));
 			GameObject card = button(canvas, "Card", null);
 			card.AddComponent<RotationCardScript>();
 			wire(card, card.AddComponent<CloseCardAnimationScript>().play);
@@ -33,6 +35,8 @@ public static class HomePrefabs
 			screen(city, canvas => button(canvas, "Track1", () => controll().goDifficult()));
 		RaceMenuScreens.register();
 	}
+
+	static MusicPlayerHome musicPlayer() { return GameObject.Find("MusicPlayerHome").GetComponent<MusicPlayerHome>(); }
 
 	/// <summary>The stored difficulty shown as one of five markers and a label.</summary>
 	public static void difficulty(Transform canvas)

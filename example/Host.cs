@@ -2,6 +2,7 @@
 // loads and each Resources prefab it asks for, with the names, children, components and inspector
 // values the scripts look up, and blank placeholders for art and sound.
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -29,22 +30,37 @@ public static class Host
 	public static void setup()
 	{
 		Engine.scenes["SceneHomeNew"] = buildHome;
-		Engine.scenes["SceneLoading"] = () => node("Loading").AddComponent<SceneLoader>();
+		Engine.scenes["SceneLoading"] = () => {
+			node("Loading").AddComponent<SceneLoader>();
+			node("MusicPlayer").AddComponent<MusicPlayer>();
+		};
+		StartScenes.register();
 		foreach (string scene in raceScenes)
 			Engine.scenes[scene] = buildRace;
 		HomePrefabs.register();
 	}
 
+	static string freshRoot;
+
 	/// <summary>Starts the game on the home scene; fresh empties the engine, the saved values and the services first, as a new install.</summary>
-	public static void start(bool fresh = true)
+	public static void start(bool fresh = true, string scene = "SceneHomeNew")
 	{
 		if (fresh) {
 			Engine.reset();
+			Engine.resetStatics(typeof(ControllScenes).Assembly);
 			UnityEngine.Analytics.Analytics.events.Clear();
+			UnityEngine.Advertisements.Advertisement.reset();
 			GooglePlayGames.PlayGamesPlatform.reset();
+			UniAndroidPermission.reset();
+			if (freshRoot != null && Directory.Exists(freshRoot))
+				Directory.Delete(freshRoot, true);
+			freshRoot = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
+			StartScenes.files(freshRoot);
+		} else {
+			StartScenes.files(Path.Combine(Path.GetTempPath(), "game"));
 		}
 		setup();
-		Engine.loadScene("SceneHomeNew");
+		Engine.loadScene(scene);
 		Engine.step();
 	}
 
@@ -57,6 +73,9 @@ public static class Host
 		foreach (string name in controllChildren)
 			node(name, controll.transform).SetActive(false);
 		RaceMenuScreens.grandPrixDifficult(controll.transform.Find("GrandPrixDifficult"));
+		StartScenes.selectMusic(controll.transform.Find("SelectMusic"));
+		controll.transform.Find("LobbyLan").gameObject.AddComponent<MusicPlayer>();
+		node("MusicPlayerHome").AddComponent<MusicPlayerHome>();
 		controll.AddComponent<ControllScenes>();
 		scenery();
 	}

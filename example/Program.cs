@@ -9,7 +9,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Host.start(false);
+		Host.start(false, "SceneStart");
 		Console.WriteLine("Commands: click PATH, key KEY, swipe left|right, frames N, show PATH, prefs KEY, quit");
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")

@@ -44,8 +44,8 @@ public class AmbientMusic : MonoBehaviour {
             DestroyObject(this.gameObject);
         }
 
-        // The AudioListener is on only while SceneHome is active.
-        if (SceneManager.GetActiveScene().name == "SceneHome")
+        // The AudioListener is on only while SceneHomeNew is active.
+        if (SceneManager.GetActiveScene().name == "SceneHomeNew")
         {
             this.GetComponent<AudioListener>().enabled = true;
         }

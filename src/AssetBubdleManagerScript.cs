@@ -41,6 +41,10 @@ public class AssetBubdleManagerScript : MonoBehaviour
     private GameObject downloadFailed;
     private float progress = 0;
     public Text text;
+    /// <summary>
+    /// The address CheckInternetSpeed downloads to measure the connection.
+    /// </summary>
+    public string speedTestUrl = "http://google.com";
 
     private RegionEndpoint _CognitoIdentityRegion => RegionEndpoint.GetBySystemName(CognitoIdentityRegion);
     private RegionEndpoint _S3Region => RegionEndpoint.GetBySystemName(S3Region);
@@ -401,7 +405,7 @@ public class AssetBubdleManagerScript : MonoBehaviour
         var wc = new System.Net.WebClient();
         yield return wc; // Wait until the wc is live
         var dt1 = DateTime.Now;
-        var data = wc.DownloadData("http://google.com");
+        var data = wc.DownloadData(speedTestUrl);
         var dt2 = DateTime.Now;
         speed = Math.Round((data.Length / 1024) / ((dt2 - dt1).TotalSeconds), 2);
     }

@@ -27,6 +27,13 @@ public class GPGManagerScript : MonoBehaviour {
 		private set;
 	}
 
+	/// <summary>
+	/// Signs the player in to Google Play Games; the callback gets whether it succeeded.
+	/// </summary>
+	public void signIn(System.Action<bool> callback){
+		PlayGamesPlatform.Instance.Authenticate (callback);
+	}
+
 	public bool getIsConnected(){
 		return PlayGamesPlatform.Instance.IsAuthenticated ();
 	}

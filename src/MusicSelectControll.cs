@@ -73,13 +73,13 @@ public class MusicSelectControll : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			// Escape and back() leave by the same scene load, so the choice is only what the click
 			// methods already saved.
-			SceneManager.LoadScene("SceneHome");
+			SceneManager.LoadScene("SceneHomeNew");
 		}
 	}
 
 	public void back(){
 
-		SceneManager.LoadScene("SceneHome");
+		SceneManager.LoadScene("SceneHomeNew");
 	}
 
 	public void clickLocalMusic(){

@@ -4,10 +4,20 @@ using System;
 
 namespace UnityEngine
 {
-	/// <summary>A sound; only its length matters here.</summary>
+	/// <summary>A sound; only its length matters here. A downloaded clip lasts as long as its bytes at 128 kbit/s.</summary>
 	public class AudioClip : Object
 	{
-		public float length = 1f;
+		internal WWW source;
+		float fixedLength = 1f;
+		public float length
+		{
+			get { return source == null ? fixedLength : (source.bytes?.Length ?? 0) / 16000f; }
+			set { fixedLength = value; }
+		}
+		public AudioDataLoadState loadState
+		{
+			get { return source == null ? AudioDataLoadState.Loaded : !source.isDone ? AudioDataLoadState.Loading : source.bytes == null ? AudioDataLoadState.Failed : AudioDataLoadState.Loaded; }
+		}
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
 			return new AudioClip { name = name, length = (float)lengthSamples / frequency };

@@ -92,6 +92,7 @@ namespace UnityEngine
 			objects.Clear();
 			coroutines.Clear();
 			invokes.Clear();
+			nextFrameCalls.Clear();
 			destroyQueue.Clear();
 			pendingScene = null;
 			pendingLoads.Clear();
@@ -101,6 +102,19 @@ namespace UnityEngine
 			PlayerPrefs.DeleteAll();
 			Resources.clearCache();
 			Input.reset();
+		}
+
+		/// <summary>Starts the static state of an assembly's classes over, as a new run of the program would.</summary>
+		public static void resetStatics(Assembly assembly)
+		{
+			foreach (Type type in assembly.GetTypes()) {
+				if (type.IsGenericTypeDefinition)
+					continue;
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				type.TypeInitializer?.Invoke(null, null);
+			}
 		}
 
 		// ---- lifecycle ----
@@ -230,10 +244,19 @@ namespace UnityEngine
 
 		static bool running(Behaviour b) { return !b.destroyed && b.awoken && b.enabled && b.gameObject.live && b.gameObject.activeInHierarchy; }
 
+		static List<Action> nextFrameCalls = new List<Action>();
+
+		/// <summary>Runs the call at the start of the next frame, as an answer from outside the game (a dialog, a network reply) arrives.</summary>
+		public static void nextFrame(Action call) { nextFrameCalls.Add(call); }
+
 		/// <summary>Runs one frame: Start where due, FixedUpdate, Update, coroutines, Invoke, LateUpdate, OnGUI, then end-of-frame work.</summary>
 		public static void step()
 		{
 			Time.advance();
+			List<Action> calls = nextFrameCalls;
+			nextFrameCalls = new List<Action>();
+			foreach (Action call in calls)
+				guard(call);
 			List<MonoBehaviour> all = liveObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour b in all)
 				if (!b.started && running(b)) {

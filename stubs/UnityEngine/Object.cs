@@ -40,6 +40,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj != null) Engine.scheduleDestroy(obj, t); }
+		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
 		public static void DestroyImmediate(Object obj) { if (obj != null) Engine.destroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -119,8 +119,10 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal string sceneName;
-		public bool isDone { get; internal set; }
-		public float progress { get; internal set; }
+		bool done;
+		float doneFraction;
+		public virtual bool isDone { get { return done; } internal set { done = value; } }
+		public virtual float progress { get { return doneFraction; } internal set { doneFraction = value; } }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 

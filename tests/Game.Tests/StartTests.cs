@@ -1,0 +1,124 @@
+using System.IO;
+using Amazon.S3;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The start screen and its content bundle, the bundle upload tool, the permission request and the clean-up scene.</summary>
+public class StartTests
+{
+	public StartTests() { Host.start(); }
+
+	static string status() { return GameObject.Find("Canvas/Text").GetComponent<Text>().text; }
+	static string cachedBundle { get { return Application.persistentDataPath + "/assetbundles/sceneassetbundleAndroid.unity3d"; } }
+	static string publishedBundle { get { return Path.Combine(AmazonS3Client.bucketsFolder, StartScenes.Bucket, StartScenes.BundleKey); } }
+
+	static void runUntilScene(string scene, float seconds)
+	{
+		for (float t = 0; t < seconds && Engine.activeScene != scene; t += Time.fixedDeltaTime)
+			Engine.step();
+		Assert.Equal(scene, Engine.activeScene);
+	}
+
+	[Fact]
+	public void firstStartDownloadsTheBundleAndGoesHome()
+	{
+		Engine.loadScene("SceneStart");
+		Engine.step();
+		Assert.Equal("Checking updates", status());
+		Engine.runSeconds(0.6f);
+		Assert.Equal("Downloading 0%", status());
+		runUntilScene("SceneLoading", 3f);
+		Assert.Equal(File.ReadAllBytes(publishedBundle), File.ReadAllBytes(cachedBundle));
+		Assert.Equal(Application.version, PPC.GetString("Version"));
+		Assert.Equal(3, PPC.GetInt("LOADED"));
+		runUntilScene("SceneHomeNew", 1f);
+		Engine.step();
+		Assert.Equal(new[] { "Home(Clone)" }, Play.screens());
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void laterStartsLoadTheCachedBundleAndSignIn()
+	{
+		Directory.CreateDirectory(Path.GetDirectoryName(cachedBundle));
+		File.Copy(publishedBundle, cachedBundle);
+		File.Delete(publishedBundle);
+		PPC.SetString("Version", Application.version);
+		PPC.SetInt("Graphic", 4);
+		GooglePlayGames.PlayGamesPlatform.Instance.acceptSignIn = true;
+		Engine.loadScene("SceneStart");
+		for (float t = 0; t < 2f && !status().StartsWith("Loading "); t += Time.fixedDeltaTime)
+			Engine.step();
+		Assert.EndsWith("%", status());
+		Assert.Equal((0, 30, 3), (QualitySettings.GetQualityLevel(), Application.targetFrameRate, QualitySettings.masterTextureLimit));
+		runUntilScene("SceneHomeNew", 1f);
+		Assert.True(GPGManagerScript.Instance.getIsConnected());
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void aMissingBundleRestartsTheStartAndNoNetworkShowsTheAlert()
+	{
+		File.Delete(publishedBundle);
+		Engine.loadScene("SceneStart");
+		GameObject firstManager = GameObject.Find("AssetBundleManager");
+		Engine.runSeconds(0.7f);
+		Assert.Equal("SceneStart", Engine.activeScene);
+		Assert.True(firstManager == null);
+		Assert.False(File.Exists(cachedBundle));
+		Application.internetReachability = NetworkReachability.NotReachable;
+		try {
+			Engine.loadScene("SceneStart");
+			Engine.runSeconds(0.7f);
+			Assert.NotNull(GameObject.Find("Canvas/DownloadFailedAlert(Clone)"));
+			Assert.Equal("SceneStart", Engine.activeScene);
+		} finally {
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		}
+	}
+
+	[Fact]
+	public void bundlesArePublishedToTheBucketAndRemoved()
+	{
+		string local = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(AwsScript).Assembly.Location), "../../AssetBundles/Android/sceneassetbundle"));
+		Directory.CreateDirectory(Path.GetDirectoryName(local));
+		File.WriteAllText(local, "Assets/Scenes/SceneNew.unity");
+		string posted = Path.Combine(AmazonS3Client.bucketsFolder, "jalnera-racing", "sceneassetbundleAndroid");
+		Engine.loadScene("SceneAwsTool");
+		Engine.step();
+		AwsScript tool = GameObject.Find("AwsTool").GetComponent<AwsScript>();
+		tool.UploadAndroid();
+		Engine.step();
+		Assert.Equal("Assets/Scenes/SceneNew.unity", File.ReadAllText(posted));
+		tool.DeleteObjectAndroid();
+		Engine.step();
+		Assert.False(File.Exists(posted));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void storagePermissionIsAskedAgainUntilGranted()
+	{
+		UniAndroidPermission.denials = 2;
+		Engine.loadScene("SceneStart");
+		Engine.run(5);
+		Assert.Equal(3, UniAndroidPermission.requests.Count);
+		Assert.Contains(AndroidPermission.WRITE_EXTERNAL_STORAGE, UniAndroidPermission.granted);
+	}
+
+	[Fact]
+	public void cleanUpSceneGoesHomeOnlyOnceLoaded()
+	{
+		PPC.SetInt("LOADED", 2);
+		Engine.loadScene("SceneClear");
+		GameObject startPanel = GameObject.Find("Canvas/StartPanel"), loadingPanel = GameObject.Find("Canvas/LoadingPanel");
+		Engine.step();
+		Assert.Equal("SceneHomeNew", Engine.activeScene);
+		Assert.Equal((false, true), (startPanel.activeSelf, loadingPanel.activeSelf));
+		PPC.SetInt("LOADED", 3);
+		Engine.loadScene("SceneClear");
+		Engine.step();
+		Assert.Equal("SceneStart", Engine.activeScene);
+	}
+}
