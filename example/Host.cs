@@ -35,8 +35,7 @@ public static class Host
 			node("MusicPlayer").AddComponent<MusicPlayer>();
 		};
 		StartScenes.register();
-		foreach (string scene in raceScenes)
-			Engine.scenes[scene] = buildRace;
+		RaceScenes.register();
 		HomePrefabs.register();
 	}
 
@@ -77,15 +76,6 @@ public static class Host
 		controll.transform.Find("LobbyLan").gameObject.AddComponent<MusicPlayer>();
 		node("MusicPlayerHome").AddComponent<MusicPlayerHome>();
 		controll.AddComponent<ControllScenes>();
-		scenery();
-	}
-
-	/// <summary>A race scene: the race root carries the race settings for the scene's name.</summary>
-	static void buildRace()
-	{
-		GameObject race = node("Race");
-		race.tag = "Race";
-		race.AddComponent<RacesConstantsScript>();
 		scenery();
 	}
 

@@ -10,7 +10,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Host.start(false, "SceneStart");
-		Console.WriteLine("Commands: click PATH, key KEY, swipe left|right, frames N, show PATH, prefs KEY, quit");
+		Console.WriteLine("Commands: click PATH, key KEY, hold KEY, release KEY, swipe left|right, frames N, show PATH, prefs KEY, quit");
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 			run(line.Trim());
@@ -30,6 +30,14 @@ public static class Program
 			break;
 		case "key":
 			Input.press((KeyCode)Enum.Parse(typeof(KeyCode), arg));
+			Engine.run(2);
+			break;
+		case "hold":
+			Input.hold((KeyCode)Enum.Parse(typeof(KeyCode), arg));
+			Engine.step();
+			break;
+		case "release":
+			Input.release((KeyCode)Enum.Parse(typeof(KeyCode), arg));
 			Engine.step();
 			break;
 		case "swipe":

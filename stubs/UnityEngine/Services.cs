@@ -152,18 +152,30 @@ namespace UnityEngine
 	/// <summary>Keys the host pressed and touches it made this frame.</summary>
 	public static class Input
 	{
-		internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), releasing = new HashSet<KeyCode>();
 		static List<Touch> touches = new List<Touch>();
 		public static Vector3 acceleration;
 
-		/// <summary>Presses and releases a key during the next frame.</summary>
-		public static void press(KeyCode key) { down.Add(key); held.Add(key); up.Add(key); }
+		/// <summary>Presses a key during the next frame; it is released the frame after.</summary>
+		public static void press(KeyCode key) { down.Add(key); held.Add(key); releasing.Add(key); }
+		/// <summary>Holds a key down from the next frame until released.</summary>
+		public static void hold(KeyCode key) { down.Add(key); held.Add(key); }
+		/// <summary>Releases a held key during the next frame.</summary>
+		public static void release(KeyCode key) { held.Remove(key); up.Add(key); }
 		/// <summary>A touch seen during the next frame.</summary>
 		public static void touch(TouchPhase phase, Vector2 position) { touches.Add(new Touch { phase = phase, position = position }); }
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
-		internal static void endFrame() { down.Clear(); held.Clear(); up.Clear(); touches.Clear(); }
-		internal static void reset() { endFrame(); acceleration = Vector3.zero; }
+		internal static void endFrame()
+		{
+			down.Clear();
+			up.Clear();
+			touches.Clear();
+			foreach (KeyCode key in releasing)
+				release(key);
+			releasing.Clear();
+		}
+		internal static void reset() { endFrame(); up.Clear(); held.Clear(); acceleration = Vector3.zero; }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }

@@ -131,9 +131,11 @@ public class RaceMenuTests
 	public void raceSettingsFollowTheSceneName()
 	{
 		Engine.loadScene(RacesConstantsScript.SCENEESSEX);
+		Engine.step();
 		RacesConstantsScript essex = GameObject.FindGameObjectWithTag("Race").GetComponent<RacesConstantsScript>();
 		Assert.Equal(("Chicago", 1, "79th St Essex", 5, 6, 4), (essex.getCityName(), essex.getStep(), essex.getStepName(), essex.getTotalLaps(), essex.getTotalRaces(), essex.getNarrativeTexts().Length));
 		Engine.loadScene(RacesConstantsScript.SCENECENTRALPARK);
+		Engine.step();
 		RacesConstantsScript park = GameObject.FindGameObjectWithTag("Race").GetComponent<RacesConstantsScript>();
 		Assert.Equal(("NewYork", 2, "Central Park", 4, 6), (park.getCityName(), park.getStep(), park.getStepName(), park.getTotalLaps(), park.getTotalRaces()));
 		Assert.StartsWith("Great Job", park.getNarrativeTexts()[0]);

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Shares a player's finishing place with every client: SetPlayerPosition adds the player's name
+/// to CompetitionRank.RankList, whose count is the number of players already finished.
+/// </summary>
+public class PositionDataSync : Photon.PunBehaviour {
+
+	public string PlayerName;
+
+	public void SetPlayerPosition(){
+		photonView.RPC ("AddPlayerPosition", PhotonTargets.AllBuffered, PlayerName);
+	}
+
+	[PunRPC]
+	void AddPlayerPosition(string playerName){
+		CompetitionRank.RankList [CompetitionRank.RankList.Count + 1] = playerName;
+	}
+}

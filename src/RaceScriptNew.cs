@@ -1,0 +1,219 @@
+using System;
+using System.Collections;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The race manager on the race root, beside RacesConstantsScript and CarsArtistsScript: the cars
+/// in a fixed order with the player first, the checkpoints, each car's distance score and the
+/// position it gives, the start (after the narrative in game mode 1), the race clock, the coins the
+/// player picks up, pause and the camera.
+/// </summary>
+public class RaceScriptNew : MonoBehaviour {
+
+	/// <summary>
+	/// The player car models, as SelectedCarControll names them.
+	/// </summary>
+	public static readonly string[] playerCarNames = { "Hummer", "RollsRoyce", "Muscle", "Caminhonete", "Impala", "SportCar", "BMW", "Corvette" };
+
+	/// <summary>
+	/// The camera that follows the player from the front; changeCamera switches to it and back.
+	/// </summary>
+	public FrontCamera frontCamera;
+
+	/// <summary>
+	/// How near the player car must come to a coin to pick it up.
+	/// </summary>
+	public float coinPickupDistance = 3f;
+
+	/// <summary>
+	/// The player's distance score, which the rivals compare themselves with.
+	/// </summary>
+	public float distance { get; set; }
+
+	private Transform[] cars;
+	private float[] distances;
+	private Checkpoint[] checkpoints;
+	private bool startRace;
+	private bool narrative;
+	private float competitiveTime;
+	private int coins;
+
+	void Awake () {
+		// In game mode 1 the narrative is read first; setNarrative(false) then starts the race.
+		narrative = PPC.GetInt ("Game Mode") == 1;
+	}
+
+	/// <summary>
+	/// Outside game modes 1 and 3 the race starts one frame in, once every car has run its Start.
+	/// </summary>
+	IEnumerator Start () {
+		yield return null;
+		if (!narrative && PPC.GetInt ("Game Mode") != 3) {
+			setStartRace (true);
+		}
+	}
+
+	void Update () {
+		if (!startRace) {
+			return;
+		}
+		Transform player = getCars () [0];
+		if (!player.GetComponent<CarRace> ().getRaceState ()) {
+			competitiveTime += Time.deltaTime;
+		}
+		foreach (GameObject coin in GameObject.FindGameObjectsWithTag ("Coin")) {
+			if ((coin.transform.position - player.position).magnitude <= coinPickupDistance) {
+				coin.SetActive (false);
+				coins++;
+			}
+		}
+	}
+
+	public static bool isPlayerCar(string name){
+		return playerCarNames.Contains (name);
+	}
+
+	public bool isPlayerCar(Transform car){
+		return isPlayerCar (car.name);
+	}
+
+	/// <summary>
+	/// The player's car first, then the rivals, in the same order for the whole race.
+	/// </summary>
+	public Transform[] getCars(){
+		if (cars == null) {
+			cars = GetComponent<CarsArtistsScript> ().getAllCars ();
+			distances = new float[cars.Length];
+		}
+		return cars;
+	}
+
+	public Transform getPlayerArtist(){
+		return GetComponent<CarsArtistsScript> ().getPlayerArtist ();
+	}
+
+	public Transform getAIArtist(Transform car){
+		return GetComponent<CarsArtistsScript> ().getAIArtist (car);
+	}
+
+	/// <summary>
+	/// The track's checkpoints, ordered by their numeric tags.
+	/// </summary>
+	private Checkpoint[] getCheckpoints(){
+		if (checkpoints == null) {
+			checkpoints = GameObject.Find ("Cenario").GetComponentsInChildren<Checkpoint> ().OrderBy (c => int.Parse (c.tag)).ToArray ();
+		}
+		return checkpoints;
+	}
+
+	/// <summary>
+	/// The checkpoint just before the start and finish line, where the cars start and where a car
+	/// that has crossed no checkpoint yet is put back.
+	/// </summary>
+	public Transform getLastWaypoint(){
+		return getCheckpoints ().First (c => c.next != null && c.next.isStartFinish).transform;
+	}
+
+	public int getWaypointCount(){
+		return getCheckpoints ().Length;
+	}
+
+	public Transform getUICircuit(){
+		return GameObject.Find ("Cenario").transform.Find ("Essentials").Find ("UICircuit");
+	}
+
+	public void setDistanceRace(float distance, int carIndex){
+		getCars ();
+		distances [carIndex] = distance;
+	}
+
+	/// <summary>
+	/// 1 for the car with the largest distance score; equal scores keep the cars' order.
+	/// </summary>
+	public int getCarPosition(Transform car){
+		int index = Array.IndexOf (getCars (), car);
+		if (index < 0) {
+			return cars.Length;
+		}
+		int position = 1;
+		for (int i = 0; i < cars.Length; i++) {
+			if (distances [i] > distances [index] || (distances [i] == distances [index] && i < index)) {
+				position++;
+			}
+		}
+		return position;
+	}
+
+	public bool getStartRace(){
+		return startRace;
+	}
+
+	/// <summary>
+	/// Starts or stops the race for every car.
+	/// </summary>
+	public void setStartRace(bool startRace){
+		this.startRace = startRace;
+		foreach (Transform car in getCars ()) {
+			car.GetComponent<CarRace> ().setStartRace (startRace);
+		}
+	}
+
+	/// <summary>
+	/// Called with false once the player has read the narrative: the race starts.
+	/// </summary>
+	public void setNarrative(bool narrative){
+		this.narrative = narrative;
+		if (!narrative && !startRace) {
+			setStartRace (true);
+		}
+	}
+
+	/// <summary>
+	/// Seconds since the start, until the player's race ends.
+	/// </summary>
+	public float getCompetitiveTime(){
+		return competitiveTime;
+	}
+
+	public int getCoins(){
+		return coins;
+	}
+
+	public int getStartCarsCount(){
+		return getCars ().Length;
+	}
+
+	public string getCity(){
+		return GetComponent<RacesConstantsScript> ().getCityName ();
+	}
+
+	public int getStep(){
+		return GetComponent<RacesConstantsScript> ().getStep ();
+	}
+
+	public string getStepName(){
+		return GetComponent<RacesConstantsScript> ().getStepName ();
+	}
+
+	/// <summary>
+	/// Stops game time, or lets it run again.
+	/// </summary>
+	public void pauseResume(){
+		Time.timeScale = Time.timeScale == 0 ? 1 : 0;
+		AudioListener.pause = Time.timeScale == 0;
+	}
+
+	/// <summary>
+	/// Switches between the camera riding on the player's car and the front camera.
+	/// </summary>
+	public void changeCamera(){
+		Transform carCamera = getCars () [0].Find ("Camera");
+		bool front = !frontCamera.gameObject.activeSelf;
+		frontCamera.setTarget (getCars () [0]);
+		frontCamera.gameObject.SetActive (front);
+		if (carCamera != null) {
+			carCamera.gameObject.SetActive (!front);
+		}
+	}
+}

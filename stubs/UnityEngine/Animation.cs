@@ -1,0 +1,38 @@
+// Stand-in for Unity's Animator (the state playing and how far through it is; every clip lasts
+// one second) and ParticleSystem (playing or not). Nothing is drawn.
+namespace UnityEngine
+{
+	public struct AnimatorStateInfo
+	{
+		internal string state;
+		public float length;
+		public float normalizedTime;
+		public bool IsName(string name) { return state == name; }
+	}
+
+	public class Animator : Behaviour
+	{
+		public const float clipLength = 1f;
+		string state = "";
+		float startedAt;
+		public void Play(string stateName) { state = stateName; startedAt = Time.time; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			return new AnimatorStateInfo { state = state, length = clipLength, normalizedTime = (Time.time - startedAt) / clipLength };
+		}
+	}
+
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying { get; private set; }
+		public bool playOnAwake = true;
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+}
+
+namespace UnityEngine.Networking.Types
+{
+	/// <summary>UNet's network id type; the game only names its namespace.</summary>
+	public enum NetworkID : ulong { Invalid = ulong.MaxValue }
+}
