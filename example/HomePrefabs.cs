@@ -11,22 +11,18 @@ public static class HomePrefabs
 	public static void register()
 	{
 		screen("Home", canvas => {
-			button(canvas, "SinglePlayer", () => controll().goSinglePlayerNewYork());
-			button(canvas, "Chicago", () => controll().goSinglePlayerChicago());
-			button(canvas, "USA", () => controll().goSinglePlayerUSA());
-			button(canvas, "GrandPrix", () => controll().goGrandPrixScene());
-			button(canvas, "Multiplayer", () => controll().goMultiplayer());
-			button(canvas, "Settings", () => controll().goSettings());
-			button(canvas, "MyProgress", () => controll().goMyProgress());
-			button(canvas, "Music", () => controll().goSelectMusic());
-			button(canvas, "Lan", () => controll().goLobbyLan());
+			canvas.parent.Find("ControllHome").gameObject.AddComponent<HomeControll>();
+			foreach (string choice in new[] { "SinglePlayer", "Chicago", "USA", "GrandPrix", "Multiplayer", "Settings", "MyProgress", "Music", "Lan", "RouletteButton" })
+				button(canvas, choice, null);
+			text(canvas, "Cash");
 			button(canvas, "Share", null).AddComponent<ShareDialog>();
 			button(canvas, "MusicNext", () => musicPlayer().Next(PPC.GetFloat("Music volume")));
 			button(canvas, "MusicBack", () => musicPlayer().Back(PPC.GetFloat("Music volume")));
 			GameObject card = button(canvas, "Card", null);
 			card.AddComponent<RotationCardScript>();
 			wire(card, card.AddComponent<CloseCardAnimationScript>().play);
-		});
+			roulette(canvas);
+		}, false);
 		SelectionScreens.register();
 		screen("SelectSkill", canvas => button(canvas, "Select", () => controll().selectSkill()));
 		MenuScreens.register();
@@ -34,6 +30,30 @@ public static class HomePrefabs
 		foreach (string city in new[] { "SinglePlayerChicago", "SinglePlayerUSA" })
 			screen(city, canvas => button(canvas, "Track1", () => controll().goDifficult()));
 		RaceMenuScreens.register();
+	}
+
+	/// <summary>The cash roulette panel: the wheel with its eight prizes, the spin button, the result box.</summary>
+	static void roulette(Transform canvas)
+	{
+		GameObject panel = node("Roulette", canvas);
+		RouletteScript roulette = panel.AddComponent<RouletteScript>();
+		roulette.baseValue = 10;
+		RaceScenes.inspector(roulette, "valuesMin", new[] { 100, 110, 120, 130, 140, 150, 160, 170 });
+		RaceScenes.inspector(roulette, "valuesMax", new[] { 120, 130, 140, 150, 160, 170, 180, 200 });
+		trigger(panel.transform, "Background");
+		Transform spinner = node("Spinner", panel.transform).transform;
+		spinner.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		Transform cashes = node("Cashes", spinner).transform;
+		for (int i = 0; i < 8; i++)
+			text(cashes, "Cash" + i);
+		Transform result = trigger(panel.transform, "ResultBox");
+		result.gameObject.AddComponent<Animator>();
+		result.gameObject.AddComponent<AudioSource>().playOnAwake = false;
+		text(result, "CashText");
+		Transform spin = trigger(panel.transform, "CashBonusButton", "Pressed");
+		spin.gameObject.AddComponent<Animator>();
+		trigger(panel.transform, "Back");
+		panel.SetActive(false);
 	}
 
 	static MusicPlayerHome musicPlayer() { return GameObject.Find("MusicPlayerHome").GetComponent<MusicPlayerHome>(); }

@@ -35,13 +35,14 @@ public static class Host
 			node("MusicPlayer").AddComponent<MusicPlayer>();
 		};
 		StartScenes.register();
+		ResultPanels.register();
 		RaceScenes.register();
 		HomePrefabs.register();
 	}
 
 	static string freshRoot;
 
-	/// <summary>Starts the game on the home scene; fresh empties the engine, the saved values and the services first, as a new install.</summary>
+	/// <summary>Starts the game on the home scene and runs its first two frames, by which the first screen has started; fresh empties the engine, the saved values and the services first, as a new install.</summary>
 	public static void start(bool fresh = true, string scene = "SceneHomeNew")
 	{
 		if (fresh) {
@@ -60,7 +61,7 @@ public static class Host
 		}
 		setup();
 		Engine.loadScene(scene);
-		Engine.step();
+		Engine.run(2);
 	}
 
 	static void buildHome()

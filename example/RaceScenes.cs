@@ -162,6 +162,17 @@ public static class RaceScenes
 			foreach (string artist in artistNames)
 				performer(artist, artists);
 			artists.gameObject.AddComponent<SelectedArtistControll>();
+			CarPointsScriptNew points = car.AddComponent<CarPointsScriptNew>();
+			points.pointsSoundFinal = points.soundAudience = points.soundBox = points.loseSound = sound;
+			points.delayedResultScreen = 2f;
+			// After the finish the results hand the car to a rival's driving, which steers the "MT" figure.
+			CarAIControl autopilot = car.AddComponent<CarAIControl>();
+			autopilot.DriftParentLeft = driftLeft;
+			autopilot.DriftParentRight = driftRight;
+			inspector(autopilot, "m_Target", tracker.target);
+			autopilot.enabled = false;
+			performer("MT", car.transform);
+			car.transform.Find("MT").gameObject.SetActive(false);
 		} else {
 			car.AddComponent<AICarSkills>();
 			CarAIControl control = car.AddComponent<CarAIControl>();
@@ -170,6 +181,7 @@ public static class RaceScenes
 			inspector(control, "m_Target", tracker.target);
 			inspector(control, "m_Driving", true);
 			performer(rivalArtists[int.Parse(name.Substring(5)) - 1], car.transform);
+			node("PlayerArtists", car.transform).AddComponent<SelectedArtistControll>();
 		}
 		return car;
 	}
@@ -213,6 +225,8 @@ public static class RaceScenes
 		text(canvas.transform, "CompetitiveTime");
 		text(canvas.transform, "FinishText");
 		node("PositionBar", canvas.transform);
+		ResultPanels.add(canvas.transform);
+		ResultPanels.renderers(canvas.transform);
 		return canvas;
 	}
 

@@ -2,12 +2,15 @@ using System;
 using System.Collections;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// The race manager on the race root, beside RacesConstantsScript and CarsArtistsScript: the cars
 /// in a fixed order with the player first, the checkpoints, each car's distance score and the
 /// position it gives, the start (after the narrative in game mode 1), the race clock, the coins the
-/// player picks up, pause and the camera.
+/// player picks up, pause and the camera; after the race, the result buttons: next race, restart,
+/// the menus, and the video ads that multiply the cash or restart a grand prix race.
 /// </summary>
 public class RaceScriptNew : MonoBehaviour {
 
@@ -15,6 +18,16 @@ public class RaceScriptNew : MonoBehaviour {
 	/// The player car models, as SelectedCarControll names them.
 	/// </summary>
 	public static readonly string[] playerCarNames = { "Hummer", "RollsRoyce", "Muscle", "Caminhonete", "Impala", "SportCar", "BMW", "Corvette" };
+
+	/// <summary>
+	/// The race scenes of each city's grand prix, in step order.
+	/// </summary>
+	static readonly string[][] cityScenes = {
+		new[] { RacesConstantsScript.CHICAGO, RacesConstantsScript.SCENEESSEX, RacesConstantsScript.SCENESOUTHGREEN, RacesConstantsScript.SCENESOUTHGREENREV,
+			RacesConstantsScript.SCENEESSEXREV, RacesConstantsScript.SCENENORMAL, RacesConstantsScript.SCENENORMALREV },
+		new[] { RacesConstantsScript.NEWYORK, RacesConstantsScript.SCENEBUILDING, RacesConstantsScript.SCENECENTRALPARK, RacesConstantsScript.SCENEBRIDGE,
+			RacesConstantsScript.SCENEBUILDINGREV, RacesConstantsScript.SCENEBRIDGEREV, RacesConstantsScript.SCENECENTRALPARKREV }
+	};
 
 	/// <summary>
 	/// The camera that follows the player from the front; changeCamera switches to it and back.
@@ -215,5 +228,139 @@ public class RaceScriptNew : MonoBehaviour {
 		if (carCamera != null) {
 			carCamera.gameObject.SetActive (!front);
 		}
+	}
+
+	/// <summary>
+	/// The next step's race of the city; after the last one, the menus.
+	/// </summary>
+	public void nextRace(){
+		string[] scenes = cityScenes.FirstOrDefault (c => c [0] == getCity ());
+		if (scenes != null && getStep () + 1 < scenes.Length) {
+			loadRace (scenes [getStep () + 1]);
+		} else if (PPC.GetInt ("Game Mode") == 2) {
+			home ();
+		} else {
+			mapCity ();
+		}
+	}
+
+	/// <summary>
+	/// The same race again, from the start.
+	/// </summary>
+	public void restartRace(){
+		loadRace (SceneManager.GetActiveScene ().name);
+	}
+
+	private void loadRace(string scene){
+		Time.timeScale = 1;
+		PPC.SetString ("Scene Selection", scene);
+		SceneManager.LoadScene ("SceneLoading");
+	}
+
+	/// <summary>
+	/// Restarts a grand prix race after a rewarded video ad.
+	/// </summary>
+	public void retryRace(){
+		new UnityAdsScript ().ShowRestartVideoAd (this);
+	}
+
+	public void nextRaceAd(){
+		new UnityAdsScript ().ShowGPNextVideoAd (this);
+	}
+
+	public void homeAd(){
+		new UnityAdsScript ().ShowHomeSkippableVideoAd (this);
+	}
+
+	public void home(){
+		goMenu (0);
+	}
+
+	/// <summary>
+	/// Back to the city's track list, or to the grand prix cities.
+	/// </summary>
+	public void mapCity(){
+		if (PPC.GetInt ("Game Mode") == 2) {
+			goMenu (11);
+		} else if (getCity () == RacesConstantsScript.CHICAGO) {
+			goMenu (6);
+		} else {
+			goMenu (12);
+		}
+	}
+
+	/// <summary>
+	/// Opens the home scene on the menu screen ControllScenes knows by this number.
+	/// </summary>
+	private void goMenu(int homeScreen){
+		Time.timeScale = 1;
+		PPC.SetInt ("HomeScreen", homeScreen);
+		SceneManager.LoadScene ("SceneHomeNew");
+	}
+
+	public void adBoxOpenSingle(){
+		new UnityAdsScript ().ShowMultiplyVideoAd (this);
+	}
+
+	public void adBoxOpenMulti(){
+		new UnityAdsScript ().ShowMultiplyVideoAd (this);
+	}
+
+	public void adBoxOpenGP(){
+		new UnityAdsScript ().ShowMultiplyVideoAd (this);
+	}
+
+	/// <summary>
+	/// The reward of the multiply ad: the race's cash is paid a second time, shown as "$ X + $ X",
+	/// and the multiply buttons go away.
+	/// </summary>
+	public void multiplyMoney(){
+		CarPointsScriptNew points = getCars () [0].GetComponent<CarPointsScriptNew> ();
+		PPC.SetInt ("Cash", PPC.GetInt ("Cash") + points.getRaceCash ());
+		points.setMoneyText (PPC.GetInt ("Game Mode"), points.getRaceCash ());
+		points.multiplyDeactivate ();
+	}
+
+	/// <summary>
+	/// No video ad could be shown: the alert says so. Code 1 is the multiply ad, 2 the restart ad.
+	/// </summary>
+	public void adFailed(int code){
+		GameObject alert = (GameObject)Instantiate (Resources.Load ("View/AdFailedAlert"), canvas ());
+		alert.transform.Find ("Text").GetComponent<Text> ().text = code == 1 ? "No video to double your cash right now." : "No video to restart the race right now.";
+	}
+
+	public void MultiplyMoneyDown(){
+		pressed ("FinishRace/CashComponent/MultiplyMoney", true);
+	}
+
+	public void MultiplyMoneyUp(){
+		pressed ("FinishRace/CashComponent/MultiplyMoney", false);
+	}
+
+	public void MultiplyMoneyMPDown(){
+		pressed ("FinishRaceMultiplayer/RaceMultiplayerComponent/MultiplyMoney", true);
+	}
+
+	public void MultiplyMoneyMPUp(){
+		pressed ("FinishRaceMultiplayer/RaceMultiplayerComponent/MultiplyMoney", false);
+	}
+
+	public void MultiplyMoneyGPDown(){
+		pressed ("FinishRaceGP/EndResults/MultiplyMoney", true);
+	}
+
+	public void MultiplyMoneyGPUp(){
+		pressed ("FinishRaceGP/EndResults/MultiplyMoney", false);
+	}
+
+	/// <summary>
+	/// Child 0 of a button is its pressed look.
+	/// </summary>
+	private void pressed(string button, bool down){
+		canvas ().Find (button).GetChild (0).gameObject.SetActive (down);
+	}
+
+	private Transform canvas(){
+		return GameObject.Find ("Canvas(Clone)").transform;
 	}
 }

@@ -458,7 +458,14 @@ namespace UnityEngine
 		{
 			if (type.GetConstructor(AnyInstance, null, Type.EmptyTypes, null) != null)
 				return (Component)Activator.CreateInstance(type, true);
-			return (Component)RuntimeHelpers.GetUninitializedObject(type);
+			// A script whose only constructor takes arguments is made as Unity makes it: the
+			// engine's base classes are set up, the script's own fields come from the inspector.
+			object component = RuntimeHelpers.GetUninitializedObject(type);
+			Type engineBase = type;
+			while (!engineType(engineBase))
+				engineBase = engineBase.BaseType;
+			engineBase.GetConstructor(AnyInstance, null, Type.EmptyTypes, null).Invoke(component, null);
+			return (Component)component;
 		}
 
 		internal static Object instantiate(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)

@@ -2,6 +2,7 @@
 // Slider, InputField, CanvasRenderer) and the plain assets they show (Texture, Sprite).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -75,9 +76,63 @@ namespace UnityEngine
 	{
 		public int width, height;
 	}
+	public enum TextureFormat { RGB24, RGBA32, ARGB32 }
+
+	/// <summary>The texture that reads go to; what a camera renders is not drawn here, so it holds black pixels.</summary>
+	public class RenderTexture : Texture
+	{
+		public static RenderTexture active;
+	}
+
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		byte[] rgb;
+		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGB24, false) { }
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; rgb = new byte[width * height * 3]; }
+		/// <summary>Copies pixels from the active render texture, which are black.</summary>
+		public void ReadPixels(Rect source, int destX, int destY) { System.Array.Clear(rgb, 0, rgb.Length); }
+		public void Apply() { }
+		/// <summary>The pixels as a PNG file: 8-bit RGB, one zlib stream of unfiltered rows.</summary>
+		public byte[] EncodeToPNG()
+		{
+			var raw = new System.IO.MemoryStream();
+			for (int y = 0; y < height; y++) {
+				raw.WriteByte(0);
+				raw.Write(rgb, y * width * 3, width * 3);
+			}
+			var zipped = new System.IO.MemoryStream();
+			using (var z = new System.IO.Compression.ZLibStream(zipped, System.IO.Compression.CompressionLevel.Fastest, true))
+				raw.WriteTo(z);
+			var png = new System.IO.MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+			byte[] header = new byte[13];
+			bigEndian(header, 0, (uint)width);
+			bigEndian(header, 4, (uint)height);
+			header[8] = 8;
+			header[9] = 2;
+			chunk(png, "IHDR", header);
+			chunk(png, "IDAT", zipped.ToArray());
+			chunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+		static void bigEndian(byte[] b, int at, uint v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
+		static void chunk(System.IO.Stream png, string type, byte[] data)
+		{
+			byte[] head = new byte[8];
+			bigEndian(head, 0, (uint)data.Length);
+			System.Text.Encoding.ASCII.GetBytes(type, 0, 4, head, 4);
+			uint crc = 0xffffffff;
+			foreach (byte b in new System.ArraySegment<byte>(head, 4, 4).Concat(data)) {
+				crc ^= b;
+				for (int k = 0; k < 8; k++)
+					crc = (crc >> 1) ^ (0xedb88320u & (uint)-(int)(crc & 1));
+			}
+			byte[] tail = new byte[4];
+			bigEndian(tail, 0, ~crc);
+			png.Write(head, 0, 8);
+			png.Write(data, 0, data.Length);
+			png.Write(tail, 0, 4);
+		}
 	}
 	public class Sprite : Object { }
 	public class Material : Object

@@ -19,4 +19,37 @@ static class Play
 	{
 		return GameObject.Find("Controll").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
 	}
+
+	public static RaceScriptNew race() { return GameObject.FindGameObjectWithTag("Race").GetComponent<RaceScriptNew>(); }
+	public static Transform player() { return race().getCars()[0]; }
+	public static Collider checkpoint(int i) { return GameObject.Find("Cenario/Essentials/Checkpoints/Checkpoint" + i).GetComponent<Collider>(); }
+
+	/// <summary>Loads a New York race as a player reaches it from the menus, through the loading scene.</summary>
+	public static void startRace(int gameMode, int difficult, string scene = RacesConstantsScript.SCENEBUILDING)
+	{
+		PPC.SetInt("Game Mode", gameMode);
+		PPC.SetInt("Selected Car", 8);
+		PPC.SetInt("Selected Artist", 3);
+		PPC.SetInt("Difficult", difficult);
+		PPC.SetString("Scene Selection", scene);
+		Engine.loadScene("SceneLoading");
+		Engine.run(4);
+	}
+
+	/// <summary>Puts a car on a checkpoint, where the host's physics sends it the trigger.</summary>
+	public static void driveThrough(int i, Transform car = null)
+	{
+		(car ?? player()).position = checkpoint(i).transform.position;
+		Engine.step();
+	}
+
+	/// <summary>Drives a car through every lap of the race and over the line once more: its race ends.</summary>
+	public static void driveToTheFinish(Transform car = null)
+	{
+		int laps = race().GetComponent<RacesConstantsScript>().getTotalLaps();
+		for (int lap = 0; lap < laps; lap++)
+			for (int i = 0; i < RaceScenes.Checkpoints; i++)
+				driveThrough(i, car);
+		driveThrough(0, car);
+	}
 }

@@ -17,6 +17,7 @@ public class NavigationTests
 	{
 		Assert.Equal(new[] { "Home(Clone)" }, screens());
 		click("Controll/Home(Clone)/CanvasHome/SinglePlayer");
+		Assert.Equal(1, PPC.GetInt("Game Mode"));
 		click("Controll/SinglePlayerNewYork(Clone)/CanvasSinglePlayerNewYork/Component/Scroll View/Viewport/Content/Race1");
 		click("Controll/Difficult(Clone)/CanvasDifficult/Component/Medium");
 		Assert.Equal(new[] { "SelectArtist(Clone)" }, screens());

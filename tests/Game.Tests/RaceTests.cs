@@ -4,35 +4,14 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
 using Xunit;
+using static Play;
 
 /// <summary>The race: start, drive, rivals, laps and positions, through RaceScriptNew and the cars as the host joins them.</summary>
 public class RaceTests
 {
 	public RaceTests() { Host.start(); }
 
-	static RaceScriptNew race() { return GameObject.FindGameObjectWithTag("Race").GetComponent<RaceScriptNew>(); }
-	static Transform player() { return race().getCars()[0]; }
-	static Collider checkpoint(int i) { return GameObject.Find("Cenario/Essentials/Checkpoints/Checkpoint" + i).GetComponent<Collider>(); }
 	static string hud(string path) { return GameObject.Find("Canvas(Clone)/" + path).GetComponent<Text>().text; }
-
-	/// <summary>Loads the race as a player reaches it from the menus: through the loading scene.</summary>
-	static void startRace(int gameMode, int difficult)
-	{
-		PPC.SetInt("Game Mode", gameMode);
-		PPC.SetInt("Selected Car", 8);
-		PPC.SetInt("Selected Artist", 3);
-		PPC.SetInt("Difficult", difficult);
-		PPC.SetString("Scene Selection", RacesConstantsScript.SCENEBUILDING);
-		Engine.loadScene("SceneLoading");
-		Engine.run(4);
-	}
-
-	/// <summary>Puts the player's car on a checkpoint, where the host's physics sends it the trigger.</summary>
-	static void driveThrough(int i)
-	{
-		player().position = checkpoint(i).transform.position;
-		Engine.step();
-	}
 
 	[Fact]
 	public void raceRunsFromTheNarrativeToTheEndOfTheLastLap()
