@@ -24,7 +24,6 @@ public static class HomePrefabs
 			roulette(canvas);
 		}, false);
 		SelectionScreens.register();
-		screen("SelectSkill", canvas => button(canvas, "Select", () => controll().selectSkill()));
 		MenuScreens.register();
 		screen("Multiplayer", canvas => { });
 		foreach (string city in new[] { "SinglePlayerChicago", "SinglePlayerUSA" })

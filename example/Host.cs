@@ -36,6 +36,7 @@ public static class Host
 		};
 		StartScenes.register();
 		ResultPanels.register();
+		ItemPrefabs.register();
 		RaceScenes.register();
 		HomePrefabs.register();
 	}

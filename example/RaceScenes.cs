@@ -1,8 +1,7 @@
 // The host's race scenes and race prefabs: the track root "Cenario" (route points, checkpoint and
-// limit triggers, coins), the StarterScript object, and the Resources prefabs "Race" (race manager,
-// the player's eight car models, three rivals) and "Canvas" (the race HUD). TrackTriggers plays the
-// physics engine's part: it sends a car the trigger messages of the checkpoints and limits it
-// drives into.
+// limit triggers, coins, pickups), the StarterScript object, and the Resources prefabs "Race" (race
+// manager, the player's eight car models, three rivals) and "Canvas" (the race HUD). HostPhysics
+// plays the physics engine's part.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -40,7 +39,7 @@ public static class RaceScenes
 	static void buildScene()
 	{
 		GameObject cenario = node("Cenario");
-		cenario.AddComponent<TrackTriggers>();
+		cenario.AddComponent<HostPhysics>();
 		Transform essentials = node("Essentials", cenario.transform).transform;
 		Transform circuit = node("UICircuit", essentials).transform;
 		Transform checkpoints = node("Checkpoints", essentials).transform;
@@ -69,6 +68,8 @@ public static class RaceScenes
 		BoxCollider inside = limit.AddComponent<BoxCollider>();
 		inside.isTrigger = true;
 		inside.size = new Vector3(150, 10, 60);
+		UnityEngine.Object.Instantiate(ItemPrefabs.load("AmmoPickup"), trackPoint(checkpointAngle(3) + 0.05f), Quaternion.identity, cenario.transform);
+		UnityEngine.Object.Instantiate(ItemPrefabs.load("SpeedPickup"), trackPoint(checkpointAngle(9) + 0.05f), Quaternion.identity, cenario.transform);
 		foreach (int i in new[] { 2, 5, 8 }) {
 			GameObject coin = node("Coin" + i, cenario.transform);
 			coin.tag = "Coin";
@@ -132,8 +133,12 @@ public static class RaceScenes
 	static GameObject buildCar(string name, Transform parent, Transform sound, bool player)
 	{
 		GameObject car = node(name, parent);
+		car.tag = "Car";
 		car.AddComponent<Rigidbody>();
-		car.AddComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4.5f);
+		BoxCollider body = car.AddComponent<BoxCollider>();
+		body.center = new Vector3(0, 0.5f, 0);
+		body.size = new Vector3(2, 2, 4.5f);
+		car.AddComponent<WeaponManager>();
 		car.AddComponent<CarController>();
 		CarRace carRace = car.AddComponent<CarRace>();
 		carRace.lastLapSound = sound;
@@ -141,7 +146,10 @@ public static class RaceScenes
 		WaypointProgressTracker tracker = car.AddComponent<WaypointProgressTracker>();
 		node("Body", car.transform);
 		GameObject driftLeft = particles("DriftLeft", car.transform), driftRight = particles("DriftRight", car.transform);
-		tracker.target = node("WaypointTargetObject", node("Tracker", car.transform).transform).transform;
+		Transform mounts = node("Tracker", car.transform).transform;
+		tracker.target = node("WaypointTargetObject", mounts).transform;
+		node("Roof", mounts).transform.localPosition = new Vector3(0, 1.5f, 0);
+		node("MissileLaunch", mounts).transform.localPosition = new Vector3(0, 2.5f, 1);
 		GameObject smoke = node("TireSmoke", node("Particles", car.transform).transform);
 		smoke.AddComponent<AudioSource>().clip = new AudioClip { name = "tiresmoke", length = 2f };
 		smoke.GetComponent<AudioSource>().playOnAwake = false;
@@ -153,11 +161,26 @@ public static class RaceScenes
 		GameObject warning = node("Warning", car.transform);
 		warning.tag = "Target";
 		warning.SetActive(false);
+		GameObject hitBox = node("ColliderTrigger", node("HitBox", car.transform).transform);
+		hitBox.tag = "ColliderTriggerCar";
+		BoxCollider hits = hitBox.AddComponent<BoxCollider>();
+		hits.isTrigger = true;
+		hits.center = body.center;
+		hits.size = body.size;
+		hitBox.AddComponent<ColliderTriggerScript>().coughSound = sound;
 		if (player) {
-			car.AddComponent<CarSkills>();
+			CarSkills skills = car.AddComponent<CarSkills>();
+			skills.skillPrefabs = Array.ConvertAll(ItemPrefabs.skills, ItemPrefabs.load);
+			skills.explosion = ItemPrefabs.load("Explosion");
+			GameObject impact = node("Impact", car.transform);
+			impact.AddComponent<ParticleSystem>();
+			AudioSource crash = impact.AddComponent<AudioSource>();
+			crash.clip = new AudioClip { name = "impact", length = 1f };
+			crash.playOnAwake = false;
 			CarUserControl control = car.AddComponent<CarUserControl>();
 			control.DriftParentLeft = driftLeft;
 			control.DriftParentRight = driftRight;
+			car.AddComponent<ImpactHandlerScript>().impact = impact;
 			Transform artists = node("PlayerArtists", car.transform).transform;
 			foreach (string artist in artistNames)
 				performer(artist, artists);
@@ -174,7 +197,9 @@ public static class RaceScenes
 			performer("MT", car.transform);
 			car.transform.Find("MT").gameObject.SetActive(false);
 		} else {
-			car.AddComponent<AICarSkills>();
+			AICarSkills skills = car.AddComponent<AICarSkills>();
+			skills.missileLoading = ItemPrefabs.load("AIMissileLoading");
+			skills.explosion = ItemPrefabs.load("Explosion");
 			CarAIControl control = car.AddComponent<CarAIControl>();
 			control.DriftParentLeft = driftLeft;
 			control.DriftParentRight = driftRight;
@@ -225,6 +250,7 @@ public static class RaceScenes
 		text(canvas.transform, "CompetitiveTime");
 		text(canvas.transform, "FinishText");
 		node("PositionBar", canvas.transform);
+		node("SmokeEffect", canvas.transform).SetActive(false);
 		ResultPanels.add(canvas.transform);
 		ResultPanels.renderers(canvas.transform);
 		return canvas;
@@ -238,23 +264,60 @@ public static class RaceScenes
 }
 
 /// <summary>
-/// The physics engine's part on the track: each physics step, a car whose position enters or leaves
-/// a trigger (a checkpoint or a limit) gets OnTriggerEnter or OnTriggerExit with that collider.
+/// The physics engine's part in a race scene, with no simulation: each physics step, a projectile
+/// or prop moves by its Rigidbody's velocity (a car moves itself), and two colliders meet when one
+/// lies on the other's position. Meeting a trigger sends both sides OnTriggerEnter (then
+/// OnTriggerStay, and OnTriggerExit when they part); two solid colliders get OnCollisionEnter.
 /// </summary>
-public class TrackTriggers : MonoBehaviour
+public class HostPhysics : MonoBehaviour
 {
-	readonly HashSet<(Rigidbody, Collider)> inside = new HashSet<(Rigidbody, Collider)>();
+	HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 	void FixedUpdate()
 	{
-		Collider[] triggers = Array.FindAll(GetComponentsInChildren<Collider>(), c => c.isTrigger);
-		foreach (Rigidbody car in FindObjectsOfType<Rigidbody>())
-			foreach (Collider trigger in triggers) {
-				bool now = trigger.contains(car.transform.position);
-				if (now && inside.Add((car, trigger)))
-					Engine.send(car.gameObject, "OnTriggerEnter", trigger);
-				else if (!now && inside.Remove((car, trigger)))
-					Engine.send(car.gameObject, "OnTriggerExit", trigger);
+		foreach (Rigidbody body in FindObjectsOfType<Rigidbody>())
+			if (!body.isKinematic && body.GetComponent<CarController>() == null)
+				body.transform.position += body.velocity * Time.deltaTime;
+		Collider[] colliders = Array.FindAll(FindObjectsOfType<Collider>(), c => c.enabled);
+		var now = new HashSet<(Collider, Collider)>();
+		for (int i = 0; i < colliders.Length; i++)
+			for (int j = i + 1; j < colliders.Length; j++) {
+				Collider a = colliders[i], b = colliders[j];
+				if (a.transform.IsChildOf(b.transform) || b.transform.IsChildOf(a.transform))
+					continue;
+				if (a.GetComponentInParent<Rigidbody>() == null && b.GetComponentInParent<Rigidbody>() == null)
+					continue;
+				if (!a.contains(b.transform.position) && !b.contains(a.transform.position))
+					continue;
+				now.Add((a, b));
+				bool entered = !touching.Contains((a, b));
+				if (a.isTrigger || b.isTrigger) {
+					string message = entered ? "OnTriggerEnter" : "OnTriggerStay";
+					Engine.send(a.gameObject, message, b);
+					if (a != null && b != null)
+						Engine.send(b.gameObject, message, a);
+				} else if (entered) {
+					Engine.send(a.gameObject, "OnCollisionEnter", collision(a, b));
+					if (a != null && b != null)
+						Engine.send(b.gameObject, "OnCollisionEnter", collision(b, a));
+				}
 			}
+		foreach (var (a, b) in touching)
+			if (!now.Contains((a, b)) && a != null && b != null && (a.isTrigger || b.isTrigger)) {
+				Engine.send(a.gameObject, "OnTriggerExit", b);
+				Engine.send(b.gameObject, "OnTriggerExit", a);
+			}
+		touching = now;
+	}
+
+	/// <summary>What self meets in other: the other collider, their relative velocity, the contact at the other's position.</summary>
+	static Collision collision(Collider self, Collider other)
+	{
+		Vector3 velocity(Collider c) { Rigidbody body = c.GetComponentInParent<Rigidbody>(); return body == null ? Vector3.zero : body.velocity; }
+		return new Collision {
+			collider = other,
+			relativeVelocity = velocity(other) - velocity(self),
+			contacts = new[] { new ContactPoint { point = other.transform.position, normal = (self.transform.position - other.transform.position).normalized } }
+		};
 	}
 }

@@ -16,6 +16,43 @@ public static class SelectionScreens
 	{
 		HomePrefabs.screen("SelectArtist", selectArtist, false, "CanvasArtistSelection");
 		HomePrefabs.screen("SelectCar", selectCar, false, "CanvasSelectCar");
+		HomePrefabs.screen("SelectSkill", selectSkill, false);
+		Resources.register("View/AdFailedAlertSkill", () => ResultPanels.alert("AdFailedAlertSkill", "No video is available right now."));
+	}
+
+	/// <summary>
+	/// The skill shop: [2] cash, [3] the block image over the screen during an ad, [4]/[5] the two
+	/// chosen slots, their remove buttons, each skill's picture and price, its buy and ad buttons,
+	/// then [33] Back and [34] Continue.
+	/// </summary>
+	static void selectSkill(Transform canvas)
+	{
+		SelectSkillControll controller = canvas.parent.Find("ControllSelectSkill").gameObject.AddComponent<SelectSkillControll>();
+		controller.skillValues = new[] { 2000, 4000, 3000, 2500, 2500, 1500, 1000, 3500 };
+		Transform component = node("Component", canvas).transform;
+		node("Background", component).AddComponent<RawImage>();
+		text(component, "Title", "CHOOSE YOUR SKILLS");
+		text(component, "CashText").gameObject.AddComponent<PlayShakeScript>();
+		node("BlockImage", component).AddComponent<RawImage>();
+		foreach (string slot in new[] { "PlayerSkill1", "PlayerSkill2" }) {
+			GameObject frame = node(slot, component);
+			frame.AddComponent<PlayShakeScript>();
+			node("Image", node("Frame", frame.transform).transform).AddComponent<RawImage>().texture = new Texture2D(1, 1) { name = "Empty" };
+		}
+		trigger(component, "RemoveSkill1");
+		trigger(component, "RemoveSkill2");
+		for (int i = 1; i <= 8; i++) {
+			Transform skill = node("Skill" + i, component).transform;
+			node("Picture", skill).AddComponent<RawImage>().texture = new Texture2D(1, 1) { name = ItemPrefabs.skills[i - 1] };
+			text(skill, "Price");
+		}
+		for (int i = 1; i <= 8; i++)
+			trigger(component, "Skill" + i + " (1)");
+		for (int i = 1; i <= 8; i++)
+			trigger(component, "Skill" + i + " (2)");
+		text(component, "Subtitle", "Two skills go with you into the race.");
+		trigger(component, "Back");
+		trigger(component, "Continue");
 	}
 
 	static void selectArtist(Transform canvas)

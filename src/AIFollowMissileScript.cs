@@ -68,7 +68,7 @@ public class AIFollowMissileScript : MonoBehaviour {
                     Destroy(gameObject);
                     // Destroy takes effect at the end of the frame, so these warning resets still
                     // run.
-                    target.transform.GetComponent<CarRace>().handleWarning(false);
+                    (targetTemp != null ? targetTemp : target).GetComponent<CarRace>().handleWarning(false);
                     col.transform.GetComponent<CarRace>().handleWarning(false);
 
                 }
@@ -86,7 +86,7 @@ public class AIFollowMissileScript : MonoBehaviour {
                     Transform temp = Instantiate(smoke, transform.position, transform.rotation);
                     Destroy(temp.gameObject, 3);
                     Destroy(gameObject);
-                    target.transform.GetComponent<CarRace>().handleWarning(false);
+                    (targetTemp != null ? targetTemp : target).GetComponent<CarRace>().handleWarning(false);
                     col.transform.GetComponent<CarRace>().handleWarning(false);
 
                 }
@@ -129,7 +129,7 @@ public class AIFollowMissileScript : MonoBehaviour {
 
         Destroy(transform.gameObject);
        
-        target.transform.GetComponent<CarRace>().handleWarning(false);
+        (targetTemp != null ? targetTemp : target).GetComponent<CarRace>().handleWarning(false);
         col.transform.GetComponent<CarRace>().handleWarning(false);
 
 

@@ -67,7 +67,7 @@ public class FollowMissileScript : MonoBehaviour
                     Destroy(effect.gameObject, 3);
                     Destroy(gameObject);
 
-                    target.transform.GetComponent<CarRace>().handleWarning(false);
+                    (targetTemp != null ? targetTemp : target).GetComponent<CarRace>().handleWarning(false);
                 }
             }
             else if (aicarTemp)
@@ -83,7 +83,7 @@ public class FollowMissileScript : MonoBehaviour
                     Destroy(effect.gameObject, 3);
                     Destroy(gameObject);
 
-                    target.transform.GetComponent<CarRace>().handleWarning(false);
+                    (targetTemp != null ? targetTemp : target).GetComponent<CarRace>().handleWarning(false);
                 }
             }
         }

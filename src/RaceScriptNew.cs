@@ -158,6 +158,15 @@ public class RaceScriptNew : MonoBehaviour {
 		return position;
 	}
 
+	/// <summary>
+	/// The car a single missile fired from this car chases: the one just ahead of it, or none for
+	/// the leader.
+	/// </summary>
+	public Transform getCarTarget(Transform car){
+		int position = getCarPosition (car);
+		return getCars ().FirstOrDefault (c => getCarPosition (c) == position - 1);
+	}
+
 	public bool getStartRace(){
 		return startRace;
 	}

@@ -22,12 +22,34 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>Plays or not; its main and emission modules hold the values scripts set.</summary>
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
 		public bool playOnAwake = true;
+		MinMaxCurve startSize = 1f, rateOverTime = 10f;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
+		public MainModule main { get { return new MainModule { system = this }; } }
+		public EmissionModule emission { get { return new EmissionModule { system = this }; } }
+
+		public struct MinMaxCurve
+		{
+			public float constant;
+			public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve { constant = constant }; }
+		}
+
+		public struct MainModule
+		{
+			internal ParticleSystem system;
+			public MinMaxCurve startSize { get { return system.startSize; } set { system.startSize = value; } }
+		}
+
+		public struct EmissionModule
+		{
+			internal ParticleSystem system;
+			public MinMaxCurve rateOverTime { get { return system.rateOverTime; } set { system.rateOverTime = value; } }
+		}
 	}
 }
 

@@ -150,14 +150,19 @@ namespace UnityEngine
 		}
 
 		/// <summary>Sends a message with one argument (OnTriggerEnter, OnCollisionEnter...) to every script of the object.</summary>
+		static Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
+
 		public static void send(GameObject go, string name, object argument)
 		{
 			foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>()) {
 				if (!b.isActiveAndEnabled)
 					continue;
-				MethodInfo m = null;
-				for (Type t = b.GetType(); t != null && m == null; t = t.BaseType)
-					m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
+				MethodInfo m;
+				if (!messageCache.TryGetValue((b.GetType(), name), out m)) {
+					for (Type t = b.GetType(); t != null && m == null; t = t.BaseType)
+						m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
+					messageCache[(b.GetType(), name)] = m;
+				}
 				if (m == null)
 					continue;
 				try {

@@ -49,6 +49,30 @@ namespace UnityEngine
 		public override bool contains(Vector3 point) { return (transform.InverseTransformPoint(point) - center).magnitude <= radius; }
 	}
 
+	public struct ContactPoint
+	{
+		public Vector3 point;
+		public Vector3 normal;
+	}
+
+	/// <summary>A contact the host's physics reports: the other body, how fast they met, where.</summary>
+	public class Collision
+	{
+		public Collider collider { get; set; }
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+		public Rigidbody rigidbody { get { return collider.GetComponentInParent<Rigidbody>(); } }
+		public Vector3 relativeVelocity { get; set; }
+		public ContactPoint[] contacts { get; set; }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point;
+		public Vector3 normal;
+		public float distance;
+	}
+
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);

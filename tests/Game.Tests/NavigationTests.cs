@@ -25,7 +25,7 @@ public class NavigationTests
 		Assert.Equal(new[] { "SelectCar(Clone)" }, screens());
 		click("Controll/SelectCar(Clone)/CanvasSelectCar/Component/Select");
 		Assert.Equal(new[] { "SelectSkill(Clone)" }, screens());
-		click("Controll/SelectSkill(Clone)/CanvasSelectSkill/Back");
+		click("Controll/SelectSkill(Clone)/CanvasSelectSkill/Component/Back");
 		click("Controll/SelectCar(Clone)/CanvasSelectCar/Component/Back");
 		Assert.Equal(new[] { "SelectArtist(Clone)" }, screens());
 		Host.controll().back();
@@ -46,7 +46,7 @@ public class NavigationTests
 	{
 		Host.controll().goSelectSkill();
 		Engine.step();
-		click("Controll/SelectSkill(Clone)/CanvasSelectSkill/Select");
+		click("Controll/SelectSkill(Clone)/CanvasSelectSkill/Component/Continue");
 		Assert.Equal("SceneLoading", Engine.activeScene);
 		Engine.step();
 		Assert.Equal("SceneHomeNew", Engine.activeScene);
