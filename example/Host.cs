@@ -37,6 +37,7 @@ public static class Host
 		StartScenes.register();
 		ResultPanels.register();
 		ItemPrefabs.register();
+		TrackScenery.register();
 		RaceScenes.register();
 		HomePrefabs.register();
 	}

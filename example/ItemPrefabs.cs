@@ -15,11 +15,13 @@ public static class ItemPrefabs
 	{
 		item("Explosion", go => {
 			go.AddComponent<ParticleSystem>();
+			go.AddComponent<FireExplosion>();
 			go.AddComponent<WaitAndDestroy>().delay = 2f;
 		});
 		item("Smoke", go => {
 			go.tag = "Smoke";
 			go.AddComponent<Rigidbody>().useGravity = false;
+			go.AddComponent<ObjectSystemDestroyer>().timeToDestroy = 3f;
 			trigger(go, 4f);
 		});
 		item("Missile", go => {

@@ -74,7 +74,10 @@ public static class RaceScenes
 			GameObject coin = node("Coin" + i, cenario.transform);
 			coin.tag = "Coin";
 			coin.transform.position = trackPoint(checkpointAngle(i) + 0.1f);
+			coin.AddComponent<SphereCollider>().isTrigger = true;
+			coin.AddComponent<Rotationmoeda>();
 		}
+		TrackScenery.build(cenario.transform, Resources.Load<GameObject>("Sounds/Click").transform);
 		node("Starter").AddComponent<StarterScript>();
 		scenery();
 	}
@@ -181,6 +184,13 @@ public static class RaceScenes
 			control.DriftParentLeft = driftLeft;
 			control.DriftParentRight = driftRight;
 			car.AddComponent<ImpactHandlerScript>().impact = impact;
+			car.AddComponent<GravitySystem2Script>();
+			GameObject glow = node("CoinGlow", car.transform);
+			glow.AddComponent<ParticleSystem>();
+			SphereCollider reach = glow.AddComponent<SphereCollider>();
+			reach.isTrigger = true;
+			reach.radius = 3f;
+			glow.AddComponent<CoinParticleScript>();
 			Transform artists = node("PlayerArtists", car.transform).transform;
 			foreach (string artist in artistNames)
 				performer(artist, artists);
@@ -207,6 +217,8 @@ public static class RaceScenes
 			inspector(control, "m_Driving", true);
 			performer(rivalArtists[int.Parse(name.Substring(5)) - 1], car.transform);
 			node("PlayerArtists", car.transform).AddComponent<SelectedArtistControll>();
+			car.AddComponent<GravitySystemScript>();
+			TrackScenery.sensors(car.transform);
 		}
 		return car;
 	}
@@ -251,6 +263,7 @@ public static class RaceScenes
 		text(canvas.transform, "FinishText");
 		node("PositionBar", canvas.transform);
 		node("SmokeEffect", canvas.transform).SetActive(false);
+		TrackScenery.banner(canvas.transform);
 		ResultPanels.add(canvas.transform);
 		ResultPanels.renderers(canvas.transform);
 		return canvas;
@@ -266,12 +279,21 @@ public static class RaceScenes
 /// <summary>
 /// The physics engine's part in a race scene, with no simulation: each physics step, a projectile
 /// or prop moves by its Rigidbody's velocity (a car moves itself), and two colliders meet when one
-/// lies on the other's position. Meeting a trigger sends both sides OnTriggerEnter (then
+/// lies on the other's position (a guidance sensor only meets a barrier). Meeting a trigger sends both sides OnTriggerEnter (then
 /// OnTriggerStay, and OnTriggerExit when they part); two solid colliders get OnCollisionEnter.
 /// </summary>
 public class HostPhysics : MonoBehaviour
 {
+	/// <summary>The layers of the collision matrix: a car's guidance sensor meets track barriers only.</summary>
+	public const int SensorLayer = 8, BarrierLayer = 9;
+
 	HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+	static bool meet(Collider a, Collider b)
+	{
+		bool sensor = a.gameObject.layer == SensorLayer || b.gameObject.layer == SensorLayer;
+		return !sensor || a.gameObject.layer == BarrierLayer || b.gameObject.layer == BarrierLayer;
+	}
 
 	void FixedUpdate()
 	{
@@ -279,27 +301,28 @@ public class HostPhysics : MonoBehaviour
 			if (!body.isKinematic && body.GetComponent<CarController>() == null)
 				body.transform.position += body.velocity * Time.deltaTime;
 		Collider[] colliders = Array.FindAll(FindObjectsOfType<Collider>(), c => c.enabled);
+		Rigidbody[] bodies = Array.ConvertAll(colliders, c => c.GetComponentInParent<Rigidbody>());
+		Vector3[] centers = Array.ConvertAll(colliders, c => c.transform.position);
+		float[] reach = Array.ConvertAll(colliders, c => c is SphereCollider sphere ? sphere.radius * c.transform.lossyScale.x
+			: Vector3.Scale(((BoxCollider)c).size, c.transform.lossyScale).magnitude / 2 + ((BoxCollider)c).center.magnitude);
 		var now = new HashSet<(Collider, Collider)>();
 		for (int i = 0; i < colliders.Length; i++)
 			for (int j = i + 1; j < colliders.Length; j++) {
+				// Colliders of one body never meet, and two static ones never move into each other.
+				if (bodies[i] == bodies[j] || (centers[i] - centers[j]).magnitude > reach[i] + reach[j])
+					continue;
 				Collider a = colliders[i], b = colliders[j];
-				if (a.transform.IsChildOf(b.transform) || b.transform.IsChildOf(a.transform))
-					continue;
-				if (a.GetComponentInParent<Rigidbody>() == null && b.GetComponentInParent<Rigidbody>() == null)
-					continue;
-				if (!a.contains(b.transform.position) && !b.contains(a.transform.position))
+				if (!meet(a, b) || (!a.contains(centers[j]) && !b.contains(centers[i])))
 					continue;
 				now.Add((a, b));
 				bool entered = !touching.Contains((a, b));
 				if (a.isTrigger || b.isTrigger) {
 					string message = entered ? "OnTriggerEnter" : "OnTriggerStay";
 					Engine.send(a.gameObject, message, b);
-					if (a != null && b != null)
-						Engine.send(b.gameObject, message, a);
+					Engine.send(b.gameObject, message, a);
 				} else if (entered) {
 					Engine.send(a.gameObject, "OnCollisionEnter", collision(a, b));
-					if (a != null && b != null)
-						Engine.send(b.gameObject, "OnCollisionEnter", collision(b, a));
+					Engine.send(b.gameObject, "OnCollisionEnter", collision(b, a));
 				}
 			}
 		foreach (var (a, b) in touching)

@@ -603,7 +603,7 @@ namespace UnityEngine
 
 		// ---- input from the host ----
 
-		/// <summary>A tap on the object: its EventTrigger's PointerDown, PointerUp and PointerClick entries, then its Button.</summary>
+		/// <summary>A tap on the object: its EventTrigger's PointerDown, PointerUp and PointerClick entries, then its Button; OnMouseDown when it has a collider.</summary>
 		public static bool click(GameObject go)
 		{
 			if (go == null || !go.activeInHierarchy)
@@ -614,6 +614,8 @@ namespace UnityEngine
 			pointer(go, EventTriggerType.PointerClick);
 			foreach (Button button in buttons)
 				guard(() => button.onClick.Invoke());
+			if (go.GetComponent<Collider>() != null)
+				send(go, "OnMouseDown", null);
 			return true;
 		}
 

@@ -12,6 +12,12 @@ namespace UnityEngine
 
 	public class ParticleSystemRenderer : Renderer { }
 
+	public class Light : Behaviour
+	{
+		public Color color = Color.white;
+		public float intensity = 1f;
+	}
+
 	/// <summary>The quality level and the settings that follow it.</summary>
 	public static class QualitySettings
 	{
