@@ -61,6 +61,7 @@ public static class Host
 		} else {
 			StartScenes.files(Path.Combine(Path.GetTempPath(), "game"));
 		}
+		RaceMusic.startRadio();
 		setup();
 		Engine.loadScene(scene);
 		Engine.run(2);

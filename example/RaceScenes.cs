@@ -79,6 +79,7 @@ public static class RaceScenes
 		}
 		TrackScenery.build(cenario.transform, Resources.Load<GameObject>("Sounds/Click").transform);
 		node("Starter").AddComponent<StarterScript>();
+		RaceMusic.clipAndRadioPlayer();
 		scenery();
 	}
 
@@ -264,6 +265,7 @@ public static class RaceScenes
 		node("PositionBar", canvas.transform);
 		node("SmokeEffect", canvas.transform).SetActive(false);
 		TrackScenery.banner(canvas.transform);
+		RaceMusic.filePlayer(canvas.transform);
 		ResultPanels.add(canvas.transform);
 		ResultPanels.renderers(canvas.transform);
 		return canvas;

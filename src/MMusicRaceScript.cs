@@ -49,6 +49,11 @@ public class MMusicRaceScript : MonoBehaviour {
     int waitSituation;
 
     WWW www;
+    /// <summary>
+    /// Where the radio web API is, as "http://host:port"; empty keeps the address the requests
+    /// name.
+    /// </summary>
+    public string apiAddress = string.Empty;
     private Transform radioComponent;
     private Text infoMusicName;
 
@@ -403,6 +408,13 @@ public class MMusicRaceScript : MonoBehaviour {
         return beforMinutes + Mathf.FloorToInt(minutes) + beforSecond + Mathf.FloorToInt(seconds);
     }
 
+    /// <summary>
+    /// The request's address on apiAddress, when that is set.
+    /// </summary>
+    private string api(string url) {
+        return apiAddress == string.Empty ? url : apiAddress + new Uri(url).PathAndQuery;
+    }
+
     private AudioClip getClipAudio(string link) {
         return new WWW(link).GetAudioClip();
     }
@@ -467,7 +479,7 @@ public class MMusicRaceScript : MonoBehaviour {
         Dictionary<string, string> spriteData = form.headers;
         spriteData["Content-Type"] = "application/json";
 
-        var www = new WWW("https://api.mymixtapez.com/auth/login", formData, spriteData);
+        var www = new WWW(api("https://api.mymixtapez.com/auth/login"), formData, spriteData);
         StartCoroutine(SendPost(www));
 
         // The loop spins until the request finishes, so the token is set before Start goes on to
@@ -486,7 +498,7 @@ public class MMusicRaceScript : MonoBehaviour {
         headers["Content-Type"] = "application/json";
         headers["Authorization"] = "Bearer " + token;
 
-        var www = new WWW("https://api.mymixtapez.com/v1/discovers/trending-songs", null, headers);
+        var www = new WWW(api("https://api.mymixtapez.com/v1/discovers/trending-songs"), null, headers);
         StartCoroutine(WaitForJson(www));
         if (www.error == null) {
             while (!www.isDone) ;
@@ -509,7 +521,7 @@ public class MMusicRaceScript : MonoBehaviour {
             foreach (Song song in songs) {
                 // Each track URL carries the token as a query parameter, because the stream
                 // request is made without headers.
-                musicRadio[i] = "https://api.mymixtapez.com/v1/songs/" + song.id + "/stream?quality=low&access_token=" + token;
+                musicRadio[i] = api("https://api.mymixtapez.com/v1/songs/" + song.id + "/stream?quality=low&access_token=" + token);
                 songName[i] = song.name;
                 i++;
             }
@@ -538,7 +550,7 @@ public class MMusicRaceScript : MonoBehaviour {
         headers["Content-Type"] = "application/json";
         headers["Authorization"] = "Bearer " + token;
 
-        var www = new WWW("https://api.mymixtapez.com/v1/discovers/trending-songs", null, headers);
+        var www = new WWW(api("https://api.mymixtapez.com/v1/discovers/trending-songs"), null, headers);
         StartCoroutine(WaitForJson(www));
 
         radioComponent.gameObject.SetActive(true);

@@ -16,8 +16,10 @@ namespace UnityEngine
 		}
 		public AudioDataLoadState loadState
 		{
-			get { return source == null ? AudioDataLoadState.Loaded : !source.isDone ? AudioDataLoadState.Loading : source.bytes == null ? AudioDataLoadState.Failed : AudioDataLoadState.Loaded; }
+			get { return source == null ? AudioDataLoadState.Loaded : !source.isDone ? AudioDataLoadState.Loading : source.error != null ? AudioDataLoadState.Failed : AudioDataLoadState.Loaded; }
 		}
+		/// <summary>Frees the clip's sample data; a downloaded clip keeps its bytes here.</summary>
+		public bool UnloadAudioData() { return true; }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
 			return new AudioClip { name = name, length = (float)lengthSamples / frequency };

@@ -10,41 +10,64 @@ using System.Threading.Tasks;
 namespace UnityEngine
 {
 	public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
+	public enum AudioType { UNKNOWN, MPEG, OGGVORBIS, WAV }
 
-	/// <summary>A download: done when the bytes have arrived.</summary>
+	/// <summary>Form fields for a POST, and the headers that go with them.</summary>
+	public class WWWForm
+	{
+		readonly List<string> fields = new List<string>();
+		public void AddField(string fieldName, string value) { fields.Add(Uri.EscapeDataString(fieldName) + "=" + Uri.EscapeDataString(value)); }
+		public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
+		public byte[] data { get { return System.Text.Encoding.UTF8.GetBytes(string.Join("&", fields)); } }
+	}
+
+	/// <summary>A download: done when the response has arrived. An HTTP error status keeps its body as text and names itself in error.</summary>
 	public class WWW : CustomYieldInstruction
 	{
 		static readonly HttpClient http = new HttpClient();
-		readonly Task<byte[]> download;
+		readonly Task<(byte[] body, string error)> download;
 
-		public WWW(string url)
+		public WWW(string url) : this(url, null, null) { }
+
+		/// <summary>A GET, or a POST of postData when there is one, with the given headers.</summary>
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
-			if (url.StartsWith("file://"))
-				download = Task.FromResult(File.Exists(url.Substring(7)) ? File.ReadAllBytes(url.Substring(7)) : null);
-			else
-				download = http.GetByteArrayAsync(url);
+			if (url.StartsWith("file://")) {
+				string path = url.Substring(7);
+				download = Task.FromResult(File.Exists(path) ? (File.ReadAllBytes(path), (string)null) : (null, "Couldn't open file " + path));
+				return;
+			}
+			var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+			if (postData != null)
+				request.Content = new ByteArrayContent(postData);
+			foreach (var header in headers ?? new Dictionary<string, string>()) {
+				if (header.Key == "Content-Type") {
+					if (request.Content != null)
+						request.Content.Headers.ContentType = System.Net.Http.Headers.MediaTypeHeaderValue.Parse(header.Value);
+				} else {
+					request.Headers.TryAddWithoutValidation(header.Key, header.Value);
+				}
+			}
+			download = http.SendAsync(request).ContinueWith(t => {
+				if (t.IsFaulted)
+					return ((byte[])null, t.Exception.GetBaseException().Message);
+				byte[] body = t.Result.Content.ReadAsByteArrayAsync().Result;
+				return (body, t.Result.IsSuccessStatusCode ? null : (int)t.Result.StatusCode + " " + t.Result.ReasonPhrase);
+			});
 		}
 
 		public string url { get; private set; }
 		public bool isDone { get { return download.IsCompleted; } }
 		public override bool keepWaiting { get { return !isDone; } }
-		public byte[] bytes { get { return isDone && !download.IsFaulted ? download.Result : null; } }
+		public byte[] bytes { get { return isDone ? download.Result.body : null; } }
 		public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
-		public string error
-		{
-			get
-			{
-				if (!isDone)
-					return null;
-				if (download.IsFaulted)
-					return download.Exception.GetBaseException().Message;
-				return bytes == null ? "Couldn't open file " + url : null;
-			}
-		}
+		public string error { get { return isDone ? download.Result.error : null; } }
 
 		/// <summary>The clip these bytes hold; it is Loaded once they have arrived.</summary>
-		public AudioClip GetAudioClip(bool threeD) { return new AudioClip { name = Path.GetFileName(url), source = this }; }
+		public AudioClip GetAudioClip(bool threeD) { return new AudioClip { name = Path.GetFileName(new Uri(url).LocalPath), source = this }; }
+		public AudioClip GetAudioClip() { return GetAudioClip(false); }
+		public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return GetAudioClip(threeD); }
 	}
 
 	public class AssetBundleCreateRequest : AsyncOperation

@@ -104,9 +104,11 @@ namespace UnityEngine
 			Func<Object> builder;
 			if (!builders.TryGetValue(path, out builder))
 				return null;
-			Engine.build(() => asset = builder());
-			if (asset is GameObject go)
-				Engine.makeAsset(go);
+			Engine.build(() => {
+				asset = builder();
+				if (asset is GameObject go)
+					Engine.makeAsset(go);
+			});
 			loaded[path] = asset;
 			return asset;
 		}
