@@ -25,7 +25,8 @@ public static class HomePrefabs
 		}, false);
 		SelectionScreens.register();
 		MenuScreens.register();
-		screen("Multiplayer", canvas => { });
+		// The lobby that matches players is not in the game's files: its stand-in starts the online race, as after a match.
+		screen("Multiplayer", canvas => button(canvas, "FindMatch", () => UnityEngine.SceneManagement.SceneManager.LoadScene(RaceScenes.OnlineScene)));
 		foreach (string city in new[] { "SinglePlayerChicago", "SinglePlayerUSA" })
 			screen(city, canvas => button(canvas, "Track1", () => controll().goDifficult()));
 		RaceMenuScreens.register();

@@ -54,6 +54,9 @@ public static class Host
 			UnityEngine.Advertisements.Advertisement.reset();
 			GooglePlayGames.PlayGamesPlatform.reset();
 			UniAndroidPermission.reset();
+			PhotonNetwork.reset();
+			OtherClients.opponents = 1;
+			UnityEngine.Networking.NetworkServer.active = false;
 			if (freshRoot != null && Directory.Exists(freshRoot))
 				Directory.Delete(freshRoot, true);
 			freshRoot = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));

@@ -22,13 +22,37 @@ public static class RaceScenes
 		"Fatboy", "Adrien Broner", "tee_grizzley", "durk", "Mulher", "hypno", "chopsquad", "fredo_santana", "trae", "supreme", "Postmalone"
 	};
 	static readonly string[] rivalArtists = { "bandz", "durk", "hypno" };
+	static readonly string[] onlineArtistNames = { "Fatboy", "bandz", "snap dogg", "durk", "Mulher", "hypno", "chopsquad", "fredo_santana" };
+	public const string OnlineScene = "SceneSouthGreenStreetNewMultiplayer";
 
 	public static void register()
 	{
 		foreach (string scene in raceScenes)
 			Engine.scenes[scene] = buildScene;
 		Resources.register("Race", buildRace);
+		for (int id = 1; id <= 8; id++) {
+			string model = RaceScriptNew.playerCarNames[id - 1];
+			Resources.register("Cars/PlayerCar" + id, () => networkCar(model));
+		}
+		Resources.register("PositionDataSync", () => {
+			GameObject sync = node("PositionDataSync");
+			sync.AddComponent<PhotonView>();
+			sync.AddComponent<PositionDataSync>();
+			return sync;
+		});
 		Resources.register("Canvas", buildCanvas);
+	}
+
+	/// <summary>An online car, Cars/PlayerCarN: the networked root with its PhotonView over "Body", which holds the car.</summary>
+	static GameObject networkCar(string model)
+	{
+		GameObject root = node("NetworkCar");
+		root.AddComponent<PhotonView>();
+		root.AddComponent<NetworkCar>();
+		GameObject car = buildCar(model, node("Body", root.transform).transform, Resources.Load<GameObject>("Sounds/Click").transform, true, true);
+		car.transform.position = gridPosition(0);
+		car.transform.rotation = trackHeading(0);
+		return root;
 	}
 
 	/// <summary>The point of the track at angle t (radians), and the heading there.</summary>
@@ -78,7 +102,21 @@ public static class RaceScenes
 			coin.AddComponent<Rotationmoeda>();
 		}
 		TrackScenery.build(cenario.transform, Resources.Load<GameObject>("Sounds/Click").transform);
-		node("Starter").AddComponent<StarterScript>();
+		GameObject starter = node("Starter");
+		starter.AddComponent<StarterScript>();
+		if (Engine.activeScene == OnlineScene) {
+			// As after a match in the lobby: this machine hosts the room under the player's name.
+			PhotonNetwork.playerName = PPC.GetString("PlayerName");
+			UnityEngine.Networking.NetworkServer.active = PhotonNetwork.isMasterClient;
+			GameObject manager = node("PUNManager", starter.transform);
+			manager.AddComponent<PhotonView>();
+			manager.AddComponent<PUNManager>().cameraInitial = node("InitialCamera");
+			manager.GetComponent<PUNManager>().cameraInitial.AddComponent<Camera>();
+			node("OtherClients").AddComponent<OtherClients>();
+			GameObject barrier = node("NetworkBarrier");
+			barrier.transform.position = trackPoint(0.3f);
+			barrier.AddComponent<MBarrierController>();
+		}
 		RaceMusic.clipAndRadioPlayer();
 		scenery();
 	}
@@ -134,7 +172,7 @@ public static class RaceScenes
 	/// [4] particles with the tire smoke sound, [5] the model with its wheels, [6] AISupportPoint,
 	/// [7] the missile warning sign, [8] its performers.
 	/// </summary>
-	static GameObject buildCar(string name, Transform parent, Transform sound, bool player)
+	static GameObject buildCar(string name, Transform parent, Transform sound, bool player, bool online = false)
 	{
 		GameObject car = node(name, parent);
 		car.tag = "Car";
@@ -193,9 +231,12 @@ public static class RaceScenes
 			reach.radius = 3f;
 			glow.AddComponent<CoinParticleScript>();
 			Transform artists = node("PlayerArtists", car.transform).transform;
-			foreach (string artist in artistNames)
+			foreach (string artist in online ? onlineArtistNames : artistNames)
 				performer(artist, artists);
-			artists.gameObject.AddComponent<SelectedArtistControll>();
+			if (online)
+				artists.gameObject.AddComponent<MSelectedArtistControll>();
+			else
+				artists.gameObject.AddComponent<SelectedArtistControll>();
 			CarPointsScriptNew points = car.AddComponent<CarPointsScriptNew>();
 			points.pointsSoundFinal = points.soundAudience = points.soundBox = points.loseSound = sound;
 			points.delayedResultScreen = 2f;
@@ -344,5 +385,41 @@ public class HostPhysics : MonoBehaviour
 			relativeVelocity = velocity(other) - velocity(self),
 			contacts = new[] { new ContactPoint { point = other.transform.position, normal = (self.transform.position - other.transform.position).normalized } }
 		};
+	}
+}
+
+/// <summary>
+/// The other players of the online room, whose clients this host also plays: each joins the room,
+/// instantiates its networked car and confirms its load as its PUNManager would, and confirms it is
+/// ready once the race is built.
+/// </summary>
+public class OtherClients : MonoBehaviour
+{
+	/// <summary>How many other players the match brought.</summary>
+	public static int opponents = 1;
+
+	readonly System.Collections.Generic.List<PhotonPlayer> players = new System.Collections.Generic.List<PhotonPlayer>();
+	bool ready;
+
+	void Start()
+	{
+		PhotonView manager = FindObjectOfType<PUNManager>().photonView;
+		for (int i = 1; i <= opponents; i++) {
+			PhotonPlayer player = PhotonNetwork.join("Rival " + i);
+			players.Add(player);
+			GameObject car = PhotonNetwork.instantiateFor(player, "Cars/PlayerCar" + i, Vector3.zero, Quaternion.identity);
+			car.name = "RemoteCar";
+			car.transform.GetChild(0).GetChild(0).position = RaceScenes.gridPosition(i);
+			manager.RPC("ConfirmLoad", PhotonTargets.All);
+		}
+	}
+
+	void Update()
+	{
+		if (!ready && GameObject.FindGameObjectWithTag("Race") != null) {
+			ready = true;
+			foreach (PhotonPlayer player in players)
+				FindObjectOfType<PUNManager>().photonView.RPC("ConfirmReady", PhotonTargets.All);
+		}
 	}
 }

@@ -144,9 +144,8 @@ public static class ResultPanels
 	static void online(Transform canvas)
 	{
 		Transform online = node("FinishRaceMultiplayer", canvas).transform;
-		Transform component = node("RaceMultiplayerComponent", online).transform;
-		text(component, "PositionText");
-		text(component, "PositionOrderText");
+		Transform component = standings(online, "RaceMultiplayerComponent");
+		component.gameObject.AddComponent<RaceQualificationMultiplayerScript>();
 		text(node("Cash", component).transform, "Money");
 		multiply(component);
 		trigger(component, "Click");

@@ -51,10 +51,23 @@ public class RaceScriptNew : MonoBehaviour {
 	private bool narrative;
 	private float competitiveTime;
 	private int coins;
+	private bool countdown;
+	private double startTimestamp;
 
 	void Awake () {
 		// In game mode 1 the narrative is read first; setNarrative(false) then starts the race.
 		narrative = PPC.GetInt ("Game Mode") == 1;
+		// Online, the players' networked cars join the race beside the player's car holder, and
+		// the race is theirs alone: the rivals stay out.
+		if (PPC.GetInt ("Game Mode") == 3) {
+			CarsArtistsScript carsArtists = GetComponent<CarsArtistsScript> ();
+			foreach (NetworkCar networkCar in FindObjectsOfType<NetworkCar> ()) {
+				networkCar.transform.SetParent (carsArtists.playerCars, true);
+			}
+			foreach (Transform rival in new[] { carsArtists.carAI1, carsArtists.carAI2, carsArtists.carAI3 }) {
+				rival.gameObject.SetActive (false);
+			}
+		}
 	}
 
 	/// <summary>
@@ -68,6 +81,10 @@ public class RaceScriptNew : MonoBehaviour {
 	}
 
 	void Update () {
+		if (!startRace && countdown && PhotonNetwork.time >= startTimestamp) {
+			countdown = false;
+			setStartRace (true);
+		}
 		if (!startRace) {
 			return;
 		}
@@ -96,14 +113,33 @@ public class RaceScriptNew : MonoBehaviour {
 	/// </summary>
 	public Transform[] getCars(){
 		if (cars == null) {
-			cars = GetComponent<CarsArtistsScript> ().getAllCars ();
+			if (PPC.GetInt ("Game Mode") == 3) {
+				// Online, every player's car: this player's first, then by owner. This player's
+				// car shows the chosen performer.
+				cars = FindObjectsOfType<NetworkCar> ().OrderBy (n => n.photonView.isMine ? 0 : 1).ThenBy (n => n.photonView.ownerId)
+					.Select (n => n.GetComponentInChildren<CarRace> (true).transform).ToArray ();
+				cars [0].Find ("PlayerArtists").GetComponent<MSelectedArtistControll> ().addSelectedArtist (PPC.GetInt ("Selected Artist"));
+			} else {
+				cars = GetComponent<CarsArtistsScript> ().getAllCars ();
+			}
 			distances = new float[cars.Length];
 		}
 		return cars;
 	}
 
 	public Transform getPlayerArtist(){
+		if (PPC.GetInt ("Game Mode") == 3) {
+			return getCars () [0].Find ("PlayerArtists").GetComponent<MSelectedArtistControll> ().getSelectedArtistTransform (PPC.GetInt ("Selected Artist"));
+		}
 		return GetComponent<CarsArtistsScript> ().getPlayerArtist ();
+	}
+
+	/// <summary>
+	/// Online, the race starts for everyone at the same moment of the room's clock.
+	/// </summary>
+	public void StartCountdown(double startTimestamp){
+		this.startTimestamp = startTimestamp;
+		countdown = true;
 	}
 
 	public Transform getAIArtist(Transform car){
@@ -178,6 +214,8 @@ public class RaceScriptNew : MonoBehaviour {
 		this.startRace = startRace;
 		foreach (Transform car in getCars ()) {
 			car.GetComponent<CarRace> ().setStartRace (startRace);
+			// Online, each car then sets up the record of its finishing place.
+			car.GetComponent<CarRace> ().SetUpPosition ();
 		}
 	}
 

@@ -1,7 +1,9 @@
-// Stand-in for Photon PUN (classic API): one local client in a room on this machine, which is the
-// master client. PhotonNetwork.Instantiate instantiates the Resources prefab as this client's own;
+// Stand-in for Photon PUN (classic API): a room on this machine whose client here is the master;
+// other players join only when a test's own call adds them, and what their clients instantiate
+// is made here with their ownership. PhotonNetwork.Instantiate instantiates the Resources prefab as this client's own;
 // photonView.RPC runs the view's [PunRPC] methods at once; PhotonNetwork.time follows engine time.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -41,8 +43,29 @@ public class PhotonView : MonoBehaviour
 public static class PhotonNetwork
 {
 	static int nextViewId = 1000;
+	static List<PhotonPlayer> others = new List<PhotonPlayer>();
 	public static PhotonPlayer player = new PhotonPlayer { ID = 1, NickName = "Player" };
-	public static PhotonPlayer[] playerList { get { return new[] { player }; } }
+	public static PhotonPlayer[] playerList { get { return new[] { player }.Concat(others).ToArray(); } }
+
+	/// <summary>Another player joins the room, as a test's own call says.</summary>
+	public static PhotonPlayer join(string nickName)
+	{
+		var other = new PhotonPlayer { ID = player.ID + others.Count + 1, NickName = nickName };
+		others.Add(other);
+		return other;
+	}
+
+	/// <summary>An empty room with only this client.</summary>
+	public static void reset() { others.Clear(); player.NickName = "Player"; }
+
+	/// <summary>What another player's client instantiates, as this client sees it: owned by that player.</summary>
+	public static GameObject instantiateFor(PhotonPlayer owner, string prefabName, Vector3 position, Quaternion rotation)
+	{
+		GameObject obj = Instantiate(prefabName, position, rotation, 0);
+		foreach (PhotonView view in obj.GetComponentsInChildren<PhotonView>(true))
+			view.ownerId = owner.ID;
+		return obj;
+	}
 	public static bool isMasterClient { get { return true; } }
 	public static string playerName { get { return player.NickName; } set { player.NickName = value; } }
 	public static double time { get { return Time.time; } }

@@ -104,16 +104,30 @@ namespace UnityEngine
 			Input.reset();
 		}
 
-		/// <summary>Starts the static state of an assembly's classes over, as a new run of the program would.</summary>
+		static Dictionary<FieldInfo, Type> initialObjects;
+
+		/// <summary>
+		/// Starts the static state of an assembly's classes over, as a new run of the program would:
+		/// a field that first held an object (a list, say) gets a new one of its kind, any other its
+		/// default value.
+		/// </summary>
 		public static void resetStatics(Assembly assembly)
 		{
-			foreach (Type type in assembly.GetTypes()) {
-				if (type.IsGenericTypeDefinition)
-					continue;
-				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsLiteral && !f.IsInitOnly)
-						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-				type.TypeInitializer?.Invoke(null, null);
+			var fields = assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToList();
+			if (initialObjects == null) {
+				initialObjects = new Dictionary<FieldInfo, Type>();
+				foreach (FieldInfo f in fields) {
+					object value = f.GetValue(null);
+					if (value != null && !f.FieldType.IsValueType && !(value is Object) && value.GetType().GetConstructor(Type.EmptyTypes) != null)
+						initialObjects[f] = value.GetType();
+				}
+			}
+			foreach (FieldInfo f in fields) {
+				Type kind;
+				f.SetValue(null, initialObjects.TryGetValue(f, out kind) ? Activator.CreateInstance(kind)
+					: f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 			}
 		}
 
