@@ -4,10 +4,9 @@ using UnityEngine.UI;
 /// <summary>
 /// The player car's skills. The two skills chosen on the skill screen (PPC "Skill 1"/"Skill 2",
 /// 1 to 8, 0 empty) become the car's weapons, one use each; the canvas's SkillButton fires the
-/// first one that has a use left. A projectile hit stuns the car for a while, the shield keeps it
-/// safe, and a liquid bottle turns its drift effects off.
+/// first one that has a use left. A liquid bottle turns its drift effects off.
 /// </summary>
-public class CarSkills : MonoBehaviour {
+public class CarSkills : SkillsBase {
 
 	/// <summary>
 	/// The car a player's missile chases when its loader handed it none.
@@ -19,19 +18,7 @@ public class CarSkills : MonoBehaviour {
 	/// </summary>
 	public Transform[] skillPrefabs = new Transform[8];
 
-	/// <summary>
-	/// Played where a projectile hits this car.
-	/// </summary>
-	public Transform explosion;
-
-	/// <summary>
-	/// How long a hit keeps the car stopped, in seconds.
-	/// </summary>
-	public float skillTime = 3f;
-
 	public bool activeLiquidBottle;
-
-	private float skillTimeLeft;
 
 	void Start () {
 		Transform weapons = new GameObject ("Weapons").transform;
@@ -49,14 +36,6 @@ public class CarSkills : MonoBehaviour {
 			if (t.parent == null && (t.name.Equals ("Canvas(Clone)") || t.name.Equals ("CanvasNew(Clone)"))) {
 				t.Find ("SkillButton").GetComponent<Button> ().onClick.AddListener (useSkill);
 			}
-		}
-	}
-
-	void FixedUpdate () {
-		// A stunned car stays stopped until its skill time is over.
-		if (skillTimeLeft > 0) {
-			skillTimeLeft -= Time.deltaTime;
-			GetComponent<UnityStandardAssets.Vehicles.Car.CarController> ().changeSpeed (0);
 		}
 	}
 
@@ -86,28 +65,6 @@ public class CarSkills : MonoBehaviour {
 				return;
 			}
 		}
-	}
-
-	/// <summary>
-	/// The shield is up while the car carries it.
-	/// </summary>
-	public bool isBubbleForce(){
-		return transform.Find ("BubbleForce(Clone)") != null;
-	}
-
-	/// <summary>
-	/// The car was hit: it stays stopped for skillTime seconds.
-	/// </summary>
-	public void setSkillTimeActive(){
-		skillTimeLeft = skillTime;
-	}
-
-	public bool getSkillTimeActive(){
-		return skillTimeLeft > 0;
-	}
-
-	public void playExplosion(Quaternion rotation, Vector3 position){
-		Instantiate (explosion, position, rotation);
 	}
 
 	public void setLiquidBottle(bool activeLiquidBottle){
