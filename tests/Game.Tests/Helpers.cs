@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,6 +20,11 @@ static class Play
 	{
 		return GameObject.Find("Controll").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
 	}
+
+	/// <summary>The text of the Text at path.</summary>
+	public static string text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
+	/// <summary>Whether an active object is at path.</summary>
+	public static bool shown(string path) { return GameObject.Find(path) != null; }
 
 	public static RaceScriptNew race() { return GameObject.FindGameObjectWithTag("Race").GetComponent<RaceScriptNew>(); }
 	public static Transform player() { return race().getCars()[0]; }

@@ -12,7 +12,6 @@ public class OnlineTests
 
 	public OnlineTests() { Host.start(); }
 
-	static string text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 
 	/// <summary>Opens the online race scene as after a match, with this player's choices.</summary>
 	static void startOnlineRace()
@@ -42,7 +41,7 @@ public class OnlineTests
 		Engine.runSeconds(0.3f);
 		Assert.True(race().getStartRace());
 		driveThrough(0);
-		Assert.Equal("1", GameObject.Find("Canvas(Clone)/LapBar/Lap").GetComponent<Text>().text);
+		Assert.Equal("1", text("Canvas(Clone)/LapBar/Lap"));
 		driveToTheFinish();
 		Assert.Equal("Ana", CompetitionRank.RankList[1]);
 		Engine.runSeconds(2.5f);

@@ -14,8 +14,6 @@ public class RaceMenuTests
 	public RaceMenuTests() { Host.start(); }
 
 	static float alpha(string path) { return GameObject.Find(path).GetComponent<RawImage>().color.a; }
-	static string text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
-	static bool shown(string path) { return GameObject.Find(path) != null; }
 
 	[Fact]
 	public void difficultyIsChosenWithOneTapAndConfirmedWithTheSecond()

@@ -13,7 +13,6 @@ public class RaceMusicTests
 
 	public RaceMusicTests() { Host.start(); }
 
-	static string text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 	static AudioSource music() { return GameObject.Find("RaceMusic").GetComponents<AudioSource>()[0]; }
 
 	static void runUntil(System.Func<bool> done)

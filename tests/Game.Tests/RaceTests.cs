@@ -11,7 +11,7 @@ public class RaceTests
 {
 	public RaceTests() { Host.start(); }
 
-	static string hud(string path) { return GameObject.Find("Canvas(Clone)/" + path).GetComponent<Text>().text; }
+	static string hud(string path) { return text("Canvas(Clone)/" + path); }
 
 	[Fact]
 	public void raceRunsFromTheNarrativeToTheEndOfTheLastLap()

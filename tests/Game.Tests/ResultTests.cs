@@ -15,8 +15,6 @@ public class ResultTests
 
 	public ResultTests() { Host.start(); }
 
-	static string text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
-	static bool shown(string path) { return GameObject.Find(path) != null; }
 
 	/// <summary>A single race in New York, read through its narrative.</summary>
 	static void startSingleRace(int difficult)

@@ -13,8 +13,6 @@ public class SelectionTests
 
 	public SelectionTests() { Host.start(); }
 
-	static string text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
-	static bool shown(string path) { return GameObject.Find(path) != null; }
 
 	[Fact]
 	public void performerIsRentedBoughtAndSelected()

@@ -100,7 +100,7 @@ public class SettingsTests
 		Assert.NotNull(GameObject.Find(Settings + "CodeBox"));
 		GameObject.Find(Settings + "CodeBox/InputField").GetComponent<InputField>().text = "MoneyForever";
 		click(Settings + "CodeBox/SubmitCode");
-		Assert.Equal("Code expired", GameObject.Find(Settings + "CodeBox/Result").GetComponent<Text>().text);
+		Assert.Equal("Code expired", text(Settings + "CodeBox/Result"));
 		Assert.Equal(0, PPC.GetInt("Cash"));
 		click(Settings + "CodeBox/Close");
 		Assert.Null(GameObject.Find(Settings + "CodeBox"));
@@ -144,19 +144,19 @@ public class SettingsTests
 		PPC.SetInt("Selected Car", 2);
 		click("Controll/Home(Clone)/CanvasHome/MyProgress");
 		Engine.step();
-		string text(string path) { return GameObject.Find(Progress + path).GetComponent<Text>().text; }
-		Assert.Equal("Ana", text("PlayerName"));
-		Assert.Equal("3/10", text("QtdArtists"));
-		Assert.Equal("2/8", text("QtdCars"));
-		Assert.Equal("7", text("TotalVictories/Value"));
-		Assert.Equal("1200", text("TotalPoints"));
-		Assert.Equal("$1.234.567", text("Cash/Value"));
-		Assert.Equal("1/2", text("QtdCitiesCompletes"));
+		string progress(string path) { return text(Progress + path); }
+		Assert.Equal("Ana", progress("PlayerName"));
+		Assert.Equal("3/10", progress("QtdArtists"));
+		Assert.Equal("2/8", progress("QtdCars"));
+		Assert.Equal("7", progress("TotalVictories/Value"));
+		Assert.Equal("1200", progress("TotalPoints"));
+		Assert.Equal("$1.234.567", progress("Cash/Value"));
+		Assert.Equal("1/2", progress("QtdCitiesCompletes"));
 		Assert.NotNull(GameObject.Find("Controll/MyProgress(Clone)/Artists/Artist3"));
 		Assert.Equal("Car2", GameObject.Find(Progress + "CarImage").GetComponent<RawImage>().texture.name);
 		Assert.Null(GameObject.Find(Progress + "Achievements/GameCenter"));
 		click(Progress + "Achievements/GooglePlay");
-		Assert.Equal("In order to see the achievements, you must connect to Google Play Services.", text("Achievements/Alert/Text"));
+		Assert.Equal("In order to see the achievements, you must connect to Google Play Services.", progress("Achievements/Alert/Text"));
 		click(Progress + "Achievements/Alert/Close");
 		Assert.Null(GameObject.Find(Progress + "Achievements/Alert"));
 		PlayGamesPlatform.Instance.acceptSignIn = true;

@@ -34,7 +34,7 @@ public class SkillTests
 		click(Shop + "Skill6 (1)");
 		Assert.Equal((1, 6, 1500), (PPC.GetInt("Skill 1"), PPC.GetInt("Skill 2"), PPC.GetInt("Cash")));
 		Assert.Equal(("FollowSingleMissile", "BubbleForce"), (slotImage(1), slotImage(2)));
-		Assert.Equal("$1,500", GameObject.Find(Shop + "CashText").GetComponent<Text>().text);
+		Assert.Equal("$1,500", text(Shop + "CashText"));
 		click(Shop + "RemoveSkill1");
 		Assert.Equal((0, "Empty"), (PPC.GetInt("Skill 1"), slotImage(1)));
 		Transform cash = GameObject.Find(Shop + "CashText").transform;
