@@ -20,7 +20,7 @@ namespace UnityStandardAssets.Utility
         /// </summary>
         public void startWaypointDistance(int waypointCount)
         {
-            Transform circuit = GameObject.Find("Cenario").transform.Find("Essentials").Find("UICircuit");
+            Transform circuit = transform.root.GetComponent<RaceScriptNew>().getUICircuit();
             route = new Transform[waypointCount];
             foreach (Transform point in circuit)
                 route[int.Parse(point.tag)] = point;
