@@ -133,15 +133,16 @@ namespace UnityEngine
 
 		// ---- lifecycle ----
 
-		static Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
+		static Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 
-		static MethodInfo method(Type type, string name)
+		/// <summary>The nearest method of that name, in the type or a base type, taking at most that many parameters.</summary>
+		static MethodInfo method(Type type, string name, int parameters = 0)
 		{
 			MethodInfo m;
-			if (!methodCache.TryGetValue((type, name), out m)) {
+			if (!methodCache.TryGetValue((type, name, parameters), out m)) {
 				for (Type t = type; t != null && m == null; t = t.BaseType)
-					m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0);
-				methodCache[(type, name)] = m;
+					m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= parameters);
+				methodCache[(type, name, parameters)] = m;
 			}
 			return m;
 		}
@@ -164,19 +165,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>Sends a message with one argument (OnTriggerEnter, OnCollisionEnter...) to every script of the object.</summary>
-		static Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
-
 		public static void send(GameObject go, string name, object argument)
 		{
 			foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>()) {
 				if (!b.isActiveAndEnabled)
 					continue;
-				MethodInfo m;
-				if (!messageCache.TryGetValue((b.GetType(), name), out m)) {
-					for (Type t = b.GetType(); t != null && m == null; t = t.BaseType)
-						m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-					messageCache[(b.GetType(), name)] = m;
-				}
+				MethodInfo m = method(b.GetType(), name, 1);
 				if (m == null)
 					continue;
 				try {
@@ -498,9 +492,6 @@ namespace UnityEngine
 				if (pair.Key is Component from && !(from is Transform))
 					copyFields(from, (Component)pair.Value, map);
 			copy.name = source.name + "(Clone)";
-			copy.transform.localPosition = source.transform.localPosition;
-			copy.transform.localRotation = source.transform.localRotation;
-			copy.transform.localScale = source.transform.localScale;
 			if (parent != null) {
 				copy.transform.SetParent(parent, false);
 				if (worldSpace) {
