@@ -4,7 +4,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>Registers the scene builders and the Resources prefabs with the engine stand-in.</summary>
@@ -81,6 +80,8 @@ public static class Host
 		RaceMenuScreens.grandPrixDifficult(controll.transform.Find("GrandPrixDifficult"));
 		StartScenes.selectMusic(controll.transform.Find("SelectMusic"));
 		controll.transform.Find("LobbyLan").gameObject.AddComponent<MusicPlayer>();
+		// UNet's LAN lobby is not in the game's files: its stand-in keeps the lobby's way back.
+		button(controll.transform.Find("LobbyLan"), "Back", () => controll.GetComponent<ControllScenes>().back());
 		node("MusicPlayerHome").AddComponent<MusicPlayerHome>();
 		controll.AddComponent<ControllScenes>();
 		scenery();
@@ -162,15 +163,5 @@ public static class Host
 	public static ControllScenes controll()
 	{
 		return GameObject.Find("Controll").GetComponent<ControllScenes>();
-	}
-}
-
-/// <summary>The loading scene's part: loads the scene named by "Scene Selection" (empty: home).</summary>
-public class SceneLoader : MonoBehaviour
-{
-	void Start()
-	{
-		string scene = PlayerPrefs.GetString("Scene Selection");
-		SceneManager.LoadSceneAsync(scene == "" ? "SceneHomeNew" : scene);
 	}
 }

@@ -86,7 +86,7 @@ public static class SelectionScreens
 		arrow(component, "Select");
 		purchase(component, "BuyPremium", "ArtistValueText");
 		node("ImageSelect", component).AddComponent<RawImage>();
-		wire(node("ImageBlock", component), controller.selectBlock);
+		block(component, controller.selectBlock);
 		alert(component, controller.closeAlert);
 		HomePrefabs.difficulty(canvas);
 	}
@@ -127,7 +127,7 @@ public static class SelectionScreens
 		}
 		arrow(component, "Select");
 		node("ImageSelect", component).AddComponent<RawImage>();
-		wire(node("ImageBlock", component), controller.seleckBlock);
+		block(component, controller.seleckBlock);
 		alert(component, controller.closeAlert);
 	}
 
@@ -179,6 +179,14 @@ public static class SelectionScreens
 		text(seal, "RacesLeft");
 		node("Ribbon", seal);
 		node("Owned", seal);
+	}
+
+	/// <summary>The block image, drawn over Select: while it is shown, it takes Select's taps.</summary>
+	static void block(Transform component, UnityEngine.Events.UnityAction onClick)
+	{
+		GameObject block = node("ImageBlock", component);
+		block.AddComponent<RawImage>().liesOver.Add(component.Find("Select").gameObject);
+		wire(block, onClick);
 	}
 
 	static void alert(Transform parent, UnityEngine.Events.UnityAction close)

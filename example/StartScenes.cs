@@ -17,7 +17,7 @@ public static class StartScenes
 	{
 		Engine.scenes["SceneStart"] = buildStart;
 		Engine.scenes["SceneClear"] = buildClear;
-		Engine.scenes["SceneAwsTool"] = () => node("AwsTool").AddComponent<AwsScript>();
+		Engine.scenes["SceneAwsTool"] = buildAwsTool;
 		Resources.register("View/DownloadFailedAlert", () => {
 			GameObject alert = node("DownloadFailedAlert");
 			text(alert.transform, "Text", "Download failed. Check your connection and try again.");
@@ -76,6 +76,23 @@ public static class StartScenes
 		ClearScript clear = node("Clear").AddComponent<ClearScript>();
 		clear.startObj = node("StartPanel", canvas);
 		clear.loadingObj = node("LoadingPanel", canvas);
+	}
+
+	/// <summary>The upload tool's scene: a button for each upload and delete of AwsScript, and the built bundles it reads, beside the game's build.</summary>
+	static void buildAwsTool()
+	{
+		AwsScript aws = node("AwsTool").AddComponent<AwsScript>();
+		Transform canvas = node("Canvas").transform;
+		foreach (var call in new (string, UnityEngine.Events.UnityAction)[] {
+			("UploadAndroid", aws.UploadAndroid), ("UploadIOS", aws.UploadIOS), ("UploadEditor", aws.UploadEditor),
+			("DeleteObjectAndroid", aws.DeleteObjectAndroid), ("DeleteObjectIOS", aws.DeleteObjectIOS), ("DeleteObjectEditor", aws.DeleteObjectEditor) })
+			wire(node(call.Item1, canvas), call.Item2);
+		string built = Path.Combine(Path.GetDirectoryName(typeof(AwsScript).Assembly.Location), "../../AssetBundles");
+		foreach (string platform in new[] { "Android", "IOS", "Editor" }) {
+			string file = Path.Combine(built, platform, "sceneassetbundle");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.WriteAllLines(file, new[] { "Assets/Scenes/SceneHomeNew.unity", "Assets/Scenes/SceneNYBuilding.unity" });
+		}
 	}
 
 	/// <summary>The music source screen, switched on by ControllScenes as its components[3].</summary>

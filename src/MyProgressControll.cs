@@ -197,10 +197,9 @@ public class MyProgressControll : MonoBehaviour {
 		qtdCitiesCompletes.text = q + "/" + 2;
 
 		
-		// Selected Artist and Selected Car are 1-based; a missing key reads 0 and gives index -1,
-		// which throws.
-		artistsObjects[PPC.GetInt("Selected Artist") - 1].SetActive (true);
-		carImage.texture = CarTextures[PPC.GetInt("Selected Car") - 1];
+		// Selected Artist and Selected Car are 1-based; an unset selection (0) is the first one.
+		artistsObjects[Mathf.Max(1, PPC.GetInt("Selected Artist")) - 1].SetActive (true);
+		carImage.texture = CarTextures[Mathf.Max(1, PPC.GetInt("Selected Car")) - 1];
 	}
 	
 	private void backClickDown(){

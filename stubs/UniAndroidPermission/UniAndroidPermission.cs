@@ -1,5 +1,6 @@
-// Stand-in for the UniAndroidPermission plugin: a permission request is answered on a later frame,
-// as the system dialog would answer it; granted unless a test's own call denies it.
+// Stand-in for the UniAndroidPermission plugin: a permission request is printed, as the system dialog
+// shows it, and stays open until the player answers it (the host's typed `allow` or `deny`, or a
+// test's call to answer), which runs the plugin's allow or deny callback.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,27 +9,30 @@ public enum AndroidPermission { WRITE_EXTERNAL_STORAGE, READ_EXTERNAL_STORAGE, C
 
 public static class UniAndroidPermission
 {
-	/// <summary>How many of the next requests the player denies.</summary>
-	public static int denials;
 	/// <summary>The permissions asked for, oldest first, and those granted.</summary>
 	public static List<AndroidPermission> requests = new List<AndroidPermission>();
 	public static HashSet<AndroidPermission> granted = new HashSet<AndroidPermission>();
+	static List<(AndroidPermission permission, Action onAllow, Action onDeny)> open = new List<(AndroidPermission, Action, Action)>();
 
-	public static void reset() { denials = 0; requests.Clear(); granted.Clear(); }
+	public static void reset() { requests.Clear(); granted.Clear(); open.Clear(); }
 
 	public static void RequestPermission(AndroidPermission permission, Action onAllow, Action onDeny, Action onDenyAndNeverAskAgain)
 	{
 		requests.Add(permission);
-		bool deny = denials > 0;
-		if (deny)
-			denials--;
-		Engine.nextFrame(() => {
-			if (deny) {
-				onDeny?.Invoke();
-			} else {
-				granted.Add(permission);
-				onAllow?.Invoke();
-			}
-		});
+		open.Add((permission, onAllow, onDeny));
+		Debug.Log("Permission request: allow access to " + permission + "? (allow / deny)");
+	}
+
+	/// <summary>The player answers the oldest open request; false when none is open.</summary>
+	public static bool answer(bool allow)
+	{
+		if (open.Count == 0)
+			return false;
+		var request = open[0];
+		open.RemoveAt(0);
+		if (allow)
+			granted.Add(request.permission);
+		(allow ? request.onAllow : request.onDeny)?.Invoke();
+		return true;
 	}
 }

@@ -608,17 +608,20 @@ namespace UnityEngine
 
 		// ---- input from the host ----
 
-		/// <summary>A tap on the object: its EventTrigger's PointerDown, PointerUp and PointerClick entries, then its Button; OnMouseDown when it has a collider.</summary>
+		/// <summary>A tap on the object, as a touch: its EventTrigger's PointerEnter, PointerDown, PointerUp and PointerClick entries, then its Button, then PointerExit as the finger lifts; OnMouseDown when it has a collider. A graphic shown over it takes the tap instead.</summary>
 		public static bool click(GameObject go)
 		{
 			if (go == null || !go.activeInHierarchy)
 				return false;
+			go = findObjectsOfType(typeof(Graphic)).Cast<Graphic>().FirstOrDefault(g => g.liesOver.Contains(go))?.gameObject ?? go;
+			pointer(go, EventTriggerType.PointerEnter);
 			pointer(go, EventTriggerType.PointerDown);
 			pointer(go, EventTriggerType.PointerUp);
 			List<Button> buttons = go.GetComponents<Button>().Where(b => b.isActiveAndEnabled && b.interactable).ToList();
 			pointer(go, EventTriggerType.PointerClick);
 			foreach (Button button in buttons)
 				guard(() => button.onClick.Invoke());
+			pointer(go, EventTriggerType.PointerExit);
 			if (go.GetComponent<Collider>() != null)
 				send(go, "OnMouseDown", null);
 			return true;

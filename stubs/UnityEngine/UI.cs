@@ -175,6 +175,8 @@ namespace UnityEngine.UI
 	{
 		public Color color = Color.white;
 		public Material material;
+		/// <summary>The objects this graphic is drawn over in its canvas (the stand-in has no layout): while it is shown, a tap on them reaches it, as the raycaster gives a tap to the topmost graphic.</summary>
+		public List<GameObject> liesOver = new List<GameObject>();
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
 		{
 			color.a = alpha;

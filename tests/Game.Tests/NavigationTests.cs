@@ -28,9 +28,10 @@ public class NavigationTests
 		click("Controll/SelectSkill(Clone)/CanvasSelectSkill/Component/Back");
 		click("Controll/SelectCar(Clone)/CanvasSelectCar/Component/Back");
 		Assert.Equal(new[] { "SelectArtist(Clone)" }, screens());
-		Host.controll().back();
-		Host.controll().back();
-		Host.controll().back();
+		click("Controll/SelectArtist(Clone)/CanvasArtistSelection/Component/Back");
+		click("Controll/Difficult(Clone)/CanvasDifficult/Component/Back");
+		Assert.Equal(new[] { "SinglePlayerNewYork(Clone)" }, screens());
+		click("Controll/SinglePlayerNewYork(Clone)/CanvasSinglePlayerNewYork/Component/Back");
 		Engine.step();
 		click("Controll/Home(Clone)/CanvasHome/Settings");
 		Assert.Equal(new[] { "Settings(Clone)" }, screens());

@@ -29,6 +29,8 @@ public class SelectionTests
 		Assert.Equal("Buy $10,000", text(Artist + "Buy/Lock/ArtistValueText"));
 		Assert.Equal("Rent $1,000", text(Artist + "Rent/Lock/ArtistValueText"));
 		Assert.True(shown(Artist + "ImageBlock"));
+		click(Artist + "Select");
+		Assert.Equal(0, PPC.GetInt("Selected Artist"));
 		click(Artist + "Rent");
 		Assert.Equal(19000, PPC.GetInt("Cash"));
 		Assert.Equal(3, PPC.GetRentedArtist(2));

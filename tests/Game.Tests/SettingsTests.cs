@@ -129,6 +129,16 @@ public class SettingsTests
 	}
 
 	[Fact]
+	public void myProgressOnANewInstallShowsTheFirstPerformerAndCar()
+	{
+		click("Controll/Home(Clone)/CanvasHome/MyProgress");
+		Engine.step();
+		Assert.NotNull(GameObject.Find("Controll/MyProgress(Clone)/Artists/Artist1"));
+		Assert.Equal("Car1", GameObject.Find(Progress + "CarImage").GetComponent<RawImage>().texture.name);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void myProgressShowsTheSavedProgress()
 	{
 		PPC.SetString("PlayerName", "Ana");

@@ -1,8 +1,10 @@
+using System.Linq;
 using System.IO;
 using Amazon.S3;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>The start screen and its content bundle, the bundle upload tool, the permission request and the clean-up scene.</summary>
 public class StartTests
@@ -79,32 +81,32 @@ public class StartTests
 	}
 
 	[Fact]
-	public void bundlesArePublishedToTheBucketAndRemoved()
+	public void bundlesArePublishedToTheBucketAndRemovedThroughTheToolsButtons()
 	{
-		string local = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(AwsScript).Assembly.Location), "../../AssetBundles/Android/sceneassetbundle"));
-		Directory.CreateDirectory(Path.GetDirectoryName(local));
-		File.WriteAllText(local, "Assets/Scenes/SceneNew.unity");
-		string posted = Path.Combine(AmazonS3Client.bucketsFolder, "jalnera-racing", "sceneassetbundleAndroid");
+		string bucket = Path.Combine(AmazonS3Client.bucketsFolder, "jalnera-racing");
 		Engine.loadScene("SceneAwsTool");
 		Engine.step();
-		AwsScript tool = GameObject.Find("AwsTool").GetComponent<AwsScript>();
-		tool.UploadAndroid();
+		click("Canvas/UploadAndroid");
+		click("Canvas/UploadIOS");
+		Assert.Equal(new[] { "sceneassetbundleAndroid", "sceneassetbundleIOS" }, Directory.GetFiles(bucket).Select(Path.GetFileName).OrderBy(f => f));
+		click("Canvas/DeleteObjectAndroid");
 		Engine.step();
-		Assert.Equal("Assets/Scenes/SceneNew.unity", File.ReadAllText(posted));
-		tool.DeleteObjectAndroid();
-		Engine.step();
-		Assert.False(File.Exists(posted));
+		Assert.Equal(new[] { "sceneassetbundleIOS" }, Directory.GetFiles(bucket).Select(Path.GetFileName));
 		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void storagePermissionIsAskedAgainUntilGranted()
+	public void storagePermissionIsAskedAgainWhenDeniedUntilAllowed()
 	{
-		UniAndroidPermission.denials = 2;
 		Engine.loadScene("SceneStart");
-		Engine.run(5);
-		Assert.Equal(3, UniAndroidPermission.requests.Count);
+		Engine.run(3);
+		Assert.True(UniAndroidPermission.answer(false));
+		Assert.Equal(2, UniAndroidPermission.requests.Count);
+		Assert.Empty(UniAndroidPermission.granted);
+		Assert.True(UniAndroidPermission.answer(true));
 		Assert.Contains(AndroidPermission.WRITE_EXTERNAL_STORAGE, UniAndroidPermission.granted);
+		Assert.False(UniAndroidPermission.answer(true));
+		Assert.Equal(2, UniAndroidPermission.requests.Count);
 	}
 
 	[Fact]
