@@ -176,7 +176,8 @@ public static class RaceScenes
 	{
 		GameObject car = node(name, parent);
 		car.tag = "Car";
-		car.AddComponent<Rigidbody>();
+		// The drag stands for the wheels' grip, which takes up a push from outside.
+		car.AddComponent<Rigidbody>().drag = 2f;
 		BoxCollider body = car.AddComponent<BoxCollider>();
 		body.center = new Vector3(0, 0.5f, 0);
 		body.size = new Vector3(2, 2, 4.5f);
@@ -228,7 +229,7 @@ public static class RaceScenes
 			glow.AddComponent<ParticleSystem>();
 			SphereCollider reach = glow.AddComponent<SphereCollider>();
 			reach.isTrigger = true;
-			reach.radius = 3f;
+			reach.radius = 5f;
 			glow.AddComponent<CoinParticleScript>();
 			Transform artists = node("PlayerArtists", car.transform).transform;
 			foreach (string artist in online ? onlineArtistNames : artistNames)
@@ -303,7 +304,7 @@ public static class RaceScenes
 		button(canvas.transform, "PlayPause", () => GameObject.FindGameObjectWithTag("Race").GetComponent<RaceScriptNew>().pauseResume());
 		text(canvas.transform, "CompetitiveTime");
 		text(canvas.transform, "FinishText");
-		node("PositionBar", canvas.transform);
+		text(canvas.transform, "PositionBar");
 		node("SmokeEffect", canvas.transform).SetActive(false);
 		TrackScenery.banner(canvas.transform);
 		RaceMusic.filePlayer(canvas.transform);
@@ -321,7 +322,8 @@ public static class RaceScenes
 
 /// <summary>
 /// The physics engine's part in a race scene, with no simulation: each physics step, a projectile
-/// or prop moves by its Rigidbody's velocity (a car moves itself), and two colliders meet when one
+/// or prop moves by its Rigidbody's velocity (a car moves itself; gravity and its wheels bring it
+/// back onto the track's plane, upright, when it is lifted or tilted), and two colliders meet when one
 /// lies on the other's position (a guidance sensor only meets a barrier). Meeting a trigger sends both sides OnTriggerEnter (then
 /// OnTriggerStay, and OnTriggerExit when they part); two solid colliders get OnCollisionEnter.
 /// </summary>
@@ -338,11 +340,18 @@ public class HostPhysics : MonoBehaviour
 		return !sensor || a.gameObject.layer == BarrierLayer || b.gameObject.layer == BarrierLayer;
 	}
 
+	/// <summary>The height of the track's plane.</summary>
+	public const float TrackHeight = 0f;
+
 	void FixedUpdate()
 	{
 		foreach (Rigidbody body in FindObjectsOfType<Rigidbody>())
-			if (!body.isKinematic && body.GetComponent<CarController>() == null)
+			if (body.isKinematic)
+				continue;
+			else if (body.GetComponent<CarController>() == null)
 				body.transform.position += body.velocity * Time.deltaTime;
+			else
+				ground(body);
 		Collider[] colliders = Array.FindAll(FindObjectsOfType<Collider>(), c => c.enabled);
 		Rigidbody[] bodies = Array.ConvertAll(colliders, c => c.GetComponentInParent<Rigidbody>());
 		Vector3[] centers = Array.ConvertAll(colliders, c => c.transform.position);
@@ -374,6 +383,19 @@ public class HostPhysics : MonoBehaviour
 				Engine.send(b.gameObject, "OnTriggerExit", a);
 			}
 		touching = now;
+	}
+
+	/// <summary>A car above the track falls back onto it, and its wheels bring a tilted car upright on its heading.</summary>
+	static void ground(Rigidbody car)
+	{
+		Transform t = car.transform;
+		if (car.useGravity && (t.position.y > TrackHeight || car.velocity.y > 0))
+			car.velocity += Physics.gravity * Time.deltaTime;
+		if (t.position.y <= TrackHeight) {
+			t.position = new Vector3(t.position.x, TrackHeight, t.position.z);
+			car.velocity = new Vector3(car.velocity.x, Mathf.Max(0, car.velocity.y), car.velocity.z);
+		}
+		t.rotation = Quaternion.Slerp(t.rotation, Quaternion.Euler(0, t.eulerAngles.y, 0), 5 * Time.deltaTime);
 	}
 
 	/// <summary>What self meets in other: the other collider, their relative velocity, the contact at the other's position.</summary>

@@ -24,6 +24,17 @@ public static class TrackScenery
 
 	static Vector3 beside(int checkpoint, float outward) { return RaceScenes.trackPoint(2 * Mathf.PI * checkpoint / RaceScenes.Checkpoints + 0.03f) * outward; }
 
+	/// <summary>A barrier at the edge of the rivals' line, which runs straight from route point to route point: beside the middle of the stretch after checkpoint, to its right (or left, when negative), along it.</summary>
+	static void barrier(Transform props, string name, int checkpoint, float right)
+	{
+		Vector3 from = RaceScenes.trackPoint(2 * Mathf.PI * checkpoint / RaceScenes.Checkpoints), to = RaceScenes.trackPoint(2 * Mathf.PI * (checkpoint + 1) / RaceScenes.Checkpoints);
+		GameObject barrier = node(name, props);
+		barrier.layer = HostPhysics.BarrierLayer;
+		barrier.transform.rotation = Quaternion.LookRotation(to - from);
+		barrier.transform.position = (from + to) / 2 + barrier.transform.right * right;
+		barrier.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+	}
+
 	static T trigger<T>(GameObject go, T shape) where T : Collider { shape.isTrigger = true; return shape; }
 
 	static AudioSource sound(GameObject go, string clip)
@@ -108,10 +119,8 @@ public static class TrackScenery
 		GravityScript gravity = satellite.AddComponent<GravityScript>();
 		gravity.y = 5;
 
-		GameObject barrier = node("Barrier", props);
-		barrier.layer = HostPhysics.BarrierLayer;
-		barrier.transform.position = beside(1, 1.15f);
-		barrier.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+		barrier(props, "Barrier", 2, 2.3f);
+		barrier(props, "BarrierInside", 9, -2.3f);
 
 		Transform scenery = node("Scenery", cenario).transform;
 		GameObject siren = node("Siren", scenery);

@@ -41,7 +41,7 @@ public class CarSkills : SkillsBase {
 
 	/// <summary>
 	/// Fires the first chosen skill with a use left: a shield goes on the car, a bottle is dropped
-	/// behind it, a projectile leaves from above its nose.
+	/// behind it, a homing missile starts on the car, any other projectile leaves from above its nose.
 	/// </summary>
 	public void useSkill(){
 		if (!transform.root.GetComponent<RaceScriptNew> ().getStartRace ()) {
@@ -54,6 +54,9 @@ public class CarSkills : SkillsBase {
 					Instantiate (weapon.projectile, transform);
 				} else if (weapon.projectile.CompareTag ("LiquidBottle")) {
 					Instantiate (weapon.projectile, transform.position - transform.forward * 6, transform.rotation);
+				} else if (weapon.projectile.GetComponent<FollowSingleMissileScript> () || weapon.projectile.GetComponent<FollowMultipleMissileScript> ()) {
+					// A homing missile takes the car nearest where it starts for its shooter: it starts on this car.
+					Instantiate (weapon.projectile, transform.position, transform.rotation);
 				} else {
 					Transform shot = Instantiate (weapon.projectile, transform.position + transform.forward * 3 + Vector3.up, transform.rotation);
 					// The rising missile's wind-up is handed the car ahead and this car.

@@ -53,6 +53,7 @@ public class RaceScriptNew : MonoBehaviour {
 	private int coins;
 	private bool countdown;
 	private double startTimestamp;
+	private Transform hud;
 
 	void Awake () {
 		// In game mode 1 the narrative is read first; setNarrative(false) then starts the race.
@@ -91,6 +92,7 @@ public class RaceScriptNew : MonoBehaviour {
 		Transform player = getCars () [0];
 		if (!player.GetComponent<CarRace> ().getRaceState ()) {
 			competitiveTime += Time.deltaTime;
+			showClockAndPlace (player);
 		}
 		foreach (GameObject coin in GameObject.FindGameObjectsWithTag ("Coin")) {
 			if ((coin.transform.position - player.position).magnitude <= coinPickupDistance) {
@@ -98,6 +100,22 @@ public class RaceScriptNew : MonoBehaviour {
 				coins++;
 			}
 		}
+	}
+
+	/// <summary>
+	/// The race clock, as the result screen writes it (mm:ss:mmm), and the player's place on the HUD.
+	/// </summary>
+	private void showClockAndPlace(Transform player){
+		if (hud == null) {
+			GameObject canvas = GameObject.Find ("Canvas(Clone)");
+			if (canvas == null) {
+				return;
+			}
+			hud = canvas.transform;
+		}
+		int millis = (int)(competitiveTime * 1000);
+		hud.Find ("CompetitiveTime").GetComponent<Text> ().text = string.Format ("{0:00}:{1:00}:{2:000}", millis / 60000, millis / 1000 % 60, millis % 1000);
+		hud.Find ("PositionBar").GetComponent<Text> ().text = getCarPosition (player) + "/" + getCars ().Length;
 	}
 
 	public static bool isPlayerCar(string name){

@@ -78,6 +78,41 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void aCarHitByRivalsMissilesComesBackOntoTheTrackAndFinishesItsLaps()
+	{
+		startRace(2, 2);
+		// The player's autopilot, which drives the car after the finish, drives it from the start.
+		player().GetComponent<CarAIControl>().SetTarget(player().Find("Tracker/WaypointTargetObject"));
+		player().GetComponent<CarAIControl>().enabled = true;
+		int stunned = 0;
+		for (int second = 0; second < 120 && !player().GetComponent<CarRace>().getRaceState(); second++) {
+			Engine.runSeconds(1f);
+			if (player().GetComponent<CarSkills>().getSkillTimeActive())
+				stunned++;
+		}
+		Assert.True(stunned > 0);
+		Assert.True(player().GetComponent<CarRace>().getRaceState());
+		Assert.InRange(player().position.y, -0.1f, 0.1f);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void aCarFurtherAlongTheSameStretchIsAheadOnTheHud()
+	{
+		startRace(2, 2);
+		Transform rival = race().getCars()[3];
+		for (int i = 0; i <= 9; i++) {
+			driveThrough(i);
+			driveThrough(i, rival);
+		}
+		rival.position = Vector3.MoveTowards(checkpoint(9).transform.position, checkpoint(10).transform.position, 40f);
+		Engine.run(2);
+		Assert.Equal(1, race().getCarPosition(rival));
+		Assert.Equal("2/4", hud("PositionBar"));
+		Assert.Matches(@"^00:\d\d:\d\d\d$", hud("CompetitiveTime"));
+	}
+
+	[Fact]
 	public void aSkippedCheckpointOrALimitPutsTheCarBack()
 	{
 		startRace(2, 2);

@@ -81,6 +81,24 @@ public class SkillTests
 	}
 
 	[Fact]
+	public void aHomingMissileFiredBesideARivalChasesTheCarAheadOfTheShooter()
+	{
+		PPC.SetInt("Skill 1", 1);
+		startRace(2, 2);
+		Transform[] cars = race().getCars();
+		foreach (Transform rival in cars.Skip(2)) {
+			driveThrough(0, rival);
+			driveThrough(1, rival);
+		}
+		Transform target = race().getCarTarget(player());
+		cars[1].position = player().position + player().forward * 3 + player().right * 2.5f;
+		click("Canvas(Clone)/SkillButton");
+		Engine.runSeconds(0.3f);
+		Assert.True(warned(target));
+		Assert.False(warned(player()));
+	}
+
+	[Fact]
 	public void aRivalsMissileStopsThePlayerAndClearsTheWarning()
 	{
 		rivalsFireEvery1_5s();

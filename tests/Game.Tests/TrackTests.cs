@@ -27,7 +27,7 @@ public class TrackTests
 		{
 			float before = rival.eulerAngles.y;
 			Engine.send(rival.Find("Sensors/" + sensor).gameObject, "OnTriggerEnter", barrier);
-			Assert.InRange(Mathf.DeltaAngle(before, rival.eulerAngles.y), expected - 0.05f, expected + 0.05f);
+			Assert.InRange(Mathf.DeltaAngle(expected, Mathf.DeltaAngle(before, rival.eulerAngles.y)), -0.05f, 0.05f);
 		}
 		turns("Adjust", -10f);
 		turns("Right", (barrier.transform.rotation.y - rival.Find("Sensors/Right").rotation.y) * 360);

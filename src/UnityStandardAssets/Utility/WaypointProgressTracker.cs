@@ -3,20 +3,20 @@ using UnityEngine;
 namespace UnityStandardAssets.Utility
 {
     /// <summary>
-    /// Moves the target the car steers at along the circuit: the target sits on the next route
-    /// point (the numbered children of Cenario/Essentials/UICircuit) and moves on to the one after
-    /// once the car comes near it.
+    /// Follows the car's progress along the circuit (the numbered route points, the children of
+    /// Cenario/Essentials/UICircuit) and keeps the target the car steers at a short look-ahead in
+    /// front of the car's own place on the route.
     /// </summary>
     public class WaypointProgressTracker : MonoBehaviour
     {
         public Transform target;
-        public float pointToPointThreshold = 15f;
+        public float lookAhead = 10f;
 
         private Transform[] route;
         private int progressPoint;
 
         /// <summary>
-        /// Takes the circuit's route points, ordered by their numeric tags, and aims at the first.
+        /// Takes the circuit's route points, ordered by their numeric tags, on the stretch to the first.
         /// </summary>
         public void startWaypointDistance(int waypointCount)
         {
@@ -29,7 +29,7 @@ namespace UnityStandardAssets.Utility
         }
 
         /// <summary>
-        /// After a respawn at a checkpoint, aims at the route point after it.
+        /// After a respawn at a checkpoint, the car is on the stretch after it.
         /// </summary>
         public void setProgressPoint(int waypoint, int carIndex)
         {
@@ -37,7 +37,7 @@ namespace UnityStandardAssets.Utility
         }
 
         /// <summary>
-        /// When the car crosses a new checkpoint, aims at the route point after it.
+        /// When the car crosses a new checkpoint, it is on the stretch after it.
         /// </summary>
         public void setLastPosition(int waypoint, int carIndex)
         {
@@ -56,19 +56,43 @@ namespace UnityStandardAssets.Utility
         {
             if (route == null)
                 return;
-            Vector3 toPoint = route[progressPoint].position - transform.position;
-            toPoint.y = 0;
-            if (toPoint.magnitude < pointToPointThreshold)
+            // Moves on to the next stretch once the car has passed the end of this one.
+            for (int n = 0; n < route.Length && along(progressPoint) >= 1; n++)
                 progressPoint = (progressPoint + 1) % route.Length;
             placeTarget();
         }
 
+        /// <summary>
+        /// How far along the stretch that ends at route point p the car is, 0 at its start and 1 at its end.
+        /// </summary>
+        private float along(int p)
+        {
+            Vector3 start = route[(p + route.Length - 1) % route.Length].position;
+            Vector3 stretch = route[p].position - start;
+            Vector3 car = transform.position - start;
+            stretch.y = car.y = 0;
+            return Vector3.Dot(car, stretch) / stretch.sqrMagnitude;
+        }
+
+        /// <summary>
+        /// Puts the target lookAhead metres along the route from the car's place on its stretch.
+        /// </summary>
         private void placeTarget()
         {
             if (target == null)
                 return;
-            target.position = route[progressPoint].position;
-            target.rotation = route[progressPoint].rotation;
+            int p = progressPoint;
+            Vector3 start = route[(p + route.Length - 1) % route.Length].position;
+            Vector3 from = Vector3.Lerp(start, route[p].position, Mathf.Clamp01(along(p)));
+            float left = lookAhead;
+            for (int n = 0; n < route.Length && (route[p].position - from).magnitude < left; n++)
+            {
+                left -= (route[p].position - from).magnitude;
+                from = route[p].position;
+                p = (p + 1) % route.Length;
+            }
+            target.position = from + (route[p].position - from).normalized * left;
+            target.rotation = route[p].rotation;
         }
     }
 }

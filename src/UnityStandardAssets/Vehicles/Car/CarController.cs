@@ -4,7 +4,9 @@ namespace UnityStandardAssets.Vehicles.Car
 {
     /// <summary>
     /// Drives the car without a physics engine. Move sets the wanted speed and steering; each
-    /// FixedUpdate the car turns and moves along its forward direction. Speeds are in km/h.
+    /// FixedUpdate the car turns and moves along its heading on the track's plane, and keeps what
+    /// forces from outside (a gravity zone, a hit) added to its body, less what its grip takes up.
+    /// Speeds are in km/h.
     /// The car only accelerates between the race start and its own race end.
     /// </summary>
     public class CarController : MonoBehaviour
@@ -24,6 +26,7 @@ namespace UnityStandardAssets.Vehicles.Car
         private float steerAngle;
         private bool startRace;
         private bool endRace;
+        private Vector3 driven;
 
         public float MaxSpeed { get { return m_Topspeed * competitiveSpeed; } }
         public float CurrentSpeed { get { return Speed[0]; } }
@@ -55,6 +58,7 @@ namespace UnityStandardAssets.Vehicles.Car
             Rigidbody body = GetComponent<Rigidbody>();
             if (body != null)
                 body.velocity = Vector3.zero;
+            driven = Vector3.zero;
         }
 
         public void setStartRace(bool startRace)
@@ -98,8 +102,20 @@ namespace UnityStandardAssets.Vehicles.Car
             // Turning needs speed: full steering turns up to twice the steer angle per second at
             // 30 km/h and above.
             transform.Rotate(0, steerAngle * 2f * Mathf.Clamp01(Speed[0] / 30f) * Time.deltaTime, 0);
-            Vector3 velocity = transform.forward * (Speed[0] / 3.6f);
+            Vector3 heading = transform.forward;
+            heading.y = 0;
+            Vector3 drive = heading.normalized * (Speed[0] / 3.6f);
+            Vector3 added = Vector3.zero;
+            if (body != null)
+            {
+                // The wheels' grip (the body's drag) takes up a push along the track; gravity takes up a lift.
+                float grip = Mathf.Clamp01(1 - body.drag * Time.deltaTime);
+                added = body.velocity - driven;
+                added = new Vector3(added.x * grip, added.y, added.z * grip);
+            }
+            Vector3 velocity = drive + added;
             transform.position += velocity * Time.deltaTime;
+            driven = drive;
             if (body != null)
                 body.velocity = velocity;
         }
