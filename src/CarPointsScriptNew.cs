@@ -1610,8 +1610,8 @@ public class CarPointsScriptNew : MonoBehaviour {
 
 	/// <summary>
 	/// This undoes the grand prix points added by this race by writing back the aux snapshots. It
-	/// picks the snapshot by the car's current finishing position, so positions must not have
-	/// changed since scoring.
+	/// picks the snapshot by the car's finishing position, which RaceScriptNew keeps from the
+	/// player's finish on.
 	/// </summary>
 	public void resetGPPoints(Transform[] cars){
 		for (int x = 0; x < cars.Length; x++) {

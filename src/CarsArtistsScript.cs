@@ -83,6 +83,28 @@ public class CarsArtistsScript : MonoBehaviour {
     }
 
     /// <summary>
+    /// The performer figures by id, as SelectedArtistControll (ids 1 to 11) and, online,
+    /// MSelectedArtistControll (ids 1 to 8) name them.
+    /// </summary>
+    static readonly string[][] artistFigures = {
+        new[] { "Fatboy", "Adrien Broner", "tee_grizzley", "durk", "Mulher", "hypno", "chopsquad", "fredo_santana", "trae", "supreme", "Postmalone" },
+        new[] { "Fatboy", "bandz", "snap dogg", "durk", "Mulher", "hypno", "chopsquad", "fredo_santana" }
+    };
+
+    /// <summary>
+    /// The id of the performer a rival's car carries (getAIArtist); 0 when it carries none with an id.
+    /// </summary>
+    public int getAIArtistId(Transform car) {
+        Transform artist = getAIArtist(car);
+        foreach (string[] figures in artistFigures) {
+            int id = artist == null ? 0 : System.Array.IndexOf(figures, artist.name) + 1;
+            if (id > 0)
+                return id;
+        }
+        return 0;
+    }
+
+    /// <summary>
     /// Exact, case-sensitive name match, so a name with a suffix such as (Clone) does not match.
     /// </summary>
     public bool isPlayerCar(Transform car)

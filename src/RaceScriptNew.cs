@@ -54,6 +54,7 @@ public class RaceScriptNew : MonoBehaviour {
 	private bool countdown;
 	private double startTimestamp;
 	private Transform hud;
+	private int[] finishPlaces;
 
 	void Awake () {
 		// In game mode 1 the narrative is read first; setNarrative(false) then starts the race.
@@ -93,6 +94,9 @@ public class RaceScriptNew : MonoBehaviour {
 		if (!player.GetComponent<CarRace> ().getRaceState ()) {
 			competitiveTime += Time.deltaTime;
 			showClockAndPlace (player);
+		} else if (finishPlaces == null) {
+			// The places of the race are those at the player's finish: the rivals racing on no longer change them.
+			finishPlaces = getCars ().Select (getCarPosition).ToArray ();
 		}
 		foreach (GameObject coin in GameObject.FindGameObjectsWithTag ("Coin")) {
 			if ((coin.transform.position - player.position).magnitude <= coinPickupDistance) {
@@ -196,12 +200,16 @@ public class RaceScriptNew : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 1 for the car with the largest distance score; equal scores keep the cars' order.
+	/// 1 for the car with the largest distance score; equal scores keep the cars' order. From the
+	/// player's finish on, the places at that moment.
 	/// </summary>
 	public int getCarPosition(Transform car){
 		int index = Array.IndexOf (getCars (), car);
 		if (index < 0) {
 			return cars.Length;
+		}
+		if (finishPlaces != null) {
+			return finishPlaces [index];
 		}
 		int position = 1;
 		for (int i = 0; i < cars.Length; i++) {
@@ -230,10 +238,27 @@ public class RaceScriptNew : MonoBehaviour {
 	/// </summary>
 	public void setStartRace(bool startRace){
 		this.startRace = startRace;
+		if (startRace && PPC.GetInt ("Game Mode") == 2) {
+			storeGrandPrixArtists ();
+		}
 		foreach (Transform car in getCars ()) {
 			car.GetComponent<CarRace> ().setStartRace (startRace);
 			// Online, each car then sets up the record of its finishing place.
 			car.GetComponent<CarRace> ().SetUpPosition ();
+		}
+	}
+
+	/// <summary>
+	/// A grand prix keeps each car's performer under its index in getCars ("Artist ID N", by
+	/// which the standings name the cars): a race stores those whose keys are still 0, the
+	/// player's selected performer and each rival's own.
+	/// </summary>
+	private void storeGrandPrixArtists(){
+		Transform[] cars = getCars ();
+		for (int i = 0; i < cars.Length; i++) {
+			if (PPC.GetArtistID ((i + 1).ToString ()) == 0) {
+				PPC.SetArtistID ((i + 1).ToString (), i == 0 ? PPC.GetInt ("Selected Artist") : GetComponent<CarsArtistsScript> ().getAIArtistId (cars [i]));
+			}
 		}
 	}
 

@@ -103,6 +103,50 @@ public class ResultTests
 		Assert.Equal(0f, race().getCompetitiveTime());
 	}
 
+	static string[] standingNames(string panel) { return Enumerable.Range(1, 4).Select(i => text(GP + panel + "/Position" + i + "/Name")).ToArray(); }
+
+	[Fact]
+	public void grandPrixStandingsNameEachCarsPerformerThroughTheGrandPrix()
+	{
+		startRace(2, 2);
+		driveToTheFinish();
+		Engine.runSeconds(7.1f);
+		string[] names = standingNames("RaceQualification");
+		Assert.Equal(4, names.Where(n => !string.IsNullOrEmpty(n)).Distinct().Count());
+		Assert.Equal("Tee Grizzley", names[0]);
+		click(GP + "RaceQualification/Click");
+		Engine.runSeconds(5f);
+		click(GP + "GPQualification/NextRace");
+		Engine.run(4);
+		Assert.Equal(RacesConstantsScript.SCENECENTRALPARK, Engine.activeScene);
+		driveToTheFinish();
+		Engine.runSeconds(7.1f);
+		Assert.Equal(names.OrderBy(n => n), standingNames("RaceQualification").OrderBy(n => n));
+	}
+
+	[Fact]
+	public void retryGivesEachCarBackItsOwnPointsAfterTheRivalsChangedPlaces()
+	{
+		int[] before = { 20, 9, 7, 14 };
+		for (int i = 0; i < 4; i++)
+			PPC.SetGPPoints((i + 1).ToString(), before[i]);
+		startRace(2, 2);
+		Transform[] cars = race().getCars();
+		for (int rival = 1; rival <= 3; rival++)
+			for (int i = 0; i <= 3 - rival; i++)
+				driveThrough(i, cars[rival]);
+		driveToTheFinish();
+		Assert.Equal(new[] { 24, 12, 9, 15 }, new[] { "1", "2", "3", "4" }.Select(PPC.GetGPPoints));
+		for (int i = 1; i <= 6; i++)
+			driveThrough(i, cars[3]);
+		Engine.runSeconds(7.1f);
+		click(GP + "RaceQualification/Click");
+		Engine.runSeconds(5f);
+		Advertisement.makeReady("rewardedVideo", ShowResult.Finished);
+		click(GP + "GPQualification/Retry");
+		Assert.Equal(before, new[] { "1", "2", "3", "4" }.Select(PPC.GetGPPoints));
+	}
+
 	[Fact]
 	public void theLastGrandPrixRacePaysTheFinalStanding()
 	{
