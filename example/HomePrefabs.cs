@@ -25,8 +25,11 @@ public static class HomePrefabs
 		}, false);
 		SelectionScreens.register();
 		MenuScreens.register();
-		// The lobby that matches players is not in the game's files: its stand-in starts the online race, as after a match.
-		screen("Multiplayer", canvas => button(canvas, "FindMatch", () => UnityEngine.SceneManagement.SceneManager.LoadScene(RaceScenes.OnlineScene)));
+		// The lobby that matches players is not in the game's files: its stand-in starts the online race in a new room, as after a match.
+		screen("Multiplayer", canvas => button(canvas, "FindMatch", () => {
+			PhotonNetwork.reset();
+			UnityEngine.SceneManagement.SceneManager.LoadScene(RaceScenes.OnlineScene);
+		}));
 		// The game has no controller for these two track lists: their screens keep only a Back.
 		foreach (string city in new[] { "SinglePlayerChicago", "SinglePlayerUSA" })
 			screen(city, canvas => { });

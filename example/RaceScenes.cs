@@ -4,6 +4,7 @@
 // plays the physics engine's part.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -412,15 +413,18 @@ public class HostPhysics : MonoBehaviour
 
 /// <summary>
 /// The other players of the online room, whose clients this host also plays: each joins the room,
-/// instantiates its networked car and confirms its load as its PUNManager would, and confirms it is
-/// ready once the race is built.
+/// instantiates its networked car and its PositionDataSync and confirms its load as its PUNManager
+/// would, and confirms it is ready once the race is built. In the race each drives its own car
+/// (its driving, not this machine's input, moves it, as its client's updates would) and reports its
+/// finish through its own PositionDataSync when it crosses the line after the last lap.
 /// </summary>
 public class OtherClients : MonoBehaviour
 {
 	/// <summary>How many other players the match brought.</summary>
 	public static int opponents = 1;
 
-	readonly System.Collections.Generic.List<PhotonPlayer> players = new System.Collections.Generic.List<PhotonPlayer>();
+	readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
+	readonly List<(CarRace car, PositionDataSync sync)> racing = new List<(CarRace, PositionDataSync)>();
 	bool ready;
 
 	void Start()
@@ -431,17 +435,37 @@ public class OtherClients : MonoBehaviour
 			players.Add(player);
 			GameObject car = PhotonNetwork.instantiateFor(player, "Cars/PlayerCar" + i, Vector3.zero, Quaternion.identity);
 			car.name = "RemoteCar";
-			car.transform.GetChild(0).GetChild(0).position = RaceScenes.gridPosition(i);
+			Transform body = car.transform.GetChild(0).GetChild(0);
+			body.position = RaceScenes.gridPosition(i);
+			body.GetComponent<CarUserControl>().enabled = false;
+			PositionDataSync sync = PhotonNetwork.instantiateFor(player, "PositionDataSync", Vector3.zero, Quaternion.identity).GetComponent<PositionDataSync>();
+			sync.PlayerName = player.NickName;
+			racing.Add((body.GetComponent<CarRace>(), sync));
 			manager.RPC("ConfirmLoad", PhotonTargets.All);
 		}
 	}
 
 	void Update()
 	{
-		if (!ready && GameObject.FindGameObjectWithTag("Race") != null) {
+		GameObject raceObject = GameObject.FindGameObjectWithTag("Race");
+		if (!ready && raceObject != null) {
 			ready = true;
 			foreach (PhotonPlayer player in players)
 				FindObjectOfType<PUNManager>().photonView.RPC("ConfirmReady", PhotonTargets.All);
+		}
+		RaceScriptNew race = raceObject == null ? null : raceObject.GetComponent<RaceScriptNew>();
+		if (race == null || !race.getStartRace())
+			return;
+		foreach (var (car, sync) in racing.ToList()) {
+			CarAIControl driving = car.GetComponent<CarAIControl>();
+			if (!driving.enabled) {
+				driving.enabled = true;
+				driving.SetTarget(car.GetComponent<WaypointProgressTracker>().target);
+			}
+			if (car.currentLap[Array.IndexOf(race.getCars(), car.transform)] > race.GetComponent<RacesConstantsScript>().getTotalLaps()) {
+				sync.SetPlayerPosition();
+				racing.Remove((car, sync));
+			}
 		}
 	}
 }

@@ -60,8 +60,9 @@ public class RaceScriptNew : MonoBehaviour {
 		// In game mode 1 the narrative is read first; setNarrative(false) then starts the race.
 		narrative = PPC.GetInt ("Game Mode") == 1;
 		// Online, the players' networked cars join the race beside the player's car holder, and
-		// the race is theirs alone: the rivals stay out.
+		// the race is theirs alone: the rivals stay out. A new race starts with no one finished.
 		if (PPC.GetInt ("Game Mode") == 3) {
+			CompetitionRank.RankList.Clear ();
 			CarsArtistsScript carsArtists = GetComponent<CarsArtistsScript> ();
 			foreach (NetworkCar networkCar in FindObjectsOfType<NetworkCar> ()) {
 				networkCar.transform.SetParent (carsArtists.playerCars, true);

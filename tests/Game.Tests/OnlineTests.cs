@@ -73,6 +73,49 @@ public class OnlineTests
 	}
 
 	[Fact]
+	public void aSecondMatchIsANewRoomWhoseRankListStartsEmpty()
+	{
+		startOnlineRace();
+		Engine.runSeconds(3.1f);
+		driveToTheFinish();
+		Engine.runSeconds(2.5f);
+		Engine.loadScene("SceneHomeNew");
+		Engine.step();
+		click("Controll/Home(Clone)/CanvasHome/Multiplayer");
+		Host.controll().selectArtist();
+		Host.controll().selectCar();
+		Host.controll().selectSkill();
+		Engine.step();
+		click("Controll/Multiplayer(Clone)/CanvasMultiplayer/FindMatch");
+		Engine.run(3);
+		Assert.Equal(new[] { "Ana", "Rival 1" }, PhotonNetwork.playerList.Select(p => p.NickName));
+		Engine.runSeconds(3.1f);
+		Assert.True(race().getStartRace());
+		driveToTheFinish();
+		Engine.runSeconds(2.5f);
+		Assert.Equal(("1", "st", "Ana", ""), (text(Results + "PositionText"), text(Results + "PositionOrderText"), text(Results + "Position1/Name"), text(Results + "Position2/Name")));
+		Assert.Equal((2, 10), (PPC.GetInt("LEADERWINS"), PPC.GetInt("LEADERPOINTS")));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void theOtherPlayerFinishingFirstLeavesThePlayerSecond()
+	{
+		PPC.SetInt("LEADERPOINTS", 3);
+		startOnlineRace();
+		for (int second = 0; second < 240 && !CompetitionRank.RankList.ContainsValue("Rival 1"); second++)
+			Engine.runSeconds(1f);
+		Assert.Equal("Rival 1", CompetitionRank.RankList[1]);
+		int cash = PPC.GetInt("Cash");
+		driveToTheFinish();
+		Engine.runSeconds(2.5f);
+		Assert.Equal(("2", "nd"), (text(Results + "PositionText"), text(Results + "PositionOrderText")));
+		Assert.Equal(new[] { "Rival 1", "Ana" }, new[] { 1, 2 }.Select(i => text(Results + "Position" + i + "/Name")));
+		Assert.Equal((0, 0, cash + CalculateReward.RaceMultiplayer(2, player())), (PPC.GetInt("LEADERWINS"), PPC.GetInt("LEADERPOINTS"), PPC.GetInt("Cash")));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void theNetworkBarrierRemovesItselfOnTheServer()
 	{
 		startOnlineRace();
