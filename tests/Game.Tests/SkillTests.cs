@@ -24,6 +24,17 @@ public class SkillTests
 			rival.fireInterval = 1.5f;
 	}
 
+	/// <summary>Starts a race in which the last two rivals are ahead of the player; the car just ahead of the player.</summary>
+	static Transform raceWithTwoRivalsAhead()
+	{
+		startRace(2, 2);
+		foreach (Transform rival in race().getCars().Skip(2)) {
+			driveThrough(0, rival);
+			driveThrough(1, rival);
+		}
+		return race().getCarTarget(player());
+	}
+
 	[Fact]
 	public void skillsAreBoughtWonByAdRemovedAndTakenToTheRace()
 	{
@@ -57,13 +68,7 @@ public class SkillTests
 	{
 		PPC.SetInt("Skill 1", 1);
 		PPC.SetInt("Skill 2", 2);
-		startRace(2, 2);
-		Transform[] cars = race().getCars();
-		foreach (Transform rival in cars.Skip(2)) {
-			driveThrough(0, rival);
-			driveThrough(1, rival);
-		}
-		Transform target = race().getCarTarget(player());
+		Transform target = raceWithTwoRivalsAhead();
 		Assert.Equal(3, race().getCarPosition(player()));
 		click("Canvas(Clone)/SkillButton");
 		Engine.runSeconds(0.3f);
@@ -84,14 +89,8 @@ public class SkillTests
 	public void aHomingMissileFiredBesideARivalChasesTheCarAheadOfTheShooter()
 	{
 		PPC.SetInt("Skill 1", 1);
-		startRace(2, 2);
-		Transform[] cars = race().getCars();
-		foreach (Transform rival in cars.Skip(2)) {
-			driveThrough(0, rival);
-			driveThrough(1, rival);
-		}
-		Transform target = race().getCarTarget(player());
-		cars[1].position = player().position + player().forward * 3 + player().right * 2.5f;
+		Transform target = raceWithTwoRivalsAhead();
+		race().getCars()[1].position = player().position + player().forward * 3 + player().right * 2.5f;
 		click("Canvas(Clone)/SkillButton");
 		Engine.runSeconds(0.3f);
 		Assert.True(warned(target));
