@@ -265,6 +265,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame: Start where due, FixedUpdate, Update, coroutines, Invoke, LateUpdate, OnGUI, then end-of-frame work.</summary>
 		public static void step()
 		{
+			WWW.pace();
 			Time.advance();
 			List<Action> calls = nextFrameCalls;
 			nextFrameCalls = new List<Action>();

@@ -25,7 +25,16 @@ namespace UnityEngine
 	public class WWW : CustomYieldInstruction
 	{
 		static readonly HttpClient http = new HttpClient();
+		static readonly List<Task> inFlight = new List<Task>();
 		readonly Task<(byte[] body, string error)> download;
+
+		/// <summary>While a download is in flight, a frame lasts up to its real length, as on a device, so a download takes the frames it would take there.</summary>
+		internal static void pace()
+		{
+			inFlight.RemoveAll(t => t.IsCompleted);
+			if (inFlight.Count > 0)
+				Task.WaitAny(inFlight.ToArray(), TimeSpan.FromSeconds(Time.fixedDeltaTime));
+		}
 
 		public WWW(string url) : this(url, null, null) { }
 
@@ -55,6 +64,7 @@ namespace UnityEngine
 				byte[] body = t.Result.Content.ReadAsByteArrayAsync().Result;
 				return (body, t.Result.IsSuccessStatusCode ? null : (int)t.Result.StatusCode + " " + t.Result.ReasonPhrase);
 			});
+			inFlight.Add(download);
 		}
 
 		public string url { get; private set; }

@@ -62,10 +62,11 @@ public class RaceMusicTests
 		runUntil(() => music().isPlaying);
 		Assert.Equal(30f, music().clip.length);
 		Assert.Null(GameObject.Find("Canvas/RadioComponent"));
-		click(Player + "Next");
+		Engine.click(GameObject.Find(Player + "Next"));
 		Assert.Equal("Night Drive", text("Canvas/InfoMusicName"));
 		Assert.NotNull(GameObject.Find("Canvas/RadioComponent"));
 		runUntil(() => music().isPlaying);
+		Assert.Null(GameObject.Find("Canvas/RadioComponent"));
 		Assert.Equal(2, PPC.GetInt("Select music"));
 
 		RaceMusic.radio.refuseTokens = true;
