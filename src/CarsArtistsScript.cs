@@ -96,8 +96,10 @@ public class CarsArtistsScript : MonoBehaviour {
     /// </summary>
     public int getAIArtistId(Transform car) {
         Transform artist = getAIArtist(car);
+        if (artist == null)
+            return 0;
         foreach (string[] figures in artistFigures) {
-            int id = artist == null ? 0 : System.Array.IndexOf(figures, artist.name) + 1;
+            int id = System.Array.IndexOf(figures, artist.name) + 1;
             if (id > 0)
                 return id;
         }

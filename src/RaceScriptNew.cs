@@ -53,7 +53,8 @@ public class RaceScriptNew : MonoBehaviour {
 	private int coins;
 	private bool countdown;
 	private double startTimestamp;
-	private Transform hud;
+	private Text clockText;
+	private Text placeText;
 	private int[] finishPlaces;
 
 	void Awake () {
@@ -111,16 +112,17 @@ public class RaceScriptNew : MonoBehaviour {
 	/// The race clock, as the result screen writes it (mm:ss:mmm), and the player's place on the HUD.
 	/// </summary>
 	private void showClockAndPlace(Transform player){
-		if (hud == null) {
+		if (clockText == null) {
 			GameObject canvas = GameObject.Find ("Canvas(Clone)");
 			if (canvas == null) {
 				return;
 			}
-			hud = canvas.transform;
+			clockText = canvas.transform.Find ("CompetitiveTime").GetComponent<Text> ();
+			placeText = canvas.transform.Find ("PositionBar").GetComponent<Text> ();
 		}
 		int millis = (int)(competitiveTime * 1000);
-		hud.Find ("CompetitiveTime").GetComponent<Text> ().text = string.Format ("{0:00}:{1:00}:{2:000}", millis / 60000, millis / 1000 % 60, millis % 1000);
-		hud.Find ("PositionBar").GetComponent<Text> ().text = getCarPosition (player) + "/" + getCars ().Length;
+		clockText.text = string.Format ("{0:00}:{1:00}:{2:000}", millis / 60000, millis / 1000 % 60, millis % 1000);
+		placeText.text = getCarPosition (player) + "/" + getCars ().Length;
 	}
 
 	public static bool isPlayerCar(string name){

@@ -83,7 +83,7 @@ namespace UnityStandardAssets.Utility
                 return;
             int p = progressPoint;
             Vector3 start = route[(p + route.Length - 1) % route.Length].position;
-            Vector3 from = Vector3.Lerp(start, route[p].position, Mathf.Clamp01(along(p)));
+            Vector3 from = Vector3.Lerp(start, route[p].position, along(p));
             float left = lookAhead;
             for (int n = 0; n < route.Length && (route[p].position - from).magnitude < left; n++)
             {
