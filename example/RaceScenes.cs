@@ -59,7 +59,7 @@ public static class RaceScenes
 	/// <summary>The point of the track at angle t (radians), and the heading there.</summary>
 	public static Vector3 trackPoint(float t) { return new Vector3(RadiusX * Mathf.Cos(t), 0, RadiusZ * Mathf.Sin(t)); }
 	static Quaternion trackHeading(float t) { return Quaternion.Euler(0, Mathf.Atan2(-RadiusX * Mathf.Sin(t), RadiusZ * Mathf.Cos(t)) * Mathf.Rad2Deg, 0); }
-	static float checkpointAngle(int i) { return 2 * Mathf.PI * i / Checkpoints; }
+	public static float checkpointAngle(int i) { return 2 * Mathf.PI * i / Checkpoints; }
 
 	static void buildScene()
 	{

@@ -12,6 +12,8 @@ public static class StartScenes
 {
 	/// <summary>The bucket and key the start screen downloads the Android bundle from.</summary>
 	public const string Bucket = "minevio", BundleKey = "sceneassetbundleAndroid";
+	/// <summary>The scene paths a built content bundle lists.</summary>
+	static readonly string[] bundleScenes = { "Assets/Scenes/SceneHomeNew.unity", "Assets/Scenes/SceneNYBuilding.unity" };
 
 	public static void register()
 	{
@@ -34,7 +36,7 @@ public static class StartScenes
 		string bundle = Path.Combine(AmazonS3Client.bucketsFolder, Bucket, BundleKey);
 		Directory.CreateDirectory(Path.GetDirectoryName(bundle));
 		if (!File.Exists(bundle))
-			File.WriteAllLines(bundle, new[] { "Assets/Scenes/SceneHomeNew.unity", "Assets/Scenes/SceneNYBuilding.unity" });
+			File.WriteAllLines(bundle, bundleScenes);
 		foreach (string folder in new[] { "Musics", "Musics/Home" }) {
 			Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, folder));
 			for (int i = 1; i <= 5; i++) {
@@ -91,7 +93,7 @@ public static class StartScenes
 		foreach (string platform in new[] { "Android", "IOS", "Editor" }) {
 			string file = Path.Combine(built, platform, "sceneassetbundle");
 			Directory.CreateDirectory(Path.GetDirectoryName(file));
-			File.WriteAllLines(file, new[] { "Assets/Scenes/SceneHomeNew.unity", "Assets/Scenes/SceneNYBuilding.unity" });
+			File.WriteAllLines(file, bundleScenes);
 		}
 	}
 

@@ -22,12 +22,12 @@ public static class TrackScenery
 		Resources.register("Itens/CrateBroken", () => node("CrateBroken"));
 	}
 
-	static Vector3 beside(int checkpoint, float outward) { return RaceScenes.trackPoint(2 * Mathf.PI * checkpoint / RaceScenes.Checkpoints + 0.03f) * outward; }
+	static Vector3 beside(int checkpoint, float outward) { return RaceScenes.trackPoint(RaceScenes.checkpointAngle(checkpoint) + 0.03f) * outward; }
 
 	/// <summary>A barrier at the edge of the rivals' line, which runs straight from route point to route point: beside the middle of the stretch after checkpoint, to its right (or left, when negative), along it.</summary>
 	static void barrier(Transform props, string name, int checkpoint, float right)
 	{
-		Vector3 from = RaceScenes.trackPoint(2 * Mathf.PI * checkpoint / RaceScenes.Checkpoints), to = RaceScenes.trackPoint(2 * Mathf.PI * (checkpoint + 1) / RaceScenes.Checkpoints);
+		Vector3 from = RaceScenes.trackPoint(RaceScenes.checkpointAngle(checkpoint)), to = RaceScenes.trackPoint(RaceScenes.checkpointAngle(checkpoint + 1));
 		GameObject barrier = node(name, props);
 		barrier.layer = HostPhysics.BarrierLayer;
 		barrier.transform.rotation = Quaternion.LookRotation(to - from);
