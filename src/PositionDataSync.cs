@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Shares a player's finishing place with every client: SetPlayerPosition adds the player's name
-/// to CompetitionRank.RankList, whose count is the number of players already finished.
+/// to CompetitionRank.RankList, whose count is the number of players already finished, and
+/// rewrites the names of the results panel once it has been shown.
 /// </summary>
 public class PositionDataSync : Photon.PunBehaviour {
 
@@ -15,5 +16,7 @@ public class PositionDataSync : Photon.PunBehaviour {
 	[PunRPC]
 	void AddPlayerPosition(string playerName){
 		CompetitionRank.RankList [CompetitionRank.RankList.Count + 1] = playerName;
+		if (RaceQualificationMultiplayerScript.Instance != null)
+			RaceQualificationMultiplayerScript.Instance.SetSingleCarPosition ();
 	}
 }
