@@ -85,7 +85,7 @@ public static class Program
 			Console.WriteLine("no active object at " + path);
 			return;
 		}
-		Console.WriteLine(path + " (active) at " + go.transform.position + (go.transform.localScale == Vector3.one ? "" : " scale " + go.transform.localScale)
+		Console.WriteLine(path + " (active) at " + go.transform.position + (go.transform.eulerAngles == Vector3.zero ? "" : " rotation " + go.transform.eulerAngles) + (go.transform.localScale == Vector3.one ? "" : " scale " + go.transform.localScale)
 			+ string.Concat(go.GetComponentsInChildren<Text>().Select(t => "\n  text " + t.name + ": " + t.text)));
 		foreach (AudioSource a in go.GetComponentsInChildren<AudioSource>())
 			Console.WriteLine("  audio " + a.name + ": " + (a.clip == null ? "no clip" : a.clip.name) + (a.isPlaying ? ", playing" : ", stopped") + ", volume " + a.volume);
