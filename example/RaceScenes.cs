@@ -227,6 +227,7 @@ public static class RaceScenes
 			car.AddComponent<ImpactHandlerScript>().impact = impact;
 			car.AddComponent<GravitySystem2Script>();
 			GameObject glow = node("CoinGlow", car.transform);
+			glow.layer = HostPhysics.GlowLayer;
 			glow.AddComponent<ParticleSystem>();
 			SphereCollider reach = glow.AddComponent<SphereCollider>();
 			reach.isTrigger = true;
@@ -325,18 +326,20 @@ public static class RaceScenes
 /// The physics engine's part in a race scene, with no simulation: each physics step, a projectile
 /// or prop moves by its Rigidbody's velocity (a car moves itself; gravity and its wheels bring it
 /// back onto the track's plane, upright, when it is lifted or tilted), and two colliders meet when one
-/// lies on the other's position (a guidance sensor only meets a barrier). Meeting a trigger sends both sides OnTriggerEnter (then
+/// lies on the other's position (a guidance sensor only meets a barrier, a coin glow only a coin). Meeting a trigger sends both sides OnTriggerEnter (then
 /// OnTriggerStay, and OnTriggerExit when they part); two solid colliders get OnCollisionEnter.
 /// </summary>
 public class HostPhysics : MonoBehaviour
 {
-	/// <summary>The layers of the collision matrix: a car's guidance sensor meets track barriers only.</summary>
-	public const int SensorLayer = 8, BarrierLayer = 9;
+	/// <summary>The layers of the collision matrix: a car's guidance sensor meets track barriers only, and its coin glow coins only.</summary>
+	public const int SensorLayer = 8, BarrierLayer = 9, GlowLayer = 10;
 
 	HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 	static bool meet(Collider a, Collider b)
 	{
+		if (a.gameObject.layer == GlowLayer || b.gameObject.layer == GlowLayer)
+			return a.tag == "Coin" || b.tag == "Coin";
 		bool sensor = a.gameObject.layer == SensorLayer || b.gameObject.layer == SensorLayer;
 		return !sensor || a.gameObject.layer == BarrierLayer || b.gameObject.layer == BarrierLayer;
 	}

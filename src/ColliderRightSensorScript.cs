@@ -15,9 +15,9 @@ public class ColliderRightSensorScript : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if (other.tag.Equals ("Untagged")) {
 
-			// This uses the quaternion y components scaled by 360. For example, 0.5 and 0.25 give
-			// a 90 degree turn.
-			float angle = other.transform.rotation.y * 360  - transform.rotation.y * 360 ;
+			// Turns by the difference of the two yaw angles, which lines the car up with the
+			// barrier.
+			float angle = other.transform.eulerAngles.y - transform.eulerAngles.y;
 			transform.parent.parent.Rotate (new Vector3(0, angle, 0));
 			transform.parent.parent.Translate (new Vector3(0, 0, 0));
 		}

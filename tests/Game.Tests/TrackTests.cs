@@ -30,11 +30,22 @@ public class TrackTests
 			Assert.InRange(Mathf.DeltaAngle(expected, Mathf.DeltaAngle(before, rival.eulerAngles.y)), -0.05f, 0.05f);
 		}
 		turns("Adjust", -10f);
-		turns("Right", (barrier.transform.rotation.y - rival.Find("Sensors/Right").rotation.y) * 360);
 		turns("RightBack", 20 * Time.deltaTime);
 		turns("RightCentral", -170 * Time.deltaTime);
 		turns("RightFront", -100 * Time.deltaTime);
 		turns("Stop", 0f);
+	}
+
+	[Fact]
+	public void onItsSecondLapARivalMeetingABarrierLinesUpWithIt()
+	{
+		startRace(2, 2);
+		Transform rival = race().getCars()[1];
+		while (rival.GetComponent<CarRace>().currentLap[1] < 2)
+			Engine.runSeconds(1f);
+		Transform barrier = find(Props + "Barrier").transform;
+		Engine.send(rival.Find("Sensors/Right").gameObject, "OnTriggerEnter", barrier.GetComponent<Collider>());
+		Assert.InRange(Mathf.DeltaAngle(barrier.eulerAngles.y, rival.eulerAngles.y), -0.05f, 0.05f);
 	}
 
 	[Fact]
