@@ -21,6 +21,14 @@ static class Play
 		return GameObject.Find("Controll").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
 	}
 
+	/// <summary>Runs frames until done holds, for at most the given seconds of game time; fails if it never does.</summary>
+	public static void runUntil(System.Func<bool> done, float seconds = 10f)
+	{
+		for (int i = 0; i < seconds / Time.fixedDeltaTime && !done(); i++)
+			Engine.step();
+		Assert.True(done());
+	}
+
 	/// <summary>The text of the Text at path.</summary>
 	public static string text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 	/// <summary>Whether an active object is at path.</summary>

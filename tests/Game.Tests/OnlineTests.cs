@@ -95,8 +95,7 @@ public class OnlineTests
 		Engine.runSeconds(2.5f);
 		Assert.Equal(("1", "st", "Ana", ""), (text(Results + "PositionText"), text(Results + "PositionOrderText"), text(Results + "Position1/Name"), text(Results + "Position2/Name")));
 		Assert.Equal((2, 10), (PPC.GetInt("LEADERWINS"), PPC.GetInt("LEADERPOINTS")));
-		for (int second = 0; second < 240 && !CompetitionRank.RankList.ContainsValue("Rival 1"); second++)
-			Engine.runSeconds(1f);
+		runUntil(() => CompetitionRank.RankList.ContainsValue("Rival 1"), 240);
 		Assert.Equal(("Ana", "Rival 1"), (text(Results + "Position1/Name"), text(Results + "Position2/Name")));
 		Assert.Empty(Engine.errors);
 	}
@@ -106,8 +105,7 @@ public class OnlineTests
 	{
 		PPC.SetInt("LEADERPOINTS", 3);
 		startOnlineRace();
-		for (int second = 0; second < 240 && !CompetitionRank.RankList.ContainsValue("Rival 1"); second++)
-			Engine.runSeconds(1f);
+		runUntil(() => CompetitionRank.RankList.ContainsValue("Rival 1"), 240);
 		Assert.Equal("Rival 1", CompetitionRank.RankList[1]);
 		int cash = PPC.GetInt("Cash");
 		driveToTheFinish();

@@ -15,13 +15,6 @@ public class RaceMusicTests
 
 	static AudioSource music() { return GameObject.Find("RaceMusic").GetComponents<AudioSource>()[0]; }
 
-	static void runUntil(System.Func<bool> done)
-	{
-		for (int i = 0; i < 500 && !done(); i++)
-			Engine.step();
-		Assert.True(done());
-	}
-
 	[Fact]
 	public void theGamesClipsPlayStepPauseAndSetTheVolumes()
 	{

@@ -41,8 +41,7 @@ public class TrackTests
 	{
 		startRace(2, 2);
 		Transform rival = race().getCars()[1];
-		while (rival.GetComponent<CarRace>().currentLap[1] < 2)
-			Engine.runSeconds(1f);
+		runUntil(() => rival.GetComponent<CarRace>().currentLap[1] >= 2, 120);
 		Transform barrier = find(Props + "Barrier").transform;
 		Engine.send(rival.Find("Sensors/Right").gameObject, "OnTriggerEnter", barrier.GetComponent<Collider>());
 		Assert.InRange(Mathf.DeltaAngle(barrier.eulerAngles.y, rival.eulerAngles.y), -0.05f, 0.05f);
