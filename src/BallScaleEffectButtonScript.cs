@@ -49,7 +49,8 @@ public class BallScaleEffectButtonScript : MonoBehaviour
     {
         enable = true;
         down = true;
-        // Restarts from full size even mid-pulse; alpha is not restored here.
+        // Restarts from full size and full alpha even mid-pulse, so each pulse is as visible as the first.
         transform.localScale = new Vector3(1, 1, 1);
+        image.CrossFadeAlpha(1f, 0f, true);
     }
 }

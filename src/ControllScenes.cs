@@ -500,7 +500,7 @@ public class ControllScenes : MonoBehaviour {
 		case "j":
 			// For "j", the letter before it names the screen under the difficulty overlay. For
 			// example, "afgjo" trims to "afgj" and rebuilds Chicago plus difficulty. Any other
-			// letter rebuilds nothing.
+			// letter rebuilds the difficulty screen alone.
 			lastView = navigateOrder.Substring (navigateOrder.Length - 2, 1);
 			switch (lastView) {
 			case "g":
@@ -516,6 +516,9 @@ public class ControllScenes : MonoBehaviour {
 			case "l":
 				gpRes = Instantiate (gpObj, gameObject.transform);
 
+				diffRes = Instantiate (diffObj, gameObject.transform);
+				break;
+			default:
 				diffRes = Instantiate (diffObj, gameObject.transform);
 				break;
 			}

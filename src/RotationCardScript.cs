@@ -42,9 +42,12 @@ public class RotationCardScript : MonoBehaviour {
 
             if (enable)
             {
-                // Snaps to the target once inside the window and stops for good; enable is never
-                // set again.
-                if (transform.localEulerAngles.z <= limitA && transform.localEulerAngles.z > limitB)
+                // Higher positions turn faster, 450 + 10n degrees a second, so they catch up to
+                // their farther targets.
+                float step = Time.deltaTime * ((cardPosition * 10) + 450);
+                // Snaps to the target once inside the window, or once this frame's step would carry
+                // it past the target, and stops for good; enable is never set again.
+                if ((transform.localEulerAngles.z <= limitA && transform.localEulerAngles.z > limitB) || Mathf.Repeat(transform.localEulerAngles.z - limitA, 360) < step)
                 {
                     transform.localEulerAngles = new Vector3(0,0,limitA);
                     limitA = limitA + 20;
@@ -52,9 +55,7 @@ public class RotationCardScript : MonoBehaviour {
                 }
                 else
                 {
-                    // Higher positions turn faster, 450 + 10n degrees a second, so they catch up
-                    // to their farther targets.
-                    transform.Rotate(0, 0, -Time.deltaTime * ((cardPosition * 10) + 450));
+                    transform.Rotate(0, 0, -step);
                 }
             }
         }

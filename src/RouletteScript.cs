@@ -64,8 +64,10 @@ public class RouletteScript : MonoBehaviour
         spinButton = this.transform.Find("CashBonusButton");
         backGround = this.transform.Find("Background");
 
-        // Listeners are added on every enable and never removed, so each reopening adds another
-        // copy of each handler.
+        // Listeners are added on every enable, so the ones an earlier opening added are taken off
+        // first and each click runs every handler once.
+        foreach (Transform button in new[] { spinButton, backGround, resultBox, this.transform.Find("Back") })
+            button.GetComponent<EventTrigger>().triggers.Clear();
         EventTrigger.Entry eventDown = new EventTrigger.Entry();
         eventDown = new EventTrigger.Entry();
         eventDown.eventID = EventTriggerType.PointerDown;

@@ -63,8 +63,8 @@ public class SceneGrandPrixSceneControll : MonoBehaviour {
 
 	/// <summary>
 	/// Resets the grand-prix state for four entries, numbered "1" to "4": points, artist and car
-	/// ids go to 0, coins go to 0, and "Game Mode" is set to 2. This runs on every enable through
-	/// OnEnable, so opening the screen always starts a fresh championship.
+	/// ids go to 0, coins go to 0, and "Game Mode" is set to 2. This runs on every enable (a later
+	/// one through OnEnable), so opening the screen always starts a fresh championship.
 	/// </summary>
 	void Start () {
 		idCity = 1;
@@ -183,7 +183,10 @@ public class SceneGrandPrixSceneControll : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		Start ();
+		// The first enable is followed by the engine's own Start, so only a later enable calls it;
+		// the first opening adds each click handler once.
+		if (card1 != null)
+			Start ();
 	}
 
 	/// <summary>

@@ -390,8 +390,8 @@ public class SelectArtistControll : MonoBehaviour
             cash -= artistValues[artistId - 1];
             // Ownership is saved as 1, which getAvailableArtist and setRentValue test for.
             PPC.SetArtist(artistId, 1);
-            artistValue.text = "Buy $" + string.Format("{0:N0}", artistValues[artistId - 1]).Replace(",", ".");
-            cashText.text = "$" + string.Format("{0:N0}", cash).Replace(",", ".");
+            artistValue.text = "Buy $" + string.Format("{0:N0}", artistValues[artistId - 1]).Replace(".", ",");
+            cashText.text = "$" + string.Format("{0:N0}", cash).Replace(".", ",");
             setRentValue();
             checkBloked();
             checkDirectionButton();
@@ -415,7 +415,7 @@ public class SelectArtistControll : MonoBehaviour
             // six.
             PPC.SetRentedArtist(artistId, PPC.GetRentedArtist(artistId) + 3);
             setRentValue();
-            cashText.text = "$" + string.Format("{0:N0}", cash).Replace(",", ".");
+            cashText.text = "$" + string.Format("{0:N0}", cash).Replace(".", ",");
             checkBloked();
             checkDirectionButton();
             GameObject.Instantiate(sidesSound, this.transform.position, this.transform.rotation);

@@ -432,8 +432,8 @@ public class SelectCarControll : MonoBehaviour {
 			PPC.SetInt("Cash",cash - carValues[carId-1]);
 			cash -= carValues[carId-1];
 			PPC.SetCar(carId, 1);
-			carValue.text  		= "BUY $"+ string.Format("{0:N0}",carValues[carId-1]).Replace(",",".");
-			cashText.text 		= "$"+ string.Format("{0:N0}",cash).Replace(",",".");
+			carValue.text  		= "BUY $"+ string.Format("{0:N0}",carValues[carId-1]).Replace(".",",");
+			cashText.text 		= "$"+ string.Format("{0:N0}",cash).Replace(".",",");
 			setRentValue();
 			checkBloked();
 			checkDirectionButton();
@@ -459,7 +459,7 @@ public class SelectCarControll : MonoBehaviour {
 			cash -= carRentValues[carId-1];
 			PPC.SetRentedCar(carId, PPC.GetRentedCar(carId) + 3);
 			setRentValue();
-			cashText.text 		= "$"+ string.Format("{0:N0}",cash).Replace (",",".");
+			cashText.text 		= "$"+ string.Format("{0:N0}",cash).Replace (".",",");
 			checkBloked();
 			checkDirectionButton();
 			Instantiate(sidesSound, transform.position, transform.rotation);

@@ -146,18 +146,19 @@ public class SelectSkillControll : MonoBehaviour
 			blockImage.gameObject.SetActive(true);
 			new UnityAdsScript().BuyingSkillVideoAd(this,skillId);
 			transform.parent.parent.GetComponent <AnalyticsMethodScript>().adVideoNoSkip();
-			GPGManagerScript.Instance.SaveData();
-			GPGManagerScript.Instance.UnlockAchievement("YOUR_ACHIEVEMENT_ID");
 		}
     }
 
 	/// <summary>
-	/// Called once the video ad has finished; the skill is granted without charging cash.
+	/// Called once the video ad has finished; the skill is granted without charging cash, then
+	/// saved.
 	/// </summary>
 	public void showAdVideoResult(int skillId)
     {
 		closeBlockImage();
 		setSkill(skillId);
+		GPGManagerScript.Instance.SaveData();
+		GPGManagerScript.Instance.UnlockAchievement("YOUR_ACHIEVEMENT_ID");
 	}
     public void closeBlockImage()
     {

@@ -188,9 +188,10 @@ public class SinglePlayerBatonRougeControll : MonoBehaviour
         back.GetComponent<EventTrigger>().triggers.Add(entry);
 
         // Unlocking runs after the cards are filled in. Each unlocked track's method re-highlights
-        // its card, so the last unlocked track ends up highlighted.
-        logicProgress();
+        // its card and clears the other flags, so the last unlocked track ends up highlighted and
+        // selected, and Building only while no other track is unlocked.
         selectedBuilding = true;
+        logicProgress();
     }
 
     // Update is called once per frame

@@ -76,6 +76,12 @@ public class NavigationTests
 		click("Controll/Difficult(Clone)/CanvasDifficult/Component/Medium");
 		click("Controll/SelectArtist(Clone)/CanvasArtistSelection/Component/Back");
 		Assert.Equal(new[] { "GrandPrixScene(Clone)", "Difficult(Clone)" }, screens());
+		Host.controll().goHome();
+		Host.controll().goDifficult();
+		Engine.step();
+		click("Controll/Difficult(Clone)/CanvasDifficult/Component/Medium");
+		click("Controll/SelectArtist(Clone)/CanvasArtistSelection/Component/Back");
+		Assert.Equal(new[] { "Difficult(Clone)" }, screens());
 	}
 
 	[Fact]

@@ -65,6 +65,11 @@ public class RaceMenuTests
 		Assert.Equal(new[] { "GrandPrixScene(Clone)" }, screens());
 		click(GrandPrix + "Scroll View/Viewport/Content/NewYork");
 		Assert.Equal(new[] { "GrandPrixScene(Clone)", "Difficult(Clone)" }, screens());
+		Host.controll().goSettings();
+		Host.controll().goGrandPrixScene();
+		Engine.step();
+		click(GrandPrix + "Back");
+		Assert.Equal(new[] { "Settings(Clone)" }, screens());
 		Assert.Empty(Engine.errors);
 	}
 

@@ -215,6 +215,9 @@ public class ResultTests
 		Assert.False(shown("Controll/Home(Clone)/CanvasHome/Roulette"));
 		Assert.Equal("$" + (500 + prize).ToString("N0"), text("Controll/Home(Clone)/CanvasHome/Cash"));
 		Assert.Contains("\"cash\":" + (500 + prize), PPC.GetString("SAVE"));
+		Advertisement.makeReady("rewardedVideo", ShowResult.Finished);
+		click("Controll/Home(Clone)/CanvasHome/RouletteButton");
+		Assert.Single(GameObject.Find(Roulette + "Background").GetComponent<EventTrigger>().triggers);
 	}
 
 	[Fact]

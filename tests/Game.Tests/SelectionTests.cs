@@ -39,7 +39,7 @@ public class SelectionTests
 		click(Artist + "Buy");
 		Assert.Equal(9000, PPC.GetInt("Cash"));
 		Assert.Equal(1, PPC.GetArtist(2));
-		Assert.Equal("$9.000", text(Artist + "CashText"));
+		Assert.Equal("$9,000", text(Artist + "CashText"));
 		Assert.True(shown(Artist + "Seal/Owned"));
 		Assert.False(shown(Artist + "Buy"));
 		click(Artist + "Select");

@@ -169,6 +169,9 @@ public class SettingsTests
 		Assert.Equal("In order to see the achievements, you must connect to Google Play Services.", progress("Achievements/Alert/Text"));
 		click(Progress + "Achievements/Alert/Close");
 		Assert.Null(GameObject.Find(Progress + "Achievements/Alert"));
+		Engine.runSeconds(1f);
+		click(Progress + "Achievements/GooglePlay");
+		Assert.Equal(1f, GameObject.Find(Progress + "Achievements/GooglePlay/Ball").GetComponent<RawImage>().color.a);
 		PlayGamesPlatform.Instance.acceptSignIn = true;
 		PlayGamesPlatform.Instance.Authenticate(null);
 		click(Progress + "Leaderboards/GooglePlay");
@@ -180,6 +183,10 @@ public class SettingsTests
 	[Fact]
 	public void smallUiScriptsAnimateWhenCalled()
 	{
+		Time.timeScale = 1.4f;
+		Engine.runSeconds(1f);
+		Assert.Equal(300f, GameObject.Find("Controll/Home(Clone)/CanvasHome/Card").transform.localEulerAngles.z, 2);
+		Time.timeScale = 1f;
 		Engine.run(200);
 		Assert.Equal("20.0 ms (50 fps)", GUI.labels.Single());
 		click("Controll/Home(Clone)/CanvasHome/Card");
