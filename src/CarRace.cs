@@ -213,7 +213,7 @@ public class CarRace : MonoBehaviour
                             {
                                 carController.setCompetitiveSpeed(0.85f);
                             }
-                            else if (playerDistance - distance > -5)
+                            else if (distance - playerDistance > -5)
                             {
                                 carController.setCompetitiveSpeed(0.90000004f);
                             }
@@ -231,7 +231,7 @@ public class CarRace : MonoBehaviour
                             {
                                 carController.setCompetitiveSpeed(0.90000004f);
                             }
-                            else if (playerDistance - distance > -10)
+                            else if (distance - playerDistance > -10)
                             {
                                 carController.setCompetitiveSpeed(0.95000005f);
                             }
@@ -361,9 +361,9 @@ public class CarRace : MonoBehaviour
 		if(PPC.GetInt("Graphic")!=4){
 	        if (RaceScriptNew.isPlayerCar(car.name))
 	        {
-                // A new clip starts only once the current state's normalizedTime has reached its
-                // length, so a clip that is still running is not cut off.
-                if (!(artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length > artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime))
+                // A new clip starts only once the current state's normalizedTime has reached 1,
+                // one whole play, so a clip that is still running is not cut off.
+                if (!(1 > artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime))
                 {
                     raceScript.getPlayerArtist().GetComponent<RootMotion.FinalIK.FullBodyBipedIK>().references.rightHand.GetComponent<RootMotion.FinalIK.HandPoser>().enabled = false;
                     raceScript.getPlayerArtist().GetComponent<RootMotion.FinalIK.FullBodyBipedIK>().references.leftHand.GetComponent<RootMotion.FinalIK.HandPoser>().enabled = false;
@@ -381,7 +381,7 @@ public class CarRace : MonoBehaviour
 		if(PPC.GetInt("Graphic")!=4){
 	        if (RaceScriptNew.isPlayerCar(car.name))
 	        {
-	            if (!(artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length > artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime))
+	            if (!(1 > artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime))
 	            {
                     raceScript.getPlayerArtist().GetComponent<RootMotion.FinalIK.FullBodyBipedIK>().references.rightHand.GetComponent<RootMotion.FinalIK.HandPoser>().enabled = false;
                     raceScript.getPlayerArtist().GetComponent<RootMotion.FinalIK.FullBodyBipedIK>().references.leftHand.GetComponent<RootMotion.FinalIK.HandPoser>().enabled = false;
@@ -405,7 +405,7 @@ public class CarRace : MonoBehaviour
 	        {
 	            if (artist != null)
 	            {
-	                if (!(artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length > artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime))
+	                if (!(1 > artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime))
 	                {
                         raceScript.getPlayerArtist().GetComponent<RootMotion.FinalIK.FullBodyBipedIK>().references.rightHand.GetComponent<RootMotion.FinalIK.HandPoser>().enabled = false;
                         raceScript.getPlayerArtist().GetComponent<RootMotion.FinalIK.FullBodyBipedIK>().references.leftHand.GetComponent<RootMotion.FinalIK.HandPoser>().enabled = false;
@@ -421,7 +421,7 @@ public class CarRace : MonoBehaviour
                 currentPosition = newPosition;
 	            if (artist != null)
 	            {
-	                if (!(artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length > artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime))
+	                if (!(1 > artist.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime))
 	                {
                         raceScript.getPlayerArtist().GetComponent<RootMotion.FinalIK.FullBodyBipedIK>().references.rightHand.GetComponent<RootMotion.FinalIK.HandPoser>().enabled = false;
                         raceScript.getPlayerArtist().GetComponent<RootMotion.FinalIK.FullBodyBipedIK>().references.leftHand.GetComponent<RootMotion.FinalIK.HandPoser>().enabled = false;
@@ -449,7 +449,8 @@ public class CarRace : MonoBehaviour
         {
             limitPositive += 360;
         }
-        if ((angle > limitNegative) && (angle < limitPositive))
+        // A window that ends above 720 is matched one turn up too.
+        if (((angle > limitNegative) && (angle < limitPositive)) || ((angle + 360 > limitNegative) && (angle + 360 < limitPositive)))
         {
             wrongWay.text = ("Wrong way!!!");
             time0 = time0 + Time.deltaTime;
@@ -855,15 +856,19 @@ public class CarRace : MonoBehaviour
         if (x)
         {
             warningSign.gameObject.SetActive(true);
-            // The warning sign hides itself after 10 seconds. Each call starts its own timer, so
-            // an earlier timer can hide a sign that was shown again later.
-            StartCoroutine(WaitABit());
+            // The warning sign hides itself 10 seconds after the last call: each call replaces
+            // the earlier timer.
+            if (warningTimer != null)
+                StopCoroutine(warningTimer);
+            warningTimer = StartCoroutine(WaitABit());
         }
         else if (!x)
         {
             warningSign.gameObject.SetActive(false);
         }
     }
+
+    Coroutine warningTimer;
 
     IEnumerator WaitABit()
     {

@@ -49,6 +49,7 @@ public class EndResultsScript : MonoBehaviour {
 
         position.gameObject.SetActive(false);
         place.gameObject.SetActive(false);
+        click.gameObject.SetActive(false);
 
         title.GetComponent<CanvasRenderer>().SetAlpha(0);
         imageCoin.GetComponent<CanvasRenderer>().SetAlpha(0);
@@ -107,7 +108,7 @@ public class EndResultsScript : MonoBehaviour {
             if (position.localScale.x >1.5)
             {
                 position.localScale = new Vector3(position.localScale.x - Time.deltaTime *6, position.localScale.y - Time.deltaTime *6, 1);
-                place.localScale = new Vector3(position.localScale.x - Time.deltaTime *6, position.localScale.y - Time.deltaTime *6,1);
+                place.localScale = new Vector3(place.localScale.x - Time.deltaTime *6, place.localScale.y - Time.deltaTime *6,1);
                 
             }
 

@@ -26,9 +26,8 @@ public class GravityScript : MonoBehaviour {
 		vec = Physics.gravity;
 	}
 	
-	// Update is called once per frame
-	void Update () {
-		// Applied in Update, so the total push depends on frame rate rather than the physics step.
+	// Applied each physics step, so the total push does not depend on the frame rate.
+	void FixedUpdate () {
 		transform.GetComponent<Rigidbody>().AddForce(-transform.position * transform.GetComponent<Rigidbody>().mass);
 
 	}

@@ -85,10 +85,12 @@ public class GravitySystemScript : MonoBehaviour
                 z1 = (360-angle) / 10;
             }
 
-            // Second pass measures the right axis the same way and feeds y2 and x1.
+            // Second pass measures the right axis the same way and feeds y2 and x1; a roll turns
+            // it about the forward axis, so the cross product's z tells the two roll directions
+            // apart.
             objFwd = other.transform.right;
             angleA = Vector3.Angle(objFwd, Vector3.right);
-            sign = Mathf.Sign(Vector3.Cross(objFwd, Vector3.forward).y);
+            sign = Mathf.Sign(Vector3.Cross(objFwd, Vector3.right).z);
             angle = angleA * sign;
 
             if (other.transform.localRotation.w < 0)

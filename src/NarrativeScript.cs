@@ -57,8 +57,8 @@ public class NarrativeScript : MonoBehaviour
 	
 	void Update ()
 	{
-		// Keyboard, keypad and joystick button 3 advance the text like a tap.
-		if(Input.GetKeyUp(KeyCode.Alpha3) || Input.GetKeyUp(KeyCode.Joystick1Button3) || Input.GetKeyUp(KeyCode.Keypad3))
+		// Keyboard, keypad and joystick button 3 advance the shown text like a tap.
+		if(narrative.gameObject.activeSelf && (Input.GetKeyUp(KeyCode.Alpha3) || Input.GetKeyUp(KeyCode.Joystick1Button3) || Input.GetKeyUp(KeyCode.Keypad3)))
 		{
 			narrativeClose();
 		}

@@ -125,7 +125,7 @@ public class RaceQualificationScript : MonoBehaviour {
                 // This scale follows position's already-updated scale, not this object's own
                 // scale.
                 positionOrder.localScale = new Vector3(position.localScale.x - Time.deltaTime * 6, position.localScale.y - Time.deltaTime * 6, 1);
-                place.localScale = new Vector3(position.localScale.x - Time.deltaTime * 6, position.localScale.y - Time.deltaTime * 6, 1);
+                place.localScale = new Vector3(place.localScale.x - Time.deltaTime * 6, place.localScale.y - Time.deltaTime * 6, 1);
             }
             else
             {

@@ -18,10 +18,11 @@ public class SelectedCarControll : MonoBehaviour
         selectedCarId = 0;
         if (PPC.GetInt("Game Mode") != 3)
         {
-            // A saved car of 0 shows car 1 here, but enableCam and the getters still read 0. They
-            // match no case, so the camera stays where it is and the getters return null.
+            // A saved car of 0 counts as none: car 1 is saved and shown, so enableCam and the
+            // getters read it too.
             if (PPC.GetInt("Selected Car") == 0)
             {
+                PPC.SetInt("Selected Car", 1);
                 addSelectedCar(1);
             }
             else

@@ -44,6 +44,15 @@ public class RaceTests
 		Engine.runSeconds(0.5f);
 		Engine.pointer(GameObject.Find("Canvas(Clone)/LeftButton"), EventTriggerType.PointerUp);
 		Assert.InRange(Mathf.DeltaAngle(heading, player().eulerAngles.y), -40f, -5f);
+		Input.hold(KeyCode.A);
+		Engine.runSeconds(0.2f);
+		heading = player().eulerAngles.y;
+		Input.release(KeyCode.A);
+		Input.hold(KeyCode.D);
+		Engine.runSeconds(0.5f);
+		Input.release(KeyCode.D);
+		Engine.step();
+		Assert.InRange(Mathf.DeltaAngle(heading, player().eulerAngles.y), 5f, 40f);
 
 		Assert.Equal("3", hud("LapBar/LapTotal"));
 		for (int lap = 1; lap <= 3; lap++) {
@@ -75,6 +84,12 @@ public class RaceTests
 			Assert.True(rival.GetComponent<CarRace>().currentWaypoint[System.Array.IndexOf(race().getCars(), rival)] >= 4, rival.name + " has not gone round");
 		Assert.Contains(rivals, rival => Mathf.Approximately(rival.GetComponent<CarController>().MaxSpeed, 30f));
 		Assert.Equal(4, race().getCarPosition(player()));
+		for (int lap = 0; lap < 2; lap++)
+			for (int i = 0; i < RaceScenes.Checkpoints; i++)
+				driveThrough(i);
+		Engine.step();
+		Assert.Equal(1, race().getCarPosition(player()));
+		Assert.All(rivals, rival => Assert.Equal(105f, rival.GetComponent<CarController>().MaxSpeed, 2));
 	}
 
 	[Fact]

@@ -60,6 +60,12 @@ public class TrackTests
 		before = rival.velocity;
 		Engine.send(rival.gameObject, "OnTriggerStay", zone);
 		Assert.Equal(-18 * Time.deltaTime, rival.velocity.y - before.y, 3);
+		foreach (float roll in new[] { 10f, -10f }) {
+			zone.transform.rotation = Quaternion.Euler(0, 0, roll);
+			before = rival.velocity;
+			Engine.send(rival.gameObject, "OnTriggerStay", zone);
+			Assert.Equal(roll / 10 * Time.deltaTime, rival.velocity.x - before.x, 3);
+		}
 		Transform satellite = find(Props + "Satellite").transform;
 		Engine.runSeconds(1.5f);
 		Assert.InRange(satellite.position.y, -1f, 3f);

@@ -87,8 +87,8 @@ namespace UnityStandardAssets.Vehicles.Car
             originalRotation = artist.transform.localRotation;
             currentRotation = artist.transform.localRotation.eulerAngles;
             rotZ = originalRotation.z;
-            originalRotation.y *= 0;
-            originalRotation.z *= 0;
+            // The rest pose keeps the figure's pitch and clears its yaw and roll.
+            originalRotation = Quaternion.Euler(originalRotation.eulerAngles.x, 0, 0);
             // Clears the figure's roll so the lean starts from zero.
             artist.transform.localEulerAngles = new Vector3(artist.transform.localEulerAngles.x, artist.transform.localEulerAngles.y, artist.transform.localEulerAngles.z * 0);
         }

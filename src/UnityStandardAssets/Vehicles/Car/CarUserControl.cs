@@ -212,7 +212,7 @@ namespace UnityStandardAssets.Vehicles.Car
                     }
                 } else {
                     if (cameraAngle < 0) {
-                        if ((cameraAngle + (Time.deltaTime * 6f * cameraAngle)) >= 0) {
+                        if ((cameraAngle + (Time.deltaTime * 6f * -cameraAngle)) >= 0) {
                             cameraAngle = 0;
                         } else {
                             cameraAngle += Time.deltaTime * 6f * -cameraAngle;
@@ -228,12 +228,15 @@ namespace UnityStandardAssets.Vehicles.Car
                 }
             }
 
-            // Only the first matching key event in this chain is handled each frame.
+            // The left keys and the right keys are two chains, so letting go of one side and
+            // pressing the other in the same frame handles both; in each chain only the first
+            // matching key event is handled each frame.
             if (Input.GetKeyDown(KeyCode.A) || Input.GetKeyDown(KeyCode.LeftArrow)) {
                 downLeft();
             } else if (Input.GetKeyUp(KeyCode.A) || Input.GetKeyUp(KeyCode.LeftArrow)) {
                 upLeft();
-            } else if (Input.GetKeyDown(KeyCode.D) || Input.GetKeyDown(KeyCode.RightArrow)) {
+            }
+            if (Input.GetKeyDown(KeyCode.D) || Input.GetKeyDown(KeyCode.RightArrow)) {
                 downRight();
             } else if (Input.GetKeyUp(KeyCode.D) || Input.GetKeyUp(KeyCode.RightArrow)) {
                 upRight();
