@@ -62,16 +62,15 @@ public class MMusicRaceScript : MonoBehaviour {
         // Must run first, because the sliders read below are found and wired here.
         getCanvasValues();
 
-        // GetFloat returns 0 for a missing key, so 0 means "never saved" and falls back to full
-        // volume. This is why muting saves 0.001 rather than 0.
-        if (PlayerPrefs.GetFloat("Music volume") != 0f) { 
+        // A volume never saved falls back to full volume; a saved 0 stays 0.
+        if (PlayerPrefs.HasKey("Music volume")) { 
             musicSoundSlider.value = PlayerPrefs.GetFloat("Music volume");     
         } else {
             musicSoundSlider.value = 1;
             
         }
 
-        if (PlayerPrefs.GetFloat("Effect volume") != 0f) { 
+        if (PlayerPrefs.HasKey("Effect volume")) { 
             effectSoundSlider.value = PlayerPrefs.GetFloat("Effect volume");     
         } else {
             effectSoundSlider.value = 1;
@@ -96,7 +95,6 @@ public class MMusicRaceScript : MonoBehaviour {
             changeSongName ();
         } else if (PlayerPrefs.GetInt("Select music") == 2) {
             Post();
-            GetRadio();
         } else if (PlayerPrefs.GetInt("Select music") == 3) {
         }
         audio.volume = musicSoundSlider.value;
@@ -266,7 +264,9 @@ public class MMusicRaceScript : MonoBehaviour {
         changeSongName();
         audio.volume = musicSoundSlider.value;
         audioNoise.volume = musicSoundSlider.value;
-        musicProgress.maxValue = audio.clip.length;
+        // Before the first stream has played there is no clip; WaitForStream sets the length then.
+        if (audio.clip)
+            musicProgress.maxValue = audio.clip.length;
         musicProgress.value = 0;
         playAction();
         
@@ -274,11 +274,11 @@ public class MMusicRaceScript : MonoBehaviour {
 
     public void prev() {
         waitSituation++;
-        // This wraps using the bundled array's length in every mode, not the radio list's length.
+        // This wraps to the last track of the list the mode plays: the bundled clips or the radio.
         if (musicId != 0) {
             musicId--;
         } else {
-            musicId = currentMusics.Length-1;
+            musicId = (PlayerPrefs.GetInt("Select music") == 1 ? currentMusics.Length : musicRadio.Length) - 1;
         }
         pauseState = false;
         if (PlayerPrefs.GetInt("Select music") == 1) {
@@ -300,13 +300,14 @@ public class MMusicRaceScript : MonoBehaviour {
         changeSongName();
         audio.volume = musicSoundSlider.value;
         audioNoise.volume = musicSoundSlider.value;
-        musicProgress.maxValue = currentMusics[musicId].length;
+        if (audio.clip)
+            musicProgress.maxValue = audio.clip.length;
         musicProgress.value = 0;
         playAction();
 
         Analytics.CustomEvent("MusicButton", new Dictionary<string, object>{
                 { "Button", "Prev" },
-                { "Song", currentMusics[musicId].name }
+                { "Song", musicText.text }
             });
     }
 
@@ -317,7 +318,7 @@ public class MMusicRaceScript : MonoBehaviour {
         pauseAction();
         Analytics.CustomEvent("MusicButton", new Dictionary<string, object>{
                 { "Button", "Pause" },
-                { "Song", currentMusics[musicId].name }
+                { "Song", musicText.text }
             });
     }
 
@@ -326,8 +327,8 @@ public class MMusicRaceScript : MonoBehaviour {
         audio.UnPause();
         playAction();
         Analytics.CustomEvent("Play", new Dictionary<string, object>{
-                { "Button", "Next" },
-                { "Song", currentMusics[musicId].name }
+                { "Button", "Play" },
+                { "Song", musicText.text }
             });
     }
 
@@ -365,14 +366,13 @@ public class MMusicRaceScript : MonoBehaviour {
             audio.volume = 0;
             
         }
-        // Uses 0.001 instead of 0 so that Start does not read the saved value as unset and restore
-        // full volume.
+        // Uses 0.001, the lowest volume the buttons set.
         musicSoundSlider.value = 0.001f;
         PlayerPrefs.SetFloat("Music volume", 0.001f); 
     }
 
     public void muteEffects() {
-        // Uses 0.001 for the same reason as muteMusic: a stored 0 would reload as 1.
+        // Uses 0.001, as muteMusic does.
         effectSoundSlider.value = 0.001f;
         PlayerPrefs.SetFloat("Effect volume", 0.001f); 
     }
@@ -456,6 +456,10 @@ public class MMusicRaceScript : MonoBehaviour {
             radioComponent.gameObject.SetActive(false);
         } else {
             Debug.Log("myStream error: " + myStream.error);
+            // A failed newest stream leaves the music at 0, where Update's stall check skips to
+            // the next song.
+            if (waitSituation == 0)
+                audio.time = 0;
         }
     }
 
@@ -481,27 +485,21 @@ public class MMusicRaceScript : MonoBehaviour {
 
         var www = new WWW(api("https://api.mymixtapez.com/auth/login"), formData, spriteData);
         StartCoroutine(SendPost(www));
-
-        // The loop spins until the request finishes, so the token is set before Start goes on to
-        // call GetRadio.
-        if (www.error == null) {
-            while (!www.isDone) ;
-            AuthenticationJson auth = JsonUtility.FromJson<AuthenticationJson>(www.text);
-            token = auth.access_token;
-        } else {
-            Debug.Log(www.error);
-        }
     }
 
-    private void GetRadio() {
+    /// <summary>
+    /// Waits for the song list over the next frames, without holding up the game, then loads the
+    /// first stream.
+    /// </summary>
+    private IEnumerator GetRadio() {
         Dictionary<string, string> headers = new Dictionary<string, string>();
         headers["Content-Type"] = "application/json";
         headers["Authorization"] = "Bearer " + token;
 
         var www = new WWW(api("https://api.mymixtapez.com/v1/discovers/trending-songs"), null, headers);
-        StartCoroutine(WaitForJson(www));
-        if (www.error == null) {
-            while (!www.isDone) ;
+        yield return www;
+        // A refused token comes back as an error status whose text names invalid_token.
+        if (www.error == null || www.text.Contains("invalid_token")) {
             // A null result means the token was rejected. In that case playback falls back to
             // bundled tracks and the mode is saved as 1.
             Song[] songs = JsonHelper.FromJson<Song>(www.text);
@@ -511,7 +509,7 @@ public class MMusicRaceScript : MonoBehaviour {
                 audio.clip = currentMusics[musicId];
                 audio.Play();
                 changeSongName();
-                return;
+                yield break;
             }
             int tamanho = songs.Length;
             musicRadio = new string[tamanho];
@@ -526,8 +524,8 @@ public class MMusicRaceScript : MonoBehaviour {
                 i++;
             }
             changeSongName();
-            // The coroutine suspends before it decrements. This means the count set to 1 below is
-            // already in place when this first stream completes and brings it to 0.
+            // The first stream is the one request pending, so its completion brings the count to 0.
+            waitSituation = 1;
             LoadStream(musicRadio[musicId]);
         } else {
             Debug.Log("myStream error: " + www.error);
@@ -538,11 +536,21 @@ public class MMusicRaceScript : MonoBehaviour {
         radioComponent.gameObject.SetActive(true);
         audioNoise.clip = noise;
         audioNoise.Play();
-        waitSituation = 1;
     }
 
+    /// <summary>
+    /// Waits for the login over the next frames, reads the token once it has arrived without an
+    /// error, then asks for the song list with it.
+    /// </summary>
     IEnumerator SendPost(WWW www) {
         yield return www;
+        if (www.error == null) {
+            AuthenticationJson auth = JsonUtility.FromJson<AuthenticationJson>(www.text);
+            token = auth.access_token;
+        } else {
+            Debug.Log(www.error);
+        }
+        StartCoroutine(GetRadio());
     }
 
     private void GetResponse() {

@@ -60,11 +60,17 @@ public class MusicPlayer : MonoBehaviour
         //Load audio
         var clip = www.GetAudioClip(false);
 
-        // Waits until the clip reaches Loaded. A clip that ends in Failed keeps this waiting, and
-        // the flags stay set.
+        // Waits until the clip reaches Loaded. A clip that ends in Failed clears the loading flag,
+        // so Update picks another file.
         while (clip.loadState != AudioDataLoadState.Loaded) {
+            if (clip.loadState == AudioDataLoadState.Failed) {
+                audioClipLoading = false;
+                www.Dispose();
+                yield break;
+            }
             yield return www;
         }
+        www.Dispose();
 
         clip.name = Path.GetFileName(path);
         audioClip = clip;

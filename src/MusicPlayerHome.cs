@@ -147,8 +147,18 @@ public class MusicPlayerHome : MonoBehaviour
 
         while (clip.loadState != AudioDataLoadState.Loaded)
         {
+            // A track that fails to load clears the loading flags, so Update loads the one after
+            // it.
+            if (clip.loadState == AudioDataLoadState.Failed)
+            {
+                _audioClipLoading = false;
+                _preLoading = false;
+                www.Dispose();
+                yield break;
+            }
             yield return www;
         }
+        www.Dispose();
 
         // The clip name becomes "3.mp3" for track 3, which Update compares.
         clip.name = Path.GetFileName(path);

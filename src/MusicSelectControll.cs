@@ -83,12 +83,7 @@ public class MusicSelectControll : MonoBehaviour {
 	}
 
 	public void clickLocalMusic(){
-		// The choice is written only if the key already exists; on a fresh install the buttons
-		// toggle but nothing is saved.
-		if(PlayerPrefs.HasKey ("Select music")) {
-
-			PPC.SetInt("Select music", 1);
-		}
+		PPC.SetInt("Select music", 1);
 		
 		
 		localMusicPressed.gameObject.SetActive(true);
@@ -102,9 +97,7 @@ public class MusicSelectControll : MonoBehaviour {
 	}
 	
 	public void clickRadio(){
-		if(PlayerPrefs.HasKey ("Select music")) {
-			PPC.SetInt ("Select music", 2);
-		}
+		PPC.SetInt ("Select music", 2);
 		
 		
 		localMusicPressed.gameObject.SetActive(false);
@@ -119,9 +112,7 @@ public class MusicSelectControll : MonoBehaviour {
 	
 	public void clickFavorites(){
 		
-		if(PlayerPrefs.HasKey ("Select music")) {
-			PPC.SetInt("Select music", 3);
-		}
+		PPC.SetInt("Select music", 3);
 		
 		
 		localMusicPressed.gameObject.SetActive(false);

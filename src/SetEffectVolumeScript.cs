@@ -14,13 +14,13 @@ public class SetEffectVolumeScript : MonoBehaviour
 
     void Start()
     {
-        // VolumeCounter grows once per Start while VolumeChanged is set, and is reset to zero only
-        // once the flag is clear and the count is above 50.
+        // VolumeCounter grows once per Start while VolumeChanged is set; once it passes 50 the flag
+        // is cleared and the count starts again from zero.
         if (SetEffectVolumeVariables.VolumeChanged)
         {
             VolumeCounter++;
         }
-        else if(VolumeCounter > 50)
+        if(VolumeCounter > 50)
         {
             SetEffectVolumeVariables.VolumeChanged = false;
             VolumeCounter = 0;

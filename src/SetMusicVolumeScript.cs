@@ -18,7 +18,8 @@ public class SetMusicVolumeScript : MonoBehaviour {
 
 	void Update ()
     {
-        audio.volume = PPC.GetFloat("Music volume");
+        // Follows the music volume, at a tenth for the Crash objects as Start set it.
+        audio.volume = PPC.GetFloat("Music volume") * (transform.name.Contains("Crash") ? 0.1f : 1f);
 
         // Restarts the clip whenever it stops.
         if (audio.isPlaying == false)

@@ -22,7 +22,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A download: done when the response has arrived. An HTTP error status keeps its body as text and names itself in error.</summary>
-	public class WWW : CustomYieldInstruction
+	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		static readonly HttpClient http = new HttpClient();
 		static readonly List<Task> inFlight = new List<Task>();
@@ -78,6 +78,8 @@ namespace UnityEngine
 		public AudioClip GetAudioClip(bool threeD) { return new AudioClip { name = Path.GetFileName(new Uri(url).LocalPath), source = this }; }
 		public AudioClip GetAudioClip() { return GetAudioClip(false); }
 		public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return GetAudioClip(threeD); }
+		/// <summary>Frees the download; here it holds no native memory, so its bytes stay readable.</summary>
+		public void Dispose() { }
 	}
 
 	public class AssetBundleCreateRequest : AsyncOperation

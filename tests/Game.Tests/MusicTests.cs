@@ -15,7 +15,11 @@ public class MusicTests
 	[Fact]
 	public void musicSourceIsShownAndSavedAndBackGoesHome()
 	{
-		PPC.SetInt("Select music", 2);
+		click("Controll/Home(Clone)/CanvasHome/Music");
+		click(Music + "Radio");
+		Assert.Equal(2, PPC.GetInt("Select music"));
+		click("Controll/SelectMusic/CanvasSelectMusic/Component/Back");
+		Engine.run(3);
 		click("Controll/Home(Clone)/CanvasHome/Music");
 		Assert.NotNull(GameObject.Find(Music + "RadioPressed"));
 		Assert.Null(GameObject.Find(Music + "Radio"));

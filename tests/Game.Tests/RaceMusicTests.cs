@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Analytics;
@@ -34,7 +35,7 @@ public class RaceMusicTests
 		Assert.Null(GameObject.Find(Player + "Pause"));
 		click(Player + "Play");
 		Assert.True(music().isPlaying);
-		Assert.Equal(new[] { "Prev", "Pause", "Next" }, Analytics.events.Where(e => e.Key == "MusicButton" || e.Key == "Play").Select(e => (string)e.Value["Button"]));
+		Assert.Equal(new[] { "Prev", "Pause", "Play" }, Analytics.events.Where(e => e.Key == "MusicButton" || e.Key == "Play").Select(e => (string)e.Value["Button"]));
 		click(Volume + "HighMusicVolume");
 		click(Volume + "LowEfferctVolume");
 		Assert.Equal((1f, 0.001f), (PPC.GetFloat("Music volume"), PPC.GetFloat("Effect volume")));
@@ -49,9 +50,10 @@ public class RaceMusicTests
 	[Fact]
 	public void theRadioPlaysItsStreamedSongsAndARefusedTokenFallsBackToTheClips()
 	{
+		File.WriteAllBytes(Path.Combine(Application.streamingAssetsPath, "Radio", "Walking Home.ogg"), new byte[16000 * 30]);
 		PPC.SetInt("Select music", 2);
 		startRace(2, 2);
-		Assert.Equal("City Lights", text(Player + "MusicName"));
+		runUntil(() => text(Player + "MusicName") == "City Lights");
 		runUntil(() => music().isPlaying);
 		Assert.Equal(30f, music().clip.length);
 		Assert.Null(GameObject.Find("Canvas/RadioComponent"));
@@ -61,12 +63,27 @@ public class RaceMusicTests
 		runUntil(() => music().isPlaying);
 		Assert.Null(GameObject.Find("Canvas/RadioComponent"));
 		Assert.Equal(2, PPC.GetInt("Select music"));
+		click(Player + "Prev");
+		click(Player + "Prev");
+		Assert.Equal("Walking Home", text("Canvas/InfoMusicName"));
 
 		RaceMusic.radio.refuseTokens = true;
 		startRace(2, 2);
-		Assert.Equal(1, PPC.GetInt("Select music"));
+		runUntil(() => PPC.GetInt("Select music") == 1);
 		Assert.Equal("Mil Ticket", music().clip.name);
 		Assert.True(music().isPlaying);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void anUnreachableRadioLeavesTheNoiseOnWithoutAnError()
+	{
+		System.Action build = Engine.scenes[RacesConstantsScript.SCENEBUILDING];
+		Engine.scenes[RacesConstantsScript.SCENEBUILDING] = () => { build(); GameObject.Find("RaceMusic").GetComponent<MMusicRaceScript>().apiAddress = "http://127.0.0.1:9"; };
+		PPC.SetInt("Select music", 2);
+		startRace(2, 2);
+		runUntil(() => shown("Canvas/RadioComponent"));
+		Assert.True(GameObject.Find("RaceMusic").GetComponents<AudioSource>()[1].isPlaying);
 		Assert.Empty(Engine.errors);
 	}
 

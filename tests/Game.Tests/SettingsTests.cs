@@ -39,6 +39,11 @@ public class SettingsTests
 		AudioSource music = GameObject.Find("Music").GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
 		Assert.Equal(1f, music.volume);
+		GameObject crash = Host.node("CrashMusic");
+		crash.AddComponent<AudioSource>();
+		crash.AddComponent<SetMusicVolumeScript>();
+		Engine.run(2);
+		Assert.Equal(0.1f, crash.GetComponent<AudioSource>().volume);
 		click(Settings + "Back");
 		Assert.Equal(new[] { "Home(Clone)" }, screens());
 		Assert.Empty(Engine.errors);

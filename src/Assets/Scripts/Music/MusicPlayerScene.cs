@@ -56,9 +56,8 @@ namespace Assets.Scripts.Music
         private void Start()
         {
             _musicRaceScript = GetComponent<MusicRaceScript>();
-            // PlayerPrefs returns 0 for a missing key, so with no saved volume the music starts
-            // silent.
-            _audioSource.volume = PlayerPrefs.GetFloat("Music volume");
+            // With no saved volume the music starts at full volume.
+            _audioSource.volume = PlayerPrefs.GetFloat("Music volume", 1f);
         }
 
         public void Pause()
@@ -190,8 +189,18 @@ namespace Assets.Scripts.Music
 
             while (clip.loadState != AudioDataLoadState.Loaded)
             {
+                // A track that fails to load clears the loading flags, so Update loads the one
+                // after it.
+                if (clip.loadState == AudioDataLoadState.Failed)
+                {
+                    _audioClipLoading = false;
+                    _preLoading = false;
+                    www.Dispose();
+                    yield break;
+                }
                 yield return www;
             }
+            www.Dispose();
 
             // Buttons are re-enabled only after a clip reaches Loaded.
             _musicRaceScript.EnableButtons();
