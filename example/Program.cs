@@ -10,7 +10,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Host.start(false, args.Length > 0 ? args[0] : "SceneStart");
-		Console.WriteLine("Commands: click PATH, key KEY, hold KEY, release KEY, swipe left|right, type PATH TEXT, slide PATH VALUE, allow, deny, frames N, show PATH, prefs KEY, quit");
+		Console.WriteLine("Commands: click PATH, key KEY, hold KEY, release KEY, swipe left|right, type PATH TEXT, slide PATH VALUE, allow, deny [never], frames N, show PATH, prefs KEY, quit");
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 			run(line.Trim());
@@ -57,7 +57,7 @@ public static class Program
 			break;
 		case "allow":
 		case "deny":
-			if (!UniAndroidPermission.answer(parts[0] == "allow"))
+			if (!UniAndroidPermission.answer(parts[0] == "allow", arg == "never"))
 				Console.WriteLine("no permission request is open");
 			Engine.step();
 			break;

@@ -14,8 +14,8 @@ public class AndroidPermissionScript : MonoBehaviour {
 
     public void RequestPermission()
     {
-        // Asks for WRITE_EXTERNAL_STORAGE. Both denial callbacks call this again at once,
-        // including after "never ask again".
+        // Asks for WRITE_EXTERNAL_STORAGE. A plain denial asks again at once; after "never ask
+        // again" the system would deny each request at once, so it is not asked again.
         UniAndroidPermission.RequestPermission(AndroidPermission.WRITE_EXTERNAL_STORAGE, OnAllow, OnDeny, OnDenyAndNeverAskAgain);
     }
 
@@ -33,6 +33,5 @@ public class AndroidPermissionScript : MonoBehaviour {
 
     private void OnDenyAndNeverAskAgain()
     {
-        RequestPermission();
     }
 }

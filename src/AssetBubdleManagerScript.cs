@@ -407,6 +407,7 @@ public class AssetBubdleManagerScript : MonoBehaviour
         var dt1 = DateTime.Now;
         var data = wc.DownloadData(speedTestUrl);
         var dt2 = DateTime.Now;
+        wc.Dispose();
         speed = Math.Round((data.Length / 1024) / ((dt2 - dt1).TotalSeconds), 2);
     }
 

@@ -104,7 +104,7 @@ public class AwsScript : MonoBehaviour
             else
             {
                 Debug.Log(message: "S3 - Exception while posting the result object");
-                Debug.Log(message: "S3 - " + string.Format("\n receieved error {0}", responseObj.Response.HttpStatusCode.ToString()));
+                Debug.Log(message: "S3 - " + string.Format("\n receieved error {0}", responseObj.Exception.Message));
             }
         });
     }
@@ -142,7 +142,7 @@ public class AwsScript : MonoBehaviour
             else
             {
                 Debug.Log(message: "S3 - Exception while posting the result object");
-                Debug.Log(message: "S3 - " + string.Format("\n receieved error {0}", responseObj.Response.HttpStatusCode.ToString()));
+                Debug.Log(message: "S3 - " + string.Format("\n receieved error {0}", responseObj.Exception.Message));
             }
         });
     }
@@ -180,7 +180,7 @@ public class AwsScript : MonoBehaviour
             else
             {
                 Debug.Log(message: "S3 - Exception while posting the result object");
-                Debug.Log(message: "S3 - " + string.Format("\n receieved error {0}", responseObj.Response.HttpStatusCode.ToString()));
+                Debug.Log(message: "S3 - " + string.Format("\n receieved error {0}", responseObj.Exception.Message));
             }
         });
     }
@@ -294,7 +294,7 @@ public class AwsScript : MonoBehaviour
 
     /// <summary>
     /// Unescapes the code-base URI (%20 becomes a space), then goes two directories up from the
-    /// assembly into AssetBundles/. The trailing slash lets callers append a folder directly.
+    /// assembly into AssetBundles/, kept as a local path so a space stays a space. The trailing slash lets callers append a folder directly.
     /// </summary>
     private string GetAbsolutePath()
     {
@@ -304,6 +304,6 @@ public class AwsScript : MonoBehaviour
 
         return
             Path.GetFullPath(
-                new Uri(Path.Combine(Path.GetDirectoryName(path), "../../AssetBundles/")).AbsolutePath);
+                new Uri(Path.Combine(Path.GetDirectoryName(path), "../../AssetBundles/")).LocalPath);
     }
 }

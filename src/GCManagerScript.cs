@@ -9,10 +9,16 @@ public class GCManagerScript : MonoBehaviour {
 
     void Awake() {
 
+        // A scene loaded again brings another manager; the one kept across loads stays the only one.
+        if (Instance != null && Instance != this) {
+            Destroy(gameObject);
+            return;
+        }
+
         isReadyToLoad = false;
         alreadySigned = false;
 
-		// The newest instance becomes the shared Instance.
+		// The first instance becomes the shared Instance.
 		Instance = this;
 
         // With no stored save, the game is marked as a first run.

@@ -36,8 +36,8 @@ public class PUNManager: PunBehaviour
 
     private void Update()
     {
-        // Counts from this client's scene start, so each peer's 30 second timeout is measured
-        // locally.
+        // Counts from this client's scene start, and again from the start of the ready phase, so
+        // each peer's 30 second timeouts are measured locally.
         raceTime += Time.deltaTime;
         switch (state){
             case RaceState.PRE_LOAD:
@@ -136,6 +136,8 @@ public class PUNManager: PunBehaviour
     public void RunStarter()
     {
         state = RaceState.PRE_START;
+        // The ready phase gets its own 30 seconds, however long loading took.
+        raceTime = 0;
         starter.RunRaceScript();
     }
 

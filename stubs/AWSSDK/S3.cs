@@ -114,7 +114,6 @@ namespace Amazon.S3
 				result.Response = new PostObjectResponse { HttpStatusCode = HttpStatusCode.NoContent };
 			} catch (IOException ex) {
 				result.Exception = ex;
-				result.Response = new PostObjectResponse { HttpStatusCode = HttpStatusCode.InternalServerError };
 			}
 			answer(callback, result);
 		}

@@ -53,6 +53,21 @@ public class OnlineTests
 	}
 
 	[Fact]
+	public void aPlayerWhoLoadsLateStillGetsTheReadyWaitBeforeTheCountdown()
+	{
+		PhotonNetwork.join("Slow");
+		startOnlineRace();
+		Engine.runSeconds(29f);
+		PhotonView manager = Object.FindObjectOfType<PUNManager>().photonView;
+		manager.RPC("ConfirmLoad", PhotonTargets.All);
+		Engine.runSeconds(5f);
+		Assert.False(race().getStartRace());
+		manager.RPC("ConfirmReady", PhotonTargets.All);
+		Engine.runSeconds(3.1f);
+		Assert.True(race().getStartRace());
+	}
+
+	[Fact]
 	public void theLastOfFourLosesLeaderboardPointsDownToZero()
 	{
 		OtherClients.opponents = 3;

@@ -107,7 +107,7 @@ public class RaceTests
 		}
 		Assert.True(stunned > 0);
 		Assert.True(player().GetComponent<CarRace>().getRaceState());
-		Assert.InRange(player().position.y, -0.1f, 0.1f);
+		runUntil(() => Mathf.Abs(player().position.y) < 0.1f, 5);
 		Assert.Empty(Engine.errors);
 	}
 

@@ -92,6 +92,18 @@ public class StartTests
 		click("Canvas/DeleteObjectAndroid");
 		Engine.step();
 		Assert.Equal(new[] { "sceneassetbundleIOS" }, Directory.GetFiles(bucket).Select(Path.GetFileName));
+		Directory.Delete(bucket, true);
+		File.WriteAllText(bucket, "");
+		var log = new StringWriter();
+		System.IO.TextWriter output = System.Console.Out;
+		System.Console.SetOut(log);
+		try {
+			click("Canvas/UploadEditor");
+			Engine.step();
+		} finally {
+			System.Console.SetOut(output);
+		}
+		Assert.Contains("receieved error The file", log.ToString());
 		Assert.Empty(Engine.errors);
 	}
 
@@ -107,6 +119,11 @@ public class StartTests
 		Assert.Contains(AndroidPermission.WRITE_EXTERNAL_STORAGE, UniAndroidPermission.granted);
 		Assert.False(UniAndroidPermission.answer(true));
 		Assert.Equal(2, UniAndroidPermission.requests.Count);
+		Engine.loadScene("SceneStart");
+		Engine.run(3);
+		Assert.True(UniAndroidPermission.answer(false, true));
+		Engine.run(5);
+		Assert.Equal(3, UniAndroidPermission.requests.Count);
 	}
 
 	[Fact]
