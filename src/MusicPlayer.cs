@@ -60,17 +60,16 @@ public class MusicPlayer : MonoBehaviour
         //Load audio
         var clip = www.GetAudioClip(false);
 
-        // Waits until the clip reaches Loaded. A clip that ends in Failed clears the loading flag,
-        // so Update picks another file.
-        while (clip.loadState != AudioDataLoadState.Loaded) {
-            if (clip.loadState == AudioDataLoadState.Failed) {
-                audioClipLoading = false;
-                www.Dispose();
-                yield break;
-            }
+        // Waits until the clip reaches Loaded or Failed. A failed clip clears the loading flag, so
+        // Update picks another file.
+        while (clip.loadState != AudioDataLoadState.Loaded && clip.loadState != AudioDataLoadState.Failed) {
             yield return www;
         }
         www.Dispose();
+        if (clip.loadState == AudioDataLoadState.Failed) {
+            audioClipLoading = false;
+            yield break;
+        }
 
         clip.name = Path.GetFileName(path);
         audioClip = clip;

@@ -145,20 +145,19 @@ public class MusicPlayerHome : MonoBehaviour
         //Load audio
         var clip = www.GetAudioClip(false);
 
-        while (clip.loadState != AudioDataLoadState.Loaded)
+        while (clip.loadState != AudioDataLoadState.Loaded && clip.loadState != AudioDataLoadState.Failed)
         {
-            // A track that fails to load clears the loading flags, so Update loads the one after
-            // it.
-            if (clip.loadState == AudioDataLoadState.Failed)
-            {
-                _audioClipLoading = false;
-                _preLoading = false;
-                www.Dispose();
-                yield break;
-            }
             yield return www;
         }
         www.Dispose();
+
+        // A track that fails to load clears the loading flags, so Update loads the one after it.
+        if (clip.loadState == AudioDataLoadState.Failed)
+        {
+            _audioClipLoading = false;
+            _preLoading = false;
+            yield break;
+        }
 
         // The clip name becomes "3.mp3" for track 3, which Update compares.
         clip.name = Path.GetFileName(path);

@@ -3,6 +3,8 @@ using UnityEngine;
 public class SetMusicVolumeScript : MonoBehaviour {
 
     AudioSource audio;
+    // The share of the music volume this object plays at.
+    float share = 1f;
     void Start()
     {
         audio = GetComponent<AudioSource>();
@@ -12,14 +14,15 @@ public class SetMusicVolumeScript : MonoBehaviour {
         // Objects named with "Crash" start at a tenth of the music volume, so 0.8 gives 0.08.
         if (transform.name.Contains("Crash"))
         {
-            audio.volume = PPC.GetFloat("Music volume") * 0.1f;
+            share = 0.1f;
+            audio.volume = PPC.GetFloat("Music volume") * share;
         }
     }
 
 	void Update ()
     {
-        // Follows the music volume, at a tenth for the Crash objects as Start set it.
-        audio.volume = PPC.GetFloat("Music volume") * (transform.name.Contains("Crash") ? 0.1f : 1f);
+        // Follows the music volume, at the share Start set.
+        audio.volume = PPC.GetFloat("Music volume") * share;
 
         // Restarts the clip whenever it stops.
         if (audio.isPlaying == false)

@@ -187,20 +187,19 @@ namespace Assets.Scripts.Music
             //Load audio
             var clip = www.GetAudioClip(false);
 
-            while (clip.loadState != AudioDataLoadState.Loaded)
+            while (clip.loadState != AudioDataLoadState.Loaded && clip.loadState != AudioDataLoadState.Failed)
             {
-                // A track that fails to load clears the loading flags, so Update loads the one
-                // after it.
-                if (clip.loadState == AudioDataLoadState.Failed)
-                {
-                    _audioClipLoading = false;
-                    _preLoading = false;
-                    www.Dispose();
-                    yield break;
-                }
                 yield return www;
             }
             www.Dispose();
+
+            // A track that fails to load clears the loading flags, so Update loads the one after it.
+            if (clip.loadState == AudioDataLoadState.Failed)
+            {
+                _audioClipLoading = false;
+                _preLoading = false;
+                yield break;
+            }
 
             // Buttons are re-enabled only after a clip reaches Loaded.
             _musicRaceScript.EnableButtons();
