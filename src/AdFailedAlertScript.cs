@@ -18,7 +18,6 @@ public class AdFailedAlertScript : MonoBehaviour {
         // Entries are appended to the triggers already set up in the scene. Start runs once, so
         // they are added only once.
         EventTrigger.Entry entry = new EventTrigger.Entry();
-        entry = new EventTrigger.Entry();
         entry.eventID = EventTriggerType.PointerDown;
         entry.callback.AddListener((eventData) => { closeClickDown(); });
         closeButton.GetComponent<EventTrigger>().triggers.Add(entry);

@@ -22,11 +22,11 @@ public class CreditsControll : MonoBehaviour {
 		EventTrigger.Entry entry = new EventTrigger.Entry();
 		entry.eventID = EventTriggerType.PointerClick;
 		entry.callback.AddListener((eventData) =>{
-			transform.parent.transform.parent.GetComponent<ControllScenes>().back();
+			transform.parent.parent.GetComponent<ControllScenes>().back();
 		});		
 		// A tap on this fixed child path calls ControllScenes.back on the grandparent. Start adds
 		// the listener only once.
-		transform.parent.transform.GetChild(2).GetChild(1).GetChild (6).GetComponent<EventTrigger>().triggers.Add(entry);
+		transform.parent.GetChild(2).GetChild(1).GetChild (6).GetComponent<EventTrigger>().triggers.Add(entry);
 	}
 
 	// Update is called once per frame

@@ -10,16 +10,16 @@ public class MaterialChangerScript : MonoBehaviour {
         // Other values keep the current material.
         switch (PPC.GetInt("Graphic"))
         {
-            case (1):
+            case 1:
                 GetComponent<ParticleSystemRenderer>().material = highOption;
                 break;
-            case (2):
+            case 2:
                 GetComponent<ParticleSystemRenderer>().material = highOption;
                 break;
-            case (3):
+            case 3:
                 GetComponent<ParticleSystemRenderer>().material = mediumOption;
                 break;
-            case (4):
+            case 4:
                 Destroy(gameObject);
                 break;
 

@@ -11,16 +11,16 @@ public class QualityHandlerScript : MonoBehaviour {
         // are kept.
         switch (PlayerPrefs.GetInt("Graphic"))
         {
-            case (1):   //High
+            case 1:   //High
                 Destroy(mediumOption);
                 break;
-            case (2):   //Medium
+            case 2:   //Medium
                 Destroy(mediumOption);
                 break;
-            case (3):   //Low
+            case 3:   //Low
                 Destroy(highOption);
                 break;
-            case (4):   //Very Low
+            case 4:   //Very Low
                 Destroy(highOption);
                 Destroy(mediumOption);
                 break;

@@ -17,7 +17,7 @@ public class RotationCardScript : MonoBehaviour {
         // moving.
         time = - 0.1f;
         enable = true;
-        transform.transform.localEulerAngles = new Vector3(0,0,270);
+        transform.localEulerAngles = new Vector3(0,0,270);
     }
 	
 	// Update is called once per frame
