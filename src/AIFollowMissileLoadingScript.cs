@@ -117,42 +117,42 @@ public class AIFollowMissileLoadingScript : MonoBehaviour {
                 target = null;
                 instanciate = false;
 
-                Transform temp = Instantiate(followMissile, transform.position, transform.rotation);
+                Transform missileNew = Instantiate(followMissile, transform.position, transform.rotation);
                 // Each set target is passed in turn, and setTargettemp overwrites, so the missile
                 // homes on the highest-numbered target that was set.
                 if (target0 != null)
                 {
-                    temp.GetComponent<AIFollowMissileScript>().setTargettemp(target0);
+                    missileNew.GetComponent<AIFollowMissileScript>().setTargettemp(target0);
                     target0 = null;
                 }
                 
                 if(target1 != null)
                 {
-                    temp.GetComponent<AIFollowMissileScript>().setTargettemp(target1);
+                    missileNew.GetComponent<AIFollowMissileScript>().setTargettemp(target1);
                     target1 = null;
                 }
 
                 if (target2 != null)
                 {
-                    temp.GetComponent<AIFollowMissileScript>().setTargettemp(target2);
+                    missileNew.GetComponent<AIFollowMissileScript>().setTargettemp(target2);
                     target2 = null;
                 }
 
                 if (target3 != null)
                 {
-                    temp.GetComponent<AIFollowMissileScript>().setTargettemp(target3);
+                    missileNew.GetComponent<AIFollowMissileScript>().setTargettemp(target3);
                     target3 = null;
                 }
 
                 if (target4 != null)
                 {
-                    temp.GetComponent<AIFollowMissileScript>().setTargettemp(target4);
+                    missileNew.GetComponent<AIFollowMissileScript>().setTargettemp(target4);
                     target4 = null;
                 }
 
                 if (target5 != null)
                 {
-                    temp.GetComponent<AIFollowMissileScript>().setTargettemp(target5);
+                    missileNew.GetComponent<AIFollowMissileScript>().setTargettemp(target5);
                     target5 = null;
                 }
                 // Destroy is deferred to the end of the frame.
@@ -203,7 +203,7 @@ public class AIFollowMissileLoadingScript : MonoBehaviour {
 
     public void setCar1(Transform car)
     {
-        this.car1= car;
+        this.car1 = car;
     }
 
     public void setCar2(Transform car)

@@ -33,9 +33,9 @@ public class ClearScript : MonoBehaviour
     /// <summary>
     /// Only waits for the load to finish; scene activation stays automatic.
     /// </summary>
-    IEnumerator WaitABit(string scenesToLoad)
+    IEnumerator WaitABit(string sceneToLoad)
     {
-        AsyncOperation asyncLoad = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(scenesToLoad);
+        AsyncOperation asyncLoad = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneToLoad);
         while (!asyncLoad.isDone)
         {
             yield return null;

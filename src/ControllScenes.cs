@@ -41,7 +41,7 @@ public class ControllScenes : MonoBehaviour {
 	GameObject settingObj;
 	GameObject spUsaObj;
 	GameObject spChicagoObj;
-	GameObject spNewYourObj;
+	GameObject spNewYorkObj;
 	GameObject diffObj;
 	GameObject multiObj;
 	GameObject gpObj;
@@ -368,7 +368,7 @@ public class ControllScenes : MonoBehaviour {
 		navigateOrder += "m";
 		disableAllComponents ();
 
-		spNewYorkRes = Instantiate (spNewYourObj, gameObject.transform);
+		spNewYorkRes = Instantiate (spNewYorkObj, gameObject.transform);
 
 		analytics.navigationReport ("Single Player New York");
 	}
@@ -509,7 +509,7 @@ public class ControllScenes : MonoBehaviour {
 				diffRes = Instantiate (diffObj, gameObject.transform);
 				break;
 			case "m":
-				spNewYorkRes = Instantiate (spNewYourObj, gameObject.transform);
+				spNewYorkRes = Instantiate (spNewYorkObj, gameObject.transform);
 
 				diffRes = Instantiate (diffObj, gameObject.transform);
 				break;
@@ -531,7 +531,7 @@ public class ControllScenes : MonoBehaviour {
 			gpRes = Instantiate (gpObj, gameObject.transform);
 			break;
 		case "m":
-			spNewYorkRes = Instantiate (spNewYourObj, gameObject.transform);
+			spNewYorkRes = Instantiate (spNewYorkObj, gameObject.transform);
 			break;
 		case "n":
 			credsRes = Instantiate (credsObj, gameObject.transform);
@@ -583,7 +583,7 @@ public class ControllScenes : MonoBehaviour {
 		diffObj = (GameObject)RuntimeLoadedPrefabJRequest.asset;
 
 		RuntimeLoadedPrefabKRequest = Resources.LoadAsync("Home/SinglePlayerNewYork");
-		spNewYourObj = (GameObject)RuntimeLoadedPrefabKRequest.asset;
+		spNewYorkObj = (GameObject)RuntimeLoadedPrefabKRequest.asset;
 
 		RuntimeLoadedPrefabLRequest = Resources.LoadAsync("Home/SinglePlayerChicago");
 		spChicagoObj = (GameObject)RuntimeLoadedPrefabLRequest.asset;

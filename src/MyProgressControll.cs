@@ -104,17 +104,17 @@ public class MyProgressControll : MonoBehaviour {
 		// Only the Google Play buttons get handlers; the Game Center ones are hidden.
 		gameCenterAchievBtn.gameObject.SetActive (false);
 		
-		EventTrigger.Entry entry2 = new EventTrigger.Entry();
-		entry2.eventID = EventTriggerType.PointerClick;
-		entry2.callback.AddListener( (eventData) => { googlePlayAchievements(); } );
-		googlePlayAchievBtn.GetComponent<EventTrigger>().triggers.Add(entry2);
+		EventTrigger.Entry entryAchievBtn = new EventTrigger.Entry();
+		entryAchievBtn.eventID = EventTriggerType.PointerClick;
+		entryAchievBtn.callback.AddListener( (eventData) => { googlePlayAchievements(); } );
+		googlePlayAchievBtn.GetComponent<EventTrigger>().triggers.Add(entryAchievBtn);
 		
 		gameCenterLeaderBtn.gameObject.SetActive (false);
 		
-		EventTrigger.Entry entry3 = new EventTrigger.Entry();
-		entry3.eventID = EventTriggerType.PointerClick;
-		entry3.callback.AddListener( (eventData) => { googlePlayLeaderboard(); } );
-		googlePlayLeaderBtn.GetComponent<EventTrigger>().triggers.Add(entry3);
+		EventTrigger.Entry entryLeaderBtn = new EventTrigger.Entry();
+		entryLeaderBtn.eventID = EventTriggerType.PointerClick;
+		entryLeaderBtn.callback.AddListener( (eventData) => { googlePlayLeaderboard(); } );
+		googlePlayLeaderBtn.GetComponent<EventTrigger>().triggers.Add(entryLeaderBtn);
 		
 		cash = canvasMyProgress.Find("Cash").GetChild(1).GetComponent<Text>();
 		qtdCars = canvasMyProgress.Find ("QtdCars").GetComponent<Text>();
@@ -128,12 +128,9 @@ public class MyProgressControll : MonoBehaviour {
 		carImage = canvasMyProgress.Find ("CarImage").GetComponent<RawImage>();
 		artistImage = canvasMyProgress.Find ("ArtistImage").GetComponent<RawImage>();
 		
-		// This first entry is replaced before use.
-		EventTrigger.Entry et = new EventTrigger.Entry();
-
 		back = canvasMyProgress.Find ("Back");
 		
-		et = new EventTrigger.Entry();
+		EventTrigger.Entry et = new EventTrigger.Entry();
 		et.eventID = EventTriggerType.PointerDown;
 		et.callback.AddListener( (eventData) => { backClickDown(); } );
 		back.GetComponent<EventTrigger>().triggers.Add(et);
@@ -146,7 +143,7 @@ public class MyProgressControll : MonoBehaviour {
 		et = new EventTrigger.Entry();
 		et.eventID = EventTriggerType.PointerClick;
 		// Expects ControllScenes on the grandparent of this object.
-		et.callback.AddListener( (eventData) => { transform.parent.transform.parent.gameObject.GetComponent<ControllScenes> ().back(); } );
+		et.callback.AddListener( (eventData) => { transform.parent.parent.GetComponent<ControllScenes> ().back(); } );
 		back.GetComponent<EventTrigger>().triggers.Add(et);
 
 		playerName.text = PPC.GetString ("PlayerName");
@@ -185,16 +182,16 @@ public class MyProgressControll : MonoBehaviour {
 		
 		// A city counts as complete when its five stages hold at least 9 stars in total and stage
 		// 5 is non-zero; e.g. 2+2+2+2+1 counts, 3+3+3+0+0 does not.
-		int q = 0;
+		int citiesComplete = 0;
 		if(PPC.GetCityStars ("Chicago", "1") + PPC.GetCityStars ("Chicago", "2") +  PPC.GetCityStars ("Chicago", "3") +   PPC.GetCityStars ("Chicago", "4") +  PPC.GetCityStars ("Chicago", "5") >= 9 &&
 		   PPC.GetCityStars ("Chicago", "5") != 0)
-			q ++;
+			citiesComplete ++;
 		
 		if(PPC.GetCityStars ("NewYork", "1") + PPC.GetCityStars ("NewYork", "2") +  PPC.GetCityStars ("NewYork", "3") +   PPC.GetCityStars ("NewYork", "4") +  PPC.GetCityStars ("NewYork", "5") >= 9 &&
 		   PPC.GetCityStars ("NewYork", "5") != 0)
-			q ++;
+			citiesComplete ++;
 		
-		qtdCitiesCompletes.text = q + "/" + 2;
+		qtdCitiesCompletes.text = citiesComplete + "/" + 2;
 
 		
 		// Selected Artist and Selected Car are 1-based; an unset selection (0) is the first one.

@@ -68,42 +68,41 @@ public class RouletteScript : MonoBehaviour
         // first and each click runs every handler once.
         foreach (Transform button in new[] { spinButton, backGround, resultBox, this.transform.Find("Back") })
             button.GetComponent<EventTrigger>().triggers.Clear();
-        EventTrigger.Entry eventDown = new EventTrigger.Entry();
-        eventDown = new EventTrigger.Entry();
-        eventDown.eventID = EventTriggerType.PointerDown;
-        eventDown.callback.AddListener((eventData) => { spinDown(); });
-        spinButton.GetComponent<EventTrigger>().triggers.Add(eventDown);
+        EventTrigger.Entry entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerDown;
+        entry.callback.AddListener((eventData) => { spinDown(); });
+        spinButton.GetComponent<EventTrigger>().triggers.Add(entry);
 
-        eventDown = new EventTrigger.Entry();
-        eventDown.eventID = EventTriggerType.PointerUp;
-        eventDown.callback.AddListener((eventData) => { spinUp(); });
-        spinButton.GetComponent<EventTrigger>().triggers.Add(eventDown);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerUp;
+        entry.callback.AddListener((eventData) => { spinUp(); });
+        spinButton.GetComponent<EventTrigger>().triggers.Add(entry);
 
         // Pointer up both hides the pressed overlay and starts the spin, as two separate entries.
-        eventDown = new EventTrigger.Entry();
-        eventDown.eventID = EventTriggerType.PointerUp;
-        eventDown.callback.AddListener((eventData) => { spinRoulette(); });
-        spinButton.GetComponent<EventTrigger>().triggers.Add(eventDown);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerUp;
+        entry.callback.AddListener((eventData) => { spinRoulette(); });
+        spinButton.GetComponent<EventTrigger>().triggers.Add(entry);
 
-        eventDown = new EventTrigger.Entry();
-        eventDown.eventID = EventTriggerType.PointerClick;
-        eventDown.callback.AddListener((eventData) => { backgroundDisable(); });
-        backGround.GetComponent<EventTrigger>().triggers.Add(eventDown);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { backgroundDisable(); });
+        backGround.GetComponent<EventTrigger>().triggers.Add(entry);
 
-        eventDown = new EventTrigger.Entry();
-        eventDown.eventID = EventTriggerType.PointerClick;
-        eventDown.callback.AddListener((eventData) => { backgroundDisable(); });
-        resultBox.GetComponent<EventTrigger>().triggers.Add(eventDown);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { backgroundDisable(); });
+        resultBox.GetComponent<EventTrigger>().triggers.Add(entry);
 
         // Back gets the close-and-save entry too, then a second entry that hides the panel even
         // before a result.
         back = this.transform.Find("Back");
-        back.GetComponent<EventTrigger>().triggers.Add(eventDown);
+        back.GetComponent<EventTrigger>().triggers.Add(entry);
 
-        eventDown = new EventTrigger.Entry();
-        eventDown.eventID = EventTriggerType.PointerClick;
-        eventDown.callback.AddListener((eventData) => { this.gameObject.SetActive(false); });
-        back.GetComponent<EventTrigger>().triggers.Add(eventDown);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { this.gameObject.SetActive(false); });
+        back.GetComponent<EventTrigger>().triggers.Add(entry);
 
         resultText.GetComponent<Text>().text = "";
 
@@ -128,7 +127,7 @@ public class RouletteScript : MonoBehaviour
 
     void OnDisable()
     {
-        resultBox.transform.localScale = new Vector3(0, 1, 1);
+        resultBox.localScale = new Vector3(0, 1, 1);
     }
 
     // Update is called once per frame
@@ -153,46 +152,46 @@ public class RouletteScript : MonoBehaviour
             rouletteSpinner.GetComponent<AudioSource>().Play();
             alreadySpinned = true;
 
-            // num is 0..99; the bands give prize 8 (values[0]) 31%, prize 7 10%, prize 6 15%,
+            // roll is 0..99; the bands give prize 8 (values[0]) 31%, prize 7 10%, prize 6 15%,
             // prizes 5 to 2 10% each and prize 1 (values[7]) 4%.
-            int num = new System.Random().Next((int)0, (int)100);
+            int roll = new System.Random().Next(0, 100);
 
-            if (num >= 0 && num <= 30f)
+            if (roll >= 0 && roll <= 30)
             {
                 StartCoroutine(WaitABit(8));
             }
 
-            if (num >= 31 && num <= 40f)
+            if (roll >= 31 && roll <= 40)
             {
                 StartCoroutine(WaitABit(7));
             }
 
-            if (num >= 41 && num <= 55f)
+            if (roll >= 41 && roll <= 55)
             {
                 StartCoroutine(WaitABit(6));
             }
 
-            if (num >= 56 && num <= 65f)
+            if (roll >= 56 && roll <= 65)
             {
                 StartCoroutine(WaitABit(5));
             }
 
-            if (num >= 66 && num <= 75f)
+            if (roll >= 66 && roll <= 75)
             {
                 StartCoroutine(WaitABit(4));
             }
 
-            if (num >= 76 && num <= 85f)
+            if (roll >= 76 && roll <= 85)
             {
                 StartCoroutine(WaitABit(3));
             }
 
-            if (num >= 86 && num <= 95f)
+            if (roll >= 86 && roll <= 95)
             {
                 StartCoroutine(WaitABit(2));
             }
 
-            if (num >= 96 && num <= 100f)
+            if (roll >= 96 && roll <= 100)
             {
                 StartCoroutine(WaitABit(1));
             }
@@ -218,7 +217,7 @@ public class RouletteScript : MonoBehaviour
                 Quaternion rotationZero = Quaternion.Euler(rouletteSpinner.rotation.x, rouletteSpinner.rotation.y, cashZero);
                 // A single Slerp step with a large factor, so the wheel jumps to the target in one
                 // frame.
-                rouletteSpinner.transform.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationZero, 300 * Time.deltaTime);
+                rouletteSpinner.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationZero, 300 * Time.deltaTime);
 
                 resultText.GetComponent<Text>().text = "$" + string.Format("{0:N0}", values[0]).Replace('.', ',');
                 PPC.SetInt("Cash", PPC.GetInt("Cash") + values[0]);
@@ -226,7 +225,7 @@ public class RouletteScript : MonoBehaviour
                 break;
             case 7:
                 Quaternion rotationOne = Quaternion.Euler(rouletteSpinner.rotation.x, rouletteSpinner.rotation.y, cashOne);
-                rouletteSpinner.transform.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationOne, 300 * Time.deltaTime);
+                rouletteSpinner.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationOne, 300 * Time.deltaTime);
 
                 resultText.GetComponent<Text>().text = "$" + string.Format("{0:N0}", values[1]).Replace('.', ',');
                 PPC.SetInt("Cash", PPC.GetInt("Cash") + values[1]);
@@ -235,7 +234,7 @@ public class RouletteScript : MonoBehaviour
                 break;
             case 6:
                 Quaternion rotationTwo = Quaternion.Euler(rouletteSpinner.rotation.x, rouletteSpinner.rotation.y, cashTwo);
-                rouletteSpinner.transform.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationTwo, 300 * Time.deltaTime);
+                rouletteSpinner.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationTwo, 300 * Time.deltaTime);
 
                 resultText.GetComponent<Text>().text = "$" + string.Format("{0:N0}", values[2]).Replace('.', ',');
 
@@ -243,35 +242,35 @@ public class RouletteScript : MonoBehaviour
                 break;
             case 5:
                 Quaternion rotationThree = Quaternion.Euler(rouletteSpinner.rotation.x, rouletteSpinner.rotation.y, cashThree);
-                rouletteSpinner.transform.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationThree, 300 * Time.deltaTime);
+                rouletteSpinner.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationThree, 300 * Time.deltaTime);
 
                 resultText.GetComponent<Text>().text = "$" + string.Format("{0:N0}", values[3]).Replace('.', ',');
                 PPC.SetInt("Cash", PPC.GetInt("Cash") + values[3]);
                 break;
             case 4:
                 Quaternion rotationFour = Quaternion.Euler(rouletteSpinner.rotation.x, rouletteSpinner.rotation.y, cashFour);
-                rouletteSpinner.transform.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationFour, 300 * Time.deltaTime);
+                rouletteSpinner.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationFour, 300 * Time.deltaTime);
 
                 resultText.GetComponent<Text>().text = "$" + string.Format("{0:N0}", values[4]).Replace('.', ',');
                 PPC.SetInt("Cash", PPC.GetInt("Cash") + values[4]);
                 break;
             case 3:
                 Quaternion rotationFive = Quaternion.Euler(rouletteSpinner.rotation.x, rouletteSpinner.rotation.y, cashFive);
-                rouletteSpinner.transform.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationFive, 300 * Time.deltaTime);
+                rouletteSpinner.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationFive, 300 * Time.deltaTime);
 
                 resultText.GetComponent<Text>().text = "$" + string.Format("{0:N0}", values[5]).Replace('.', ',');
                 PPC.SetInt("Cash", PPC.GetInt("Cash") + values[5]);
                 break;
             case 2:
                 Quaternion rotationSix = Quaternion.Euler(rouletteSpinner.rotation.x, rouletteSpinner.rotation.y, cashSix);
-                rouletteSpinner.transform.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationSix, 300 * Time.deltaTime);
+                rouletteSpinner.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationSix, 300 * Time.deltaTime);
 
                 resultText.GetComponent<Text>().text = "$" + string.Format("{0:N0}", values[6]).Replace('.', ',');
                 PPC.SetInt("Cash", PPC.GetInt("Cash") + values[6]);
                 break;
             case 1:
                 Quaternion rotationSeven = Quaternion.Euler(rouletteSpinner.rotation.x, rouletteSpinner.rotation.y, cashSeven);
-                rouletteSpinner.transform.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationSeven, 300 * Time.deltaTime);
+                rouletteSpinner.rotation = Quaternion.Slerp(rouletteSpinner.rotation, rotationSeven, 300 * Time.deltaTime);
 
                 resultText.GetComponent<Text>().text = "$" + string.Format("{0:N0}", values[7]).Replace('.', ',');
                 PPC.SetInt("Cash", PPC.GetInt("Cash") + values[7]);

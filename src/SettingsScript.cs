@@ -47,50 +47,50 @@ public class SettingsScript : MonoBehaviour {
         version.GetComponent<Text>().text = "v" + Application.version;
 
         back = item.Find("Back");
-        EventTrigger.Entry entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerDown;
-        entry5.callback.AddListener((eventData) => { backClick(); });
-        back.GetComponent<EventTrigger>().triggers.Add(entry5);
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerUp;
-        entry5.callback.AddListener((eventData) => { backUp(); });
-        back.GetComponent<EventTrigger>().triggers.Add(entry5);
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerExit;
-        entry5.callback.AddListener((eventData) => { backDown(); });
-        back.GetComponent<EventTrigger>().triggers.Add(entry5);
+        EventTrigger.Entry entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerDown;
+        entry.callback.AddListener((eventData) => { backClick(); });
+        back.GetComponent<EventTrigger>().triggers.Add(entry);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerUp;
+        entry.callback.AddListener((eventData) => { backUp(); });
+        back.GetComponent<EventTrigger>().triggers.Add(entry);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerExit;
+        entry.callback.AddListener((eventData) => { backDown(); });
+        back.GetComponent<EventTrigger>().triggers.Add(entry);
 
         credits = item.Find("Credits");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerUp;
-        entry5.callback.AddListener((eventData) => { creditsUp(); });
-        credits.GetComponent<EventTrigger>().triggers.Add(entry5);
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerExit;
-        entry5.callback.AddListener((eventData) => { creditsDown(); });
-        credits.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerUp;
+        entry.callback.AddListener((eventData) => { creditsUp(); });
+        credits.GetComponent<EventTrigger>().triggers.Add(entry);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerExit;
+        entry.callback.AddListener((eventData) => { creditsDown(); });
+        credits.GetComponent<EventTrigger>().triggers.Add(entry);
 
         // This is found by child index rather than by name, so reordering the children of
         // Components changes which object becomes the privacy policy button.
-        privacyPolicy = item.GetChild(27).transform;
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerUp;
-        entry5.callback.AddListener((eventData) => { ppUp(); });
-        privacyPolicy.GetComponent<EventTrigger>().triggers.Add(entry5);
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerExit;
-        entry5.callback.AddListener((eventData) => { ppDown(); });
-        privacyPolicy.GetComponent<EventTrigger>().triggers.Add(entry5);
+        privacyPolicy = item.GetChild(27);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerUp;
+        entry.callback.AddListener((eventData) => { ppUp(); });
+        privacyPolicy.GetComponent<EventTrigger>().triggers.Add(entry);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerExit;
+        entry.callback.AddListener((eventData) => { ppDown(); });
+        privacyPolicy.GetComponent<EventTrigger>().triggers.Add(entry);
         controllButton = item.Find("ControllButton");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { controllButtonClick(); });
-        controllButton.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { controllButtonClick(); });
+        controllButton.GetComponent<EventTrigger>().triggers.Add(entry);
         controllAccelerometer = item.Find("ControllAccelerometer");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { controllAccelerometerClick(); });
-        controllAccelerometer.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { controllAccelerometerClick(); });
+        controllAccelerometer.GetComponent<EventTrigger>().triggers.Add(entry);
 
         // A stored value of 1 means joystick buttons. Any other value, including an unset key,
         // falls through to tilt steering, and that choice is written back as 2.
@@ -101,44 +101,44 @@ public class SettingsScript : MonoBehaviour {
 
 
         low = item.Find("Low");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { graphicsLowClick(); });
-        low.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { graphicsLowClick(); });
+        low.GetComponent<EventTrigger>().triggers.Add(entry);
         medium = item.Find("Medium");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { graphicsMediumClick(); });
-        medium.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { graphicsMediumClick(); });
+        medium.GetComponent<EventTrigger>().triggers.Add(entry);
         high = item.Find("High");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { graphicsHighClick(); });
-        high.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { graphicsHighClick(); });
+        high.GetComponent<EventTrigger>().triggers.Add(entry);
         ultra = item.Find("Ultra");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { graphicsUltraClick(); });
-        ultra.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { graphicsUltraClick(); });
+        ultra.GetComponent<EventTrigger>().triggers.Add(entry);
         ultraWarning = item.Find("UltraConfirm");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { graphicsUltraWarningClose(); });
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { graphicsUltraWarningClose(); });
         // Child 4 of the confirm panel is its close button, and child 0 of that button is its
         // pressed-state image. Child 0 of the panel also closes it.
-        ultraWarning.GetChild(4).GetComponent<EventTrigger>().triggers.Add(entry5);
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerUp;
-        entry5.callback.AddListener((eventData) => { ultraWarningCloseClickUp(); });
-        ultraWarning.GetChild(4).GetComponent<EventTrigger>().triggers.Add(entry5);
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerDown;
-        entry5.callback.AddListener((eventData) => { ultraWarningCloseClickDown(); });
-        ultraWarning.GetChild(4).GetComponent<EventTrigger>().triggers.Add(entry5);
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { graphicsUltraWarningClose(); });
-        ultraWarning.GetChild(0).GetComponent<EventTrigger>().triggers.Add(entry5);
+        ultraWarning.GetChild(4).GetComponent<EventTrigger>().triggers.Add(entry);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerUp;
+        entry.callback.AddListener((eventData) => { ultraWarningCloseClickUp(); });
+        ultraWarning.GetChild(4).GetComponent<EventTrigger>().triggers.Add(entry);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerDown;
+        entry.callback.AddListener((eventData) => { ultraWarningCloseClickDown(); });
+        ultraWarning.GetChild(4).GetComponent<EventTrigger>().triggers.Add(entry);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { graphicsUltraWarningClose(); });
+        ultraWarning.GetChild(0).GetComponent<EventTrigger>().triggers.Add(entry);
         
         // A stored 0 is treated as "never chosen", so it defaults to 2 (High) before the buttons
         // are marked. Valid levels are 1 (Ultra) to 4 (Low).
@@ -148,15 +148,15 @@ public class SettingsScript : MonoBehaviour {
         SetButtonSelected(PPC.GetInt("Graphic"));
 
         offline = item.Find("Offline");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { musicOffline(); });
-        offline.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { musicOffline(); });
+        offline.GetComponent<EventTrigger>().triggers.Add(entry);
         radio = item.Find("Radio");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { musicRadio(); });
-        radio.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { musicRadio(); });
+        radio.GetComponent<EventTrigger>().triggers.Add(entry);
 
         // A stored value of 1 selects local music. Anything else, including an unset key, selects
         // radio, and that choice is saved back as 2.
@@ -170,46 +170,46 @@ public class SettingsScript : MonoBehaviour {
         effectsSlider = item.Find("EffectsSlider").GetComponent<Slider>();
         // The sliders show the raw linear volumes. The cubed effect volume is only derived when
         // the slider is submitted.
-        musicSlider.value = (float)PPC.GetFloat("Music volume");
-        effectsSlider.value = (float)PPC.GetFloat("Effect volume");
+        musicSlider.value = PPC.GetFloat("Music volume");
+        effectsSlider.value = PPC.GetFloat("Effect volume");
         minMusic = item.Find("MusicMin");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { minMusicClick(); });
-        minMusic.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { minMusicClick(); });
+        minMusic.GetComponent<EventTrigger>().triggers.Add(entry);
         minEffect = item.Find("EffectsMin");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { minEffectClick(); });
-        minEffect.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { minEffectClick(); });
+        minEffect.GetComponent<EventTrigger>().triggers.Add(entry);
         maxMusic = item.Find("MusicMax");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { maxMusicClick(); });
-        maxMusic.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { maxMusicClick(); });
+        maxMusic.GetComponent<EventTrigger>().triggers.Add(entry);
         maxEffect = item.Find("EffectsMax");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { maxEffectClick(); });
-        maxEffect.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { maxEffectClick(); });
+        maxEffect.GetComponent<EventTrigger>().triggers.Add(entry);
 
         codeBox = item.Find("CodeBox");
         submit = codeBox.Find("SubmitCode");
         code = codeBox.Find("InputField").GetComponent<InputField>();
         result = codeBox.Find("Result").GetComponent<Text>();
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { SubmitCode(); });
-        submit.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { SubmitCode(); });
+        submit.GetComponent<EventTrigger>().triggers.Add(entry);
 
 
         #region Version 2.0
         // Taps on the title are counted in SetCodeBox to reveal the hidden code panel.
         title = item.Find("Title");
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { SetCodeBox(); });
-        title.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { SetCodeBox(); });
+        title.GetComponent<EventTrigger>().triggers.Add(entry);
 
         codeBox.Find("DeviceModel").GetComponent<Text>().text = "Device Model: " + SystemInfo.deviceModel;
         codeBox.Find("OperatingSystem").GetComponent<Text>().text = "Operating System: " + SystemInfo.operatingSystem;
@@ -217,19 +217,19 @@ public class SettingsScript : MonoBehaviour {
         codeBox.Find("MemoryLog").GetComponent<Text>().text = "Memory left: " + SystemInfo.systemMemorySize;
         codeBox.Find("PhotonVersion").GetComponent<Text>().text = "Photon v1.3";
 
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
         // This assumes the ControllScenes component sits on the grandparent of this object.
-        entry5.callback.AddListener((eventData) => { transform.parent.parent.GetComponent<ControllScenes>().back(); });
-        back.GetComponent<EventTrigger>().triggers.Add(entry5);
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { transform.parent.parent.GetComponent<ControllScenes>().goCredits(); });
-        credits.GetComponent<EventTrigger>().triggers.Add(entry5);
-        entry5 = new EventTrigger.Entry();
-        entry5.eventID = EventTriggerType.PointerClick;
-        entry5.callback.AddListener((eventData) => { openPP(); });
-        privacyPolicy.GetComponent<EventTrigger>().triggers.Add(entry5);
+        entry.callback.AddListener((eventData) => { transform.parent.parent.GetComponent<ControllScenes>().back(); });
+        back.GetComponent<EventTrigger>().triggers.Add(entry);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { transform.parent.parent.GetComponent<ControllScenes>().goCredits(); });
+        credits.GetComponent<EventTrigger>().triggers.Add(entry);
+        entry = new EventTrigger.Entry();
+        entry.eventID = EventTriggerType.PointerClick;
+        entry.callback.AddListener((eventData) => { openPP(); });
+        privacyPolicy.GetComponent<EventTrigger>().triggers.Add(entry);
         #endregion
     }
     #region Version 2.0
@@ -280,7 +280,7 @@ public class SettingsScript : MonoBehaviour {
         controllAccelerometer.GetChild(0).gameObject.SetActive(true);
     }
     /// <summary>
-    /// Every quality button follows the same order. WaitEmergent is started while stopSpam is still
+    /// Every quality button follows the same order. WaitApplyGraphic is started while stopSpam is still
     /// false, because the coroutine runs up to its first yield straight away and checks the flag
     /// then. If stopSpam were set first, the new level would never be applied. The argument runs
     /// opposite to the UI: 4 is Low and 1 is Ultra.
@@ -291,7 +291,7 @@ public class SettingsScript : MonoBehaviour {
         {
             loadingCircle.gameObject.SetActive(true);
             StartCoroutine(WaitABit());
-            StartCoroutine(WaitEmergent(4));
+            StartCoroutine(WaitApplyGraphic(4));
             stopSpam = true;
             StartCoroutine(Spam());
         }
@@ -302,7 +302,7 @@ public class SettingsScript : MonoBehaviour {
         {
             loadingCircle.gameObject.SetActive(true);
             StartCoroutine(WaitABit());
-            StartCoroutine(WaitEmergent(3));
+            StartCoroutine(WaitApplyGraphic(3));
             stopSpam = true;
             StartCoroutine(Spam());
         }
@@ -313,7 +313,7 @@ public class SettingsScript : MonoBehaviour {
         {
             loadingCircle.gameObject.SetActive(true);
             StartCoroutine(WaitABit());
-            StartCoroutine(WaitEmergent(2));
+            StartCoroutine(WaitApplyGraphic(2));
             stopSpam = true;
             StartCoroutine(Spam());
         }
@@ -329,7 +329,7 @@ public class SettingsScript : MonoBehaviour {
             ultraWarning.gameObject.SetActive(true);
             loadingCircle.gameObject.SetActive(true);
             StartCoroutine(WaitABit());
-            StartCoroutine(WaitEmergent(1));
+            StartCoroutine(WaitApplyGraphic(1));
             stopSpam = true;
             StartCoroutine(Spam());
         }
@@ -368,8 +368,7 @@ public class SettingsScript : MonoBehaviour {
     /// </summary>
     float Scale(float value, int times)
     {
-        float volume = (float)Math.Pow(value, times);
-        return volume;
+        return (float)Math.Pow(value, times);
     }
     /// <summary>
     /// Two keys are written. "Effect volume" keeps the slider position so the slider can be
@@ -379,9 +378,7 @@ public class SettingsScript : MonoBehaviour {
     public void SubmitSliderEffectSetting()
     {
         PPC.SetFloat("Effect volume", effectsSlider.value);
-        float EffectVolume = effectsSlider.value;
-        EffectVolume = Scale(EffectVolume, 3);
-        PPC.SetFloat("EffectVolume", EffectVolume);
+        PPC.SetFloat("EffectVolume", Scale(effectsSlider.value, 3));
         SetEffectVolumeVariables.VolumeChanged = true;
     }
     /// <summary>
@@ -435,7 +432,7 @@ public class SettingsScript : MonoBehaviour {
     /// The flag check happens before the first yield, so it reads stopSpam as it was at the moment
     /// of the call. After a 0.5 s delay it applies one preset:
     /// </summary>
-    IEnumerator WaitEmergent(int i)
+    IEnumerator WaitApplyGraphic(int i)
     {
         if (!stopSpam)
         {
