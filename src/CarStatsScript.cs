@@ -18,11 +18,11 @@ public class CarStatsScript : MonoBehaviour {
         set;
     }
 
-    float time;
+    float fill;
 
 	// Use this for initialization
 	void Start () {
-        time = 0;
+        fill = 0;
 	}
 	
 	// Update is called once per frame
@@ -31,16 +31,16 @@ public class CarStatsScript : MonoBehaviour {
             // Eases fillAmount toward progress/total at 0.5 per second and stops once within one
             // frame's step of it. For example, progress 30 of 60 fills from 0 to 0.5 in about a
             // second.
-            if (time >= progress / progressTotal) {
-                time -= Time.deltaTime / 2;
-                if ((time - Time.deltaTime) <= progress / progressTotal)
+            if (fill >= progress / progressTotal) {
+                fill -= Time.deltaTime / 2;
+                if ((fill - Time.deltaTime) <= progress / progressTotal)
                     start = false;
             } else {
-                time += Time.deltaTime / 2;
-                if ((time + Time.deltaTime) >= progress / progressTotal)
+                fill += Time.deltaTime / 2;
+                if ((fill + Time.deltaTime) >= progress / progressTotal)
                     start = false;
             }
-            transform.GetComponent<Image>().fillAmount = time;
+            transform.GetComponent<Image>().fillAmount = fill;
         }
 	}
 
@@ -48,9 +48,7 @@ public class CarStatsScript : MonoBehaviour {
         this.progress = progress;
         this.progressTotal = total;
         start = true;
-        if (time == 0)
-            time = 0;
-        transform.GetComponent<Image>().fillAmount = time;
+        transform.GetComponent<Image>().fillAmount = fill;
     }
 
 }

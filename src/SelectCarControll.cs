@@ -580,8 +580,8 @@ public class SelectCarControll : MonoBehaviour {
 	/// The arrows hide at the ends: left on car 1, right on the last remaining car.
 	/// </summary>
 	void checkDirectionButton() {
-		leftBtn.gameObject.SetActive(!(carId == 1));
-		rightBtn.gameObject.SetActive(!(carId == carsCount));
+		leftBtn.gameObject.SetActive(carId != 1);
+		rightBtn.gameObject.SetActive(carId != carsCount);
 	}
 
 

@@ -38,21 +38,24 @@ public class SelectSkillControll : MonoBehaviour
 			adButtons[i] = component.Find("Skill" + (i + 1) + " (2)");
 			skillImages[i] = component.Find("Skill" + (i + 1)).GetChild(0).GetComponent<RawImage>().texture;
 
-			// j is a per-iteration copy so each listener keeps its own index instead of the final
-			// loop value.
-			int j = i; entry = new EventTrigger.Entry(); entry.eventID = EventTriggerType.PointerClick; entry.callback.AddListener((eventData) => { buySkillClick(j); });
+			// skill is a per-iteration copy so each listener keeps its own index instead of the
+			// final loop value.
+			int skill = i;
+			entry = new EventTrigger.Entry();
+			entry.eventID = EventTriggerType.PointerClick;
+			entry.callback.AddListener((eventData) => { buySkillClick(skill); });
 			component.Find("Skill" + (i + 1) + " (1)").GetComponent<EventTrigger>().triggers.Add(entry);
 
 			entry = new EventTrigger.Entry();
 			entry.eventID = EventTriggerType.PointerClick;
-			entry.callback.AddListener((eventData) => { adSkillClick(j); });
+			entry.callback.AddListener((eventData) => { adSkillClick(skill); });
 			component.Find("Skill" + (i + 1) + " (2)").GetComponent<EventTrigger>().triggers.Add(entry);
 
 			if (skillValues[i] != 0)
 			{
 				// A price of 0 keeps the label the scene already shows. "{0:N0}" groups thousands,
 				// and any dot separator is turned into a comma, so 12500 shows as "$12,500".
-				component.Find("Skill" + (i + 1)).GetChild(1).GetComponent<Text>().text = "$" + string.Format("{0:N0}", (skillValues[i])).Replace(".", ",");
+				component.Find("Skill" + (i + 1)).GetChild(1).GetComponent<Text>().text = "$" + string.Format("{0:N0}", skillValues[i]).Replace(".", ",");
 			}
 		}
 
@@ -83,7 +86,7 @@ public class SelectSkillControll : MonoBehaviour
 	{
 		Transform component = transform.parent.Find("CanvasSelectSkill").Find("Component");
 		cashText = component.Find("CashText").GetComponent<Text>();
-		cashText.text = "$" + string.Format("{0:N0}", (PPC.GetInt("Cash"))).Replace(".", ",");
+		cashText.text = "$" + string.Format("{0:N0}", PPC.GetInt("Cash")).Replace(".", ",");
 
 		skill1 = component.Find("PlayerSkill1").GetChild(0).GetChild(0);
 		skill2 = component.Find("PlayerSkill2").GetChild(0).GetChild(0);
@@ -127,7 +130,7 @@ public class SelectSkillControll : MonoBehaviour
 			// stored value afterwards.
 			PPC.SetInt("Cash", PPC.GetInt("Cash") - skillValues[skillId]);
 			setSkill(skillId);
-			cashText.text = "$" + string.Format("{0:N0}", (PPC.GetInt("Cash"))).Replace(".", ",");
+			cashText.text = "$" + string.Format("{0:N0}", PPC.GetInt("Cash")).Replace(".", ",");
 			GPGManagerScript.Instance.SaveData();
 			GPGManagerScript.Instance.UnlockAchievement("YOUR_ACHIEVEMENT_ID");
 		}
