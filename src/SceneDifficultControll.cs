@@ -123,21 +123,21 @@ public class SceneDifficultControll : MonoBehaviour
         // Back and Cancel also get a PointerClick entry, added after the down/up ones, so a full
         // tap both runs the press visuals and leaves the screen through ControllScenes.back on the
         // grandparent.
-        EventTrigger.Entry upSelectBack = new EventTrigger.Entry();
-        upSelectBack.eventID = EventTriggerType.PointerClick;
-        upSelectBack.callback.AddListener((eventData) =>
+        EventTrigger.Entry clickBack = new EventTrigger.Entry();
+        clickBack.eventID = EventTriggerType.PointerClick;
+        clickBack.callback.AddListener((eventData) =>
         {
-            this.gameObject.transform.parent.transform.parent.GetComponent<ControllScenes>().back();
+            transform.parent.parent.GetComponent<ControllScenes>().back();
         });
-        back.GetComponent<EventTrigger>().triggers.Add(upSelectBack);
+        back.GetComponent<EventTrigger>().triggers.Add(clickBack);
 
-        EventTrigger.Entry upSelectCancel = new EventTrigger.Entry();
-        upSelectCancel.eventID = EventTriggerType.PointerClick;
-        upSelectCancel.callback.AddListener((eventData) =>
+        EventTrigger.Entry clickCancel = new EventTrigger.Entry();
+        clickCancel.eventID = EventTriggerType.PointerClick;
+        clickCancel.callback.AddListener((eventData) =>
         {
-            this.gameObject.transform.parent.transform.parent.GetComponent<ControllScenes>().back();
+            transform.parent.parent.GetComponent<ControllScenes>().back();
         });
-        cancel.GetComponent<EventTrigger>().triggers.Add(upSelectCancel);
+        cancel.GetComponent<EventTrigger>().triggers.Add(clickCancel);
     }
 
     /// <summary>

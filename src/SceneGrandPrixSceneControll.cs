@@ -128,27 +128,27 @@ public class SceneGrandPrixSceneControll : MonoBehaviour {
 
 		back = transform.parent.Find ("CanvasGrandPrixScene").Find ("Component").Find ("Back");
 
-		EventTrigger.Entry back1 = new EventTrigger.Entry ();
-		back1.eventID = EventTriggerType.PointerDown;        
-		back1.callback.AddListener((eventData) => { backClickDown(); });
-		back.GetComponent<EventTrigger> ().triggers.Add(back1);
+		EventTrigger.Entry backDown = new EventTrigger.Entry ();
+		backDown.eventID = EventTriggerType.PointerDown;        
+		backDown.callback.AddListener((eventData) => { backClickDown(); });
+		back.GetComponent<EventTrigger> ().triggers.Add(backDown);
 
-		EventTrigger.Entry back2 = new EventTrigger.Entry ();
-		back2.eventID = EventTriggerType.PointerUp;        
-		back2.callback.AddListener((eventData) => { backClickUp(); });
-		back.GetComponent<EventTrigger> ().triggers.Add(back2);
+		EventTrigger.Entry backUp = new EventTrigger.Entry ();
+		backUp.eventID = EventTriggerType.PointerUp;        
+		backUp.callback.AddListener((eventData) => { backClickUp(); });
+		back.GetComponent<EventTrigger> ().triggers.Add(backUp);
 
 		select = transform.parent.Find ("CanvasGrandPrixScene").Find ("Component").Find ("Select");
 
-		EventTrigger.Entry select1 = new EventTrigger.Entry ();
-		select1.eventID = EventTriggerType.PointerDown;        
-		select1.callback.AddListener((eventData) => { selectClickDown(); });
-		select.GetComponent<EventTrigger> ().triggers.Add(select1);
+		EventTrigger.Entry selectDown = new EventTrigger.Entry ();
+		selectDown.eventID = EventTriggerType.PointerDown;        
+		selectDown.callback.AddListener((eventData) => { selectClickDown(); });
+		select.GetComponent<EventTrigger> ().triggers.Add(selectDown);
 
-		EventTrigger.Entry select2 = new EventTrigger.Entry ();
-		select2.eventID = EventTriggerType.PointerUp;        
-		select2.callback.AddListener((eventData) => { selectClickUp(); });
-		select.GetComponent<EventTrigger> ().triggers.Add(select2);
+		EventTrigger.Entry selectUp = new EventTrigger.Entry ();
+		selectUp.eventID = EventTriggerType.PointerUp;        
+		selectUp.callback.AddListener((eventData) => { selectClickUp(); });
+		select.GetComponent<EventTrigger> ().triggers.Add(selectUp);
 
 		// When neither city is marked, Chicago is marked as selected. This matches the Chicago
 		// circuits loaded into card2 below.
@@ -174,12 +174,12 @@ public class SceneGrandPrixSceneControll : MonoBehaviour {
 		card2RaceImage5.texture = chicagoImage5;
 		card2RaceImage6.texture = chicagoImage6;
 
-		EventTrigger.Entry b = new EventTrigger.Entry ();
-		b.eventID = EventTriggerType.PointerClick;        
-		b.callback.AddListener((eventData) => { gameObject.transform.parent.parent.GetComponent<ControllScenes>().back(); });
+		EventTrigger.Entry backClick = new EventTrigger.Entry ();
+		backClick.eventID = EventTriggerType.PointerClick;        
+		backClick.callback.AddListener((eventData) => { transform.parent.parent.GetComponent<ControllScenes>().back(); });
 		// The child at index 8 of "Component" is looked up by position, so reordering the children
 		// of Component moves this click handler to another object.
-		transform.parent.Find ("CanvasGrandPrixScene").Find ("Component").GetChild(8).GetComponent<EventTrigger> ().triggers.Add(b);
+		transform.parent.Find ("CanvasGrandPrixScene").Find ("Component").GetChild(8).GetComponent<EventTrigger> ().triggers.Add(backClick);
 	}
 
 	void OnEnable () {
@@ -375,8 +375,8 @@ public class SceneGrandPrixSceneControll : MonoBehaviour {
 		card2.GetComponent<Button> ().enabled = true;
 		// These calls store the chosen city and its first circuit scene and highlight the row
 		// before the branch below, so both paths leave the same saved selection.
-		selectChicago (true);
-		selectNewYork (false);
+		markChicago (true);
+		markNewYork (false);
 		if (selectedChicago) {
 			selectedChicago = false;
 			PPC.SetInt ("Coins", 0);
@@ -397,8 +397,8 @@ public class SceneGrandPrixSceneControll : MonoBehaviour {
 	public void clickNewYork(){
 		card1.GetComponent<Button> ().enabled = true;
 		card2.GetComponent<Button> ().enabled = false;
-		selectChicago (false);
-		selectNewYork (true);
+		markChicago (false);
+		markNewYork (true);
 		if (selectedNewYork) {
 			selectedNewYork = false;
 			PPC.SetInt ("Coins", 0);
@@ -424,7 +424,7 @@ public class SceneGrandPrixSceneControll : MonoBehaviour {
 	/// full alpha. false keeps the same colour at alpha 0, which hides the highlight without
 	/// changing its colour.
 	/// </summary>
-	void selectChicago(bool select){
+	void markChicago(bool select){
 		if (select) {
 			PPC.SetString ("Selected City", "Chicago");
 			PPC.SetString ("Scene Selection", "Scene79EssexNew");
@@ -434,7 +434,7 @@ public class SceneGrandPrixSceneControll : MonoBehaviour {
 		}
 	}
 
-	void selectNewYork(bool select){
+	void markNewYork(bool select){
 		if (select) {
 			PPC.SetString ("Selected City", "NewYork");
 			PPC.SetString ("Scene Selection", "SceneNYBuilding");

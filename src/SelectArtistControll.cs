@@ -21,7 +21,6 @@ public class SelectArtistControll : MonoBehaviour
     private Transform[] cars { get; set; }
     private Camera camera;
     private Transform buy;
-    private Transform buachievyPremium;
     private Transform rent;
 
     private Button rightBtn;
@@ -102,9 +101,9 @@ public class SelectArtistControll : MonoBehaviour
 
         alert = canvas.Find("Alert");
 
-        for (int i = 0; i < base.transform.Find("LightAndAudience").childCount; ++i)
+        for (int i = 0; i < transform.Find("LightAndAudience").childCount; ++i)
         {
-            artistEffects.Add(base.transform.Find("LightAndAudience").GetChild(i));
+            artistEffects.Add(transform.Find("LightAndAudience").GetChild(i));
         }
 
         // This must run after artistEffects is filled and before anything indexes the lists with
@@ -114,7 +113,7 @@ public class SelectArtistControll : MonoBehaviour
         EventTrigger.Entry entry = new EventTrigger.Entry();
         entry.eventID = EventTriggerType.PointerClick;
         entry.callback.AddListener((eventData) => {
-            this.gameObject.transform.parent.transform.parent.GetComponent<ControllScenes>().back();
+            transform.parent.parent.GetComponent<ControllScenes>().back();
         });
         // Children 5 and 10 are wired by position, so reordering the canvas children changes which
         // elements go back and which select.
@@ -123,7 +122,7 @@ public class SelectArtistControll : MonoBehaviour
         entry = new EventTrigger.Entry();
         entry.eventID = EventTriggerType.PointerClick;
         entry.callback.AddListener((eventData) => {
-            this.gameObject.transform.parent.transform.parent.GetComponent<ControllScenes>().selectArtist();
+            transform.parent.parent.GetComponent<ControllScenes>().selectArtist();
         });
         canvas.GetChild(10).GetComponent<EventTrigger>().triggers.Add(entry);
 
@@ -252,8 +251,8 @@ public class SelectArtistControll : MonoBehaviour
                 artistEffects.RemoveAt(i);
                 artistTexture.RemoveAt(i);
                 artistShaders.RemoveAt(i);
-                Destroy(base.transform.GetChild(2).GetChild(i).gameObject);
-                Destroy(base.transform.GetChild(0).GetChild(i).gameObject);
+                Destroy(transform.GetChild(2).GetChild(i).gameObject);
+                Destroy(transform.GetChild(0).GetChild(i).gameObject);
             }
 	    }
         // From here on artistId runs from 1 to artistsCount, and every list is read at artistId -
@@ -326,7 +325,7 @@ public class SelectArtistControll : MonoBehaviour
             cashText.text = "$" + string.Format("{0:N0}", cash).Replace(".", ",");
             checkBloked();
             checkDirectionButton();
-            GameObject.Instantiate(sidesSound, this.transform.position, this.transform.rotation);
+            Instantiate(sidesSound, this.transform.position, this.transform.rotation);
         }
     }
 
@@ -354,7 +353,7 @@ public class SelectArtistControll : MonoBehaviour
             cashText.text = "$" + string.Format("{0:N0}", cash).Replace(".", ",");
             checkBloked();
             checkDirectionButton();
-            GameObject.Instantiate(sidesSound, this.transform.position, this.transform.rotation);
+            Instantiate(sidesSound, this.transform.position, this.transform.rotation);
         }
     }
 
@@ -395,14 +394,14 @@ public class SelectArtistControll : MonoBehaviour
             setRentValue();
             checkBloked();
             checkDirectionButton();
-            GameObject.Instantiate(sidesSound, this.transform.position, this.transform.rotation);
+            Instantiate(sidesSound, this.transform.position, this.transform.rotation);
             // The cloud save runs after the local values are changed, so it uploads the new
             // balance and ownership.
             GPGManagerScript.Instance.SaveData();
             checkBoughtArtists(artistId);
         }
         else {
-            GameObject.Instantiate(negativeSound, this.transform.position, this.transform.rotation);
+            Instantiate(negativeSound, this.transform.position, this.transform.rotation);
             cashText.transform.GetComponent<PlayShakeScript>().onClick();
         }
     }
@@ -418,11 +417,11 @@ public class SelectArtistControll : MonoBehaviour
             cashText.text = "$" + string.Format("{0:N0}", cash).Replace(".", ",");
             checkBloked();
             checkDirectionButton();
-            GameObject.Instantiate(sidesSound, this.transform.position, this.transform.rotation);
+            Instantiate(sidesSound, this.transform.position, this.transform.rotation);
             GPGManagerScript.Instance.SaveData();
         }
         else {
-            GameObject.Instantiate(negativeSound, this.transform.position, this.transform.rotation);
+            Instantiate(negativeSound, this.transform.position, this.transform.rotation);
             cashText.transform.GetComponent<PlayShakeScript>().onClick();
         }
     }

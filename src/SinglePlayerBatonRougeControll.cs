@@ -563,33 +563,33 @@ public class SinglePlayerBatonRougeControll : MonoBehaviour
     private void setTime(int idRace)
     {
         float time = PPC.GetRecord(city, idRace);
-        int t, m, s, ml, F, S, M;
+        int minuteTens, minuteUnits, secondTens, secondUnits, milliHundreds, milliTens, milliUnits;
 
         // For example, a record of 83.456 seconds gives 1 minute, with tens digit 0 and units
         // digit 1.
         int minute = (int)time / 60;
         int sec;
-        float miles;
+        float millis;
 
         // The remainder of 83.456 divided by 60 is 23.456, which gives the seconds digits 2 and 3.
         float second = time % 60;
         sec = (int)second;
-        miles = time % 1;
-        t = (minute) / 10;
-        m = (minute) % 10;
-        s = (sec) / 10;
-        S = (sec) % 10;
+        millis = time % 1;
+        minuteTens = minute / 10;
+        minuteUnits = minute % 10;
+        secondTens = sec / 10;
+        secondUnits = sec % 10;
 
         // The fractional part 0.456, multiplied by 1000, gives the thousandths 456, split into the
         // digits 4, 5 and 6. Because this is float arithmetic, the last digit can come out one
         // lower.
-        miles *= 1000;
+        millis *= 1000;
 
-        F = (int)miles / 100;
-        M = ((int)miles % 100) / 10;
-        ml = (int)miles % 10;
+        milliHundreds = (int)millis / 100;
+        milliTens = ((int)millis % 100) / 10;
+        milliUnits = (int)millis % 10;
 
-        string raceRecordTime = t.ToString() + m + ":" + s + S + ":" + F + M + ml;
+        string raceRecordTime = minuteTens.ToString() + minuteUnits + ":" + secondTens + secondUnits + ":" + milliHundreds + milliTens + milliUnits;
         transform.parent.Find("CanvasSinglePlayer" + city).Find("Component").Find("Scroll View").Find("Viewport").Find("Content").Find("Race" + idRace).Find("Card")
                        .Find("RaceTime").GetComponent<Text>().text = "Race Record " + raceRecordTime;
     }
