@@ -151,7 +151,7 @@ public class MyProgressControll : MonoBehaviour {
 		// Starts at 2, so two artists always count as owned, plus each of keys Artist1 to Artist10
 		// stored as exactly 1; the total can exceed the 10 shown.
 		int qtdA = 2;
-		for(int i = 1; i <= 10; i++){
+		for(int i = 1; i <= RacesConstantsScript.TOTALARTISTNUMBER; i++){
 			int x = PPC.GetArtist (i);
 			
 			if(x == 1){
@@ -159,11 +159,11 @@ public class MyProgressControll : MonoBehaviour {
 			}
 		}
 		
-		qtdArtists.text = qtdA + "/" + 10;
+		qtdArtists.text = qtdA + "/" + RacesConstantsScript.TOTALARTISTNUMBER;
 		
 		// Starts at 1 for the always-owned car, plus Car1 to Car8 stored as 1.
 		int qtdC = 1;
-		for(int i = 1; i <= 8; i++){
+		for(int i = 1; i <= RacesConstantsScript.TOTALCARNUMBER; i++){
 			int x = PPC.GetCar (i);
 			
 			if(x == 1){
@@ -171,7 +171,7 @@ public class MyProgressControll : MonoBehaviour {
 			}
 		}
 		
-		qtdCars.text = qtdC + "/" + 8;
+		qtdCars.text = qtdC + "/" + RacesConstantsScript.TOTALCARNUMBER;
 		
 		totalVictories.text = PPC.GetInt ("LEADERWINS").ToString ();
 		
@@ -191,7 +191,7 @@ public class MyProgressControll : MonoBehaviour {
 		   PPC.GetCityStars ("NewYork", "5") != 0)
 			citiesComplete ++;
 		
-		qtdCitiesCompletes.text = citiesComplete + "/" + 2;
+		qtdCitiesCompletes.text = citiesComplete + "/" + RacesConstantsScript.TOTALCITIES;
 
 		
 		// Selected Artist and Selected Car are 1-based; an unset selection (0) is the first one.

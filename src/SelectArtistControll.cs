@@ -224,7 +224,7 @@ public class SelectArtistControll : MonoBehaviour
 
         // Achievements are re-sent on every visit for performers already owned, covering unlocks
         // that did not reach the service before.
-        for(int i = 1; i <= 10; ++i)
+        for(int i = 1; i <= RacesConstantsScript.TOTALARTISTNUMBER; ++i)
           if(PPC.GetArtist(i) == 1)
             checkBoughtArtists(i);
 
