@@ -27,7 +27,7 @@ public class CarRace : MonoBehaviour
     public int[] currentWaypoint { get; set; } //Vertice Circuito atual
     [SerializeField]
     public int[] currentLap { get; set; } //Volta Circuito atual
-    private float time0 { get; set; }
+    private float wrongWayTime { get; set; }
     private float[] time { get; set; }
     private float timeAfterFinish { get; set; }
     private float currentPosition { get; set; }
@@ -325,7 +325,7 @@ public class CarRace : MonoBehaviour
 
             // Each child of UICircuit must have a numeric tag, because int.Parse throws on
             // anything else.
-            if ((currentWaypoint[0] + 1) == System.Int32.Parse(tr.GetChild(i).tag))
+            if ((currentWaypoint[0] + 1) == int.Parse(tr.GetChild(i).tag))
             {
                 return tr.GetChild(i).eulerAngles.y;
             }
@@ -345,7 +345,7 @@ public class CarRace : MonoBehaviour
                 return tr.GetChild(0).position;
             }
 
-            if ((currentWaypoint[0] +1) == System.Int32.Parse(tr.GetChild(i).tag))
+            if ((currentWaypoint[0] +1) == int.Parse(tr.GetChild(i).tag))
             {
                 return tr.GetChild(i).position;
             }
@@ -452,21 +452,21 @@ public class CarRace : MonoBehaviour
         // A window that ends above 720 is matched one turn up too.
         if (((angle > limitNegative) && (angle < limitPositive)) || ((angle + 360 > limitNegative) && (angle + 360 < limitPositive)))
         {
-            wrongWay.text = ("Wrong way!!!");
-            time0 = time0 + Time.deltaTime;
+            wrongWay.text = "Wrong way!!!";
+            wrongWayTime = wrongWayTime + Time.deltaTime;
             // The car has to face the wrong way for more than 1 second in a row before it is sent
             // back. Turning around in time resets the timer.
-            if (time0 > 1F)
+            if (wrongWayTime > 1F)
             {
                 wrongWay.text = string.Empty;
                 backToRace();
-                time0 = 0F;
+                wrongWayTime = 0F;
             }
         }
         else
         {
             wrongWay.text = string.Empty;
-            time0 = 0F;
+            wrongWayTime = 0F;
         }
     }
 	public void checkVeryLowSpeed (float speed){
@@ -572,23 +572,21 @@ public class CarRace : MonoBehaviour
                 {
                     if (RaceScriptNew.isPlayerCar(car.name))
                     {
-                        int x;
                         string tag = other.gameObject.tag;
-                        if (int.TryParse(tag, out x))
+                        if (int.TryParse(tag, out int tagIn))
                         {
-                            int auto = currentWaypoint[i];
-                            int tagIn = System.Convert.ToInt32(tag);
+                            int previousWaypoint = currentWaypoint[i];
                             // A checkpoint counts only when it is the same one or up to 4 ahead of
                             // the current one, or when it is checkpoint 0 reached from the last
                             // checkpoint. Skipping more than 4 respawns the car, and so does going
                             // backwards.
-                            if (((tagIn >= currentWaypoint[i]) && (tagIn - currentWaypoint[i] <= 4)) || ((auto == waypointCount - 1) && (tagIn == 0)))
+                            if (((tagIn >= currentWaypoint[i]) && (tagIn - currentWaypoint[i] <= 4)) || ((previousWaypoint == waypointCount - 1) && (tagIn == 0)))
                             {
                                 currentWaypoint[i] = tagIn;
                                 // A lap is counted only on the wrap from the last checkpoint to
                                 // checkpoint 0. Touching checkpoint 0 again without that wrap does
                                 // not add a lap.
-                                if ((currentWaypoint[i] == 0) && (auto == (waypointCount - 1)))
+                                if ((currentWaypoint[i] == 0) && (previousWaypoint == (waypointCount - 1)))
                                 {
                                     currentLap[i]++;
                                     // currentLap starts at 0, so the first crossing shows lap 1.
@@ -623,7 +621,7 @@ public class CarRace : MonoBehaviour
                                 // valid checkpoint and stops the car.
                                 setCarPosition(currentWaypointRotation[i].eulerAngles.y, currentWaypointPosition[i], true);
                                 transform.rotation = currentWaypointRotation[i];
-                                time0 = 0;
+                                wrongWayTime = 0;
                                 time[i] = 0;
                                 carController.StopCar();
                                 break;
@@ -643,13 +641,11 @@ public class CarRace : MonoBehaviour
                     {
                         if (car.Equals(cars[i]))
                         {
-                            int x;
                             string tag = other.gameObject.tag;
-                            if (int.TryParse(tag, out x))
+                            if (int.TryParse(tag, out int tagIn))
                             {
-                                int auto = currentWaypoint[i];
-                                int tagIn = System.Convert.ToInt32(tag);
-                                if (((tagIn >= currentWaypoint[i]) && (tagIn - currentWaypoint[i] <= 4)) || ((auto == waypointCount - 1) && (tagIn == 0)))
+                                int previousWaypoint = currentWaypoint[i];
+                                if (((tagIn >= currentWaypoint[i]) && (tagIn - currentWaypoint[i] <= 4)) || ((previousWaypoint == waypointCount - 1) && (tagIn == 0)))
                                 {
                                     // The progress tracker is only told about a checkpoint when it
                                     // changes, so entering the same checkpoint again does not
@@ -659,7 +655,7 @@ public class CarRace : MonoBehaviour
                                         transform.GetComponent<WaypointProgressTracker>().setLastPosition(tagIn, i);
                                     }
                                     currentWaypoint[i] = tagIn;
-                                    if ((currentWaypoint[i] == 0) && (auto == (waypointCount - 1)))
+                                    if ((currentWaypoint[i] == 0) && (previousWaypoint == (waypointCount - 1)))
                                     {
                                         currentLap[i]++;
                                     }
@@ -683,23 +679,21 @@ public class CarRace : MonoBehaviour
                 {
                     if (car.parent.parent.GetComponent<PhotonView>() && cars[i])
                     {
-                        int _controlPlayer = car.parent.parent.GetComponent<PhotonView>().ownerId;
-                        int _PVCon = cars[i].parent.parent.GetComponent<PhotonView>().ownerId;
+                        int carOwner = car.parent.parent.GetComponent<PhotonView>().ownerId;
+                        int slotOwner = cars[i].parent.parent.GetComponent<PhotonView>().ownerId;
 
                         // In online mode the car's slot is found by matching PhotonView owner ids,
                         // and not by the car's name.
-                        if (_controlPlayer == _PVCon)
+                        if (carOwner == slotOwner)
                         {
-                            int x;
                             string tag = other.gameObject.tag;
-                            if (int.TryParse(tag, out x))
+                            if (int.TryParse(tag, out int tagIn))
                             {
-                                int auto = currentWaypoint[i];
-                                int tagIn = System.Convert.ToInt32(tag);
-                                if (((tagIn >= currentWaypoint[i]) && (tagIn - currentWaypoint[i] <= 4)) || ((auto == waypointCount - 1) && (tagIn == 0)))
+                                int previousWaypoint = currentWaypoint[i];
+                                if (((tagIn >= currentWaypoint[i]) && (tagIn - currentWaypoint[i] <= 4)) || ((previousWaypoint == waypointCount - 1) && (tagIn == 0)))
                                 {
                                     currentWaypoint[i] = tagIn;
-                                    if ((currentWaypoint[i] == 0) && (auto == (waypointCount - 1)))
+                                    if ((currentWaypoint[i] == 0) && (previousWaypoint == (waypointCount - 1)))
                                     {
                                         currentLap[i]++;
                                         if (car.parent.parent.GetComponent<PhotonView>().isMine)
@@ -819,10 +813,10 @@ public class CarRace : MonoBehaviour
             {
                 if (cars[i])
                 {
-                    int _controlPlayer = car.parent.parent.GetComponent<PhotonView>().ownerId;
-                    int _PVCon = cars[i].parent.parent.GetComponent<PhotonView>().ownerId;
+                    int carOwner = car.parent.parent.GetComponent<PhotonView>().ownerId;
+                    int slotOwner = cars[i].parent.parent.GetComponent<PhotonView>().ownerId;
 
-                    if (_controlPlayer == _PVCon)
+                    if (carOwner == slotOwner)
                     {
 						Transform checker = transform.GetChild(3).Find("WaypointTargetObject");
 						float distance = (checker.position - currentWaypointPosition[i].position).magnitude + currentWaypoint[i] * WAYPOINT_VALUE + currentLap[i] * LAP_VALUE;
@@ -851,9 +845,9 @@ public class CarRace : MonoBehaviour
 		return raceState;
 	}
 
-    public void handleWarning(bool x)
+    public void handleWarning(bool show)
     {
-        if (x)
+        if (show)
         {
             warningSign.gameObject.SetActive(true);
             // The warning sign hides itself 10 seconds after the last call: each call replaces
@@ -862,7 +856,7 @@ public class CarRace : MonoBehaviour
                 StopCoroutine(warningTimer);
             warningTimer = StartCoroutine(WaitABit());
         }
-        else if (!x)
+        else
         {
             warningSign.gameObject.SetActive(false);
         }
