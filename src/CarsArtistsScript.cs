@@ -54,8 +54,7 @@ public class CarsArtistsScript : MonoBehaviour {
 
     public Transform[] getAllCars() {
         // Player car first, then three AI cars.
-        Transform[] cars = { getPlayerCar(), carAI1, carAI2, carAI3 };
-        return cars;
+        return new Transform[] { getPlayerCar(), carAI1, carAI2, carAI3 };
     }
 
     public Transform getPlayerArtist()

@@ -21,7 +21,6 @@ public class ColliderAdjust : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if (other.tag.Equals ("Untagged")) {
 			transform.parent.parent.Rotate(new Vector3(0, -angle, 0));
-			transform.parent.parent.Translate(new Vector3(0, 0, 0));
 		}
 	}
 }

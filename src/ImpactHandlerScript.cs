@@ -77,22 +77,22 @@ public class ImpactHandlerScript : MonoBehaviour {
                     impactPart.transform.position = position;
                     impactPart.transform.rotation = rotation;
 
-                    ParticleSystem.MainModule sA = impactPart.main;
+                    ParticleSystem.MainModule mainModule = impactPart.main;
 
                     // Exactly 40 gives size 0.2, other speeds below 45 give 0.3, and above 48
                     // gives 0.5. A speed from 45 to 48, such as 46, keeps whatever size was set
                     // last.
                     if (other.relativeVelocity.magnitude == 40)
                     {
-                        sA.startSize = 0.2f;
+                        mainModule.startSize = 0.2f;
                     }
                     else if (other.relativeVelocity.magnitude < 45)
                     {
-                        sA.startSize = 0.3f;
+                        mainModule.startSize = 0.3f;
                     }
                     else if (other.relativeVelocity.magnitude > 48)
                     {
-                        sA.startSize = 0.5f;
+                        mainModule.startSize = 0.5f;
                     }
 
                     impactPart.Play();

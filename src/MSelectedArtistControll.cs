@@ -51,21 +51,21 @@ public class MSelectedArtistControll : MonoBehaviour {
     {
         switch (selectedArtistId)
         {
-            case (1):
+            case 1:
                 return transform.Find("Fatboy");
-            case (2):
+            case 2:
                 return transform.Find("bandz");
-            case (3):
+            case 3:
                 return transform.Find("snap dogg");
-            case (4):
+            case 4:
                 return transform.Find("durk");
-            case (5):
+            case 5:
                 return transform.Find("Mulher");
-            case (6):
+            case 6:
                 return transform.Find("hypno");
-            case (7):
+            case 7:
                 return transform.Find("chopsquad");
-            case (8):
+            case 8:
                 return transform.Find("fredo_santana");
             default:
                 return null;
@@ -79,21 +79,21 @@ public class MSelectedArtistControll : MonoBehaviour {
     {
         switch (id)
         {
-            case (1):
+            case 1:
                 return transform.Find("Fatboy");
-            case (2):
+            case 2:
                 return transform.Find("bandz");
-            case (3):
+            case 3:
                 return transform.Find("snap dogg");
-            case (4):
+            case 4:
                 return transform.Find("durk");
-            case (5):
+            case 5:
                 return transform.Find("Mulher");
-            case (6):
+            case 6:
                 return transform.Find("hypno");
-            case (7):
+            case 7:
                 return transform.Find("chopsquad");
-            case (8):
+            case 8:
                 return transform.Find("fredo_santana");
             default:
                 return null;
@@ -108,21 +108,21 @@ public class MSelectedArtistControll : MonoBehaviour {
     {
         switch (selectedArtistId)
         {
-            case (1):
+            case 1:
                 return transform.Find("Fatboy").gameObject;
-            case (2):
+            case 2:
                 return transform.Find("bandz").gameObject;
-            case (3):
+            case 3:
                 return transform.Find("snap dogg").gameObject;
-            case (4):
+            case 4:
                 return transform.Find("durk").gameObject;
-            case (5):
+            case 5:
                 return transform.Find("Mulher").gameObject;
-            case (6):
+            case 6:
                 return transform.Find("hypno").gameObject;
-            case (7):
+            case 7:
                 return transform.Find("chopsquad").gameObject;
-            case (8):
+            case 8:
                 return transform.Find("fredo_santana").gameObject;
             default:
                 return null;
@@ -136,21 +136,21 @@ public class MSelectedArtistControll : MonoBehaviour {
     {
         switch (id)
         {
-            case (1):
+            case 1:
                 return transform.Find("Fatboy").gameObject;
-            case (2):
+            case 2:
                 return transform.Find("bandz").gameObject;
-            case (3):
+            case 3:
                 return transform.Find("snap dogg").gameObject;
-            case (4):
+            case 4:
                 return transform.Find("durk").gameObject;
-            case (5):
+            case 5:
                 return transform.Find("Mulher").gameObject;
-            case (6):
+            case 6:
                 return transform.Find("hypno").gameObject;
-            case (7):
+            case 7:
                 return transform.Find("chopsquad").gameObject;
-            case (8):
+            case 8:
                 return transform.Find("fredo_santana").gameObject;
             default:
                 return null;
@@ -171,7 +171,7 @@ public class MSelectedArtistControll : MonoBehaviour {
         {
             switch (id)
             {
-                case (1):
+                case 1:
                     transform.Find("Fatboy").gameObject.SetActive(true);
                     transform.Find("bandz").gameObject.SetActive(false);
                     transform.Find("snap dogg").gameObject.SetActive(false);
@@ -181,7 +181,7 @@ public class MSelectedArtistControll : MonoBehaviour {
                     transform.Find("chopsquad").gameObject.SetActive(false);
                     transform.Find("fredo_santana").gameObject.SetActive(false);
                     break;
-                case (2):
+                case 2:
                     transform.Find("Fatboy").gameObject.SetActive(false);
                     transform.Find("bandz").gameObject.SetActive(true);
                     transform.Find("snap dogg").gameObject.SetActive(false);
@@ -191,7 +191,7 @@ public class MSelectedArtistControll : MonoBehaviour {
                     transform.Find("chopsquad").gameObject.SetActive(false);
                     transform.Find("fredo_santana").gameObject.SetActive(false);
                     break;
-                case (3):
+                case 3:
                     transform.Find("Fatboy").gameObject.SetActive(false);
                     transform.Find("bandz").gameObject.SetActive(false);
                     transform.Find("snap dogg").gameObject.SetActive(true);
@@ -201,7 +201,7 @@ public class MSelectedArtistControll : MonoBehaviour {
                     transform.Find("chopsquad").gameObject.SetActive(false);
                     transform.Find("fredo_santana").gameObject.SetActive(false);
                     break;
-                case (4):
+                case 4:
                     transform.Find("Fatboy").gameObject.SetActive(false);
                     transform.Find("bandz").gameObject.SetActive(false);
                     transform.Find("snap dogg").gameObject.SetActive(false);
@@ -211,7 +211,7 @@ public class MSelectedArtistControll : MonoBehaviour {
                     transform.Find("chopsquad").gameObject.SetActive(false);
                     transform.Find("fredo_santana").gameObject.SetActive(false);
                     break;
-                case (5):
+                case 5:
                     transform.Find("Fatboy").gameObject.SetActive(false);
                     transform.Find("bandz").gameObject.SetActive(false);
                     transform.Find("snap dogg").gameObject.SetActive(false);
@@ -221,7 +221,7 @@ public class MSelectedArtistControll : MonoBehaviour {
                     transform.Find("chopsquad").gameObject.SetActive(false);
                     transform.Find("fredo_santana").gameObject.SetActive(false);
                     break;
-                case (6):
+                case 6:
                     transform.Find("Fatboy").gameObject.SetActive(false);
                     transform.Find("bandz").gameObject.SetActive(false);
                     transform.Find("snap dogg").gameObject.SetActive(false);
@@ -231,7 +231,7 @@ public class MSelectedArtistControll : MonoBehaviour {
                     transform.Find("chopsquad").gameObject.SetActive(false);
                     transform.Find("fredo_santana").gameObject.SetActive(false);
                     break;
-                case (7):
+                case 7:
                     transform.Find("Fatboy").gameObject.SetActive(false);
                     transform.Find("bandz").gameObject.SetActive(false);
                     transform.Find("snap dogg").gameObject.SetActive(false);
@@ -241,7 +241,7 @@ public class MSelectedArtistControll : MonoBehaviour {
                     transform.Find("chopsquad").gameObject.SetActive(true);
                     transform.Find("fredo_santana").gameObject.SetActive(false);
                     break;
-                case (8):
+                case 8:
                     transform.Find("Fatboy").gameObject.SetActive(false);
                     transform.Find("bandz").gameObject.SetActive(false);
                     transform.Find("snap dogg").gameObject.SetActive(false);
@@ -268,21 +268,21 @@ public class MSelectedArtistControll : MonoBehaviour {
     {
         switch (PlayerPrefs.GetInt("Selected Artist"))
         {
-            case (1):
+            case 1:
                 return "Fatboy See";
-            case (2):
+            case 2:
                 return "DJ Bandz";
-            case (3):
+            case 3:
                 return "Snap Dogg";
-            case (4):
+            case 4:
                 return "Lil Durk";
-            case (5):
+            case 5:
                 return "Doll";
-            case (6):
+            case 6:
                 return "Hypno Carlito";
-            case (7):
+            case 7:
                 return "Chopsquad";
-            case (8):
+            case 8:
                 return "Fredo Santana";
             default:
                 return null;
@@ -297,21 +297,21 @@ public class MSelectedArtistControll : MonoBehaviour {
     {
         switch (id)
         {
-            case (1):
+            case 1:
                 return "Fatboy See";
-            case (2):
+            case 2:
                 return "DJ Bandz";
-            case (3):
+            case 3:
                 return "Snap Dogg";
-            case (4):
+            case 4:
                 return "Lil Durk";
-            case (5):
+            case 5:
                 return "Doll";
-            case (6):
+            case 6:
                 return "Hypno Carlito";
-            case (7):
+            case 7:
                 return "Chopsquad";
-            case (8):
+            case 8:
                 return "Fredo Santana";
             default:
                 return null;

@@ -379,8 +379,7 @@ public class RacesConstantsScript : MonoBehaviour
             texts = new string[1];
             texts[0] = "Hey, look. Teste!";
 
-            // This scene takes its lap count from TOTALARTISTNUMBER, giving 10 laps.
-            totalLaps = TOTALARTISTNUMBER;
+            totalLaps = 10;
             totalRaces = 1;
 
             gravitySystem = true;

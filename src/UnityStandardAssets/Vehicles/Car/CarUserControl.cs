@@ -96,7 +96,7 @@ namespace UnityStandardAssets.Vehicles.Car
                             if (artist != null) {
                                 if (artist.GetComponent<SelectedArtistControll>() != null)
                                     artist = artist.GetComponent<SelectedArtistControll>().getSelectedArtistTransform(selArtist);
-                            } else if (artist == null) {
+                            } else {
                                 Debug.LogError("Artist null!");
                             }
                         }
