@@ -95,7 +95,7 @@ public class CarPointsScriptNew : MonoBehaviour {
 	private int posBefore2, posAfter2;
 	private int posBefore3, posAfter3;
 	private int posBefore4, posAfter4;
-	private int aux1, aux2, aux3, aux4;
+	private int rollbackPoints1, rollbackPoints2, rollbackPoints3, rollbackPoints4;
 	private bool multiplayerPoints;
 	private Transform finishRaceMultiplayer;
 	private Transform raceMultiplayerComponent;
@@ -250,140 +250,139 @@ public class CarPointsScriptNew : MonoBehaviour {
 
 		// One Entry object may be added to several triggers. Those triggers then share the same
 		// callback list.
-		EventTrigger.Entry event7 = new EventTrigger.Entry();
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		EventTrigger.Entry entry = new EventTrigger.Entry();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener((eventData) => { 
+		entry.callback.AddListener((eventData) => { 
 			gameObject.transform.root.GetComponent<RaceScriptNew> ().nextRace ();
 		});
-		narrativeWin.Find ("NextRace").GetComponent<EventTrigger> ().triggers.Add (event7);
+		narrativeWin.Find ("NextRace").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener((eventData) => { 
+		entry.callback.AddListener((eventData) => { 
 			gameObject.transform.root.GetComponent<RaceScriptNew> ().restartRace ();
 		});
-		narrativeLose.Find ("Restart").GetComponent<EventTrigger> ().triggers.Add (event7);
-		narrativeWin.Find ("Restart").GetComponent<EventTrigger> ().triggers.Add (event7);
+		narrativeLose.Find ("Restart").GetComponent<EventTrigger> ().triggers.Add (entry);
+		narrativeWin.Find ("Restart").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerDown;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerDown;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gameObject.transform.root.GetComponent<RaceScriptNew> ().MultiplyMoneyDown ();
 		});
 		// The single-race MultiplyMoney button gets the single, online and grand prix press
 		// handlers. One press fires all three.
-		finishRace.Find ("CashComponent").Find ("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
+		finishRace.Find ("CashComponent").Find ("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerDown;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerDown;
 
-		event7.callback.AddListener(
+		entry.callback.AddListener(
 			(eventData) => {
 				gameObject.transform.root.GetComponent<RaceScriptNew>().MultiplyMoneyMPDown();
 			}
 		);
-		finishRace.Find ("CashComponent").Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
-		raceMultiplayerComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
+		finishRace.Find ("CashComponent").Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
+		raceMultiplayerComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerDown;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerDown;
 
-		event7.callback.AddListener(
+		entry.callback.AddListener(
 			(eventData) => {
 				gameObject.transform.root.GetComponent<RaceScriptNew>().MultiplyMoneyGPDown();
 			}
 		);
-		finishRace.Find ("CashComponent").Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
-		gPResultComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
+		finishRace.Find ("CashComponent").Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
+		gPResultComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerUp;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerUp;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gameObject.transform.root.GetComponent<RaceScriptNew> ().MultiplyMoneyUp ();
 		});
-		finishRace.Find ("CashComponent").Find ("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
+		finishRace.Find ("CashComponent").Find ("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerUp;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerUp;
 
-		event7.callback.AddListener(
+		entry.callback.AddListener(
 			(eventData) => {
 				gameObject.transform.root.GetComponent<RaceScriptNew>().MultiplyMoneyMPUp();
 			}
 		);
-		raceMultiplayerComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
+		raceMultiplayerComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerUp;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerUp;
 
-		event7.callback.AddListener(
+		entry.callback.AddListener(
 			(eventData) => {
 				gameObject.transform.root.GetComponent<RaceScriptNew>().MultiplyMoneyGPUp();
 			}
 		);
-		gPResultComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPResultComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener(
+		entry.callback.AddListener(
 			(eventData) => {
 				gameObject.transform.root.GetComponent<RaceScriptNew>().adBoxOpenSingle();
 			}
 		);
-		finishRace.Find ("CashComponent").Find ("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
+		finishRace.Find ("CashComponent").Find ("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener(
+		entry.callback.AddListener(
 			(eventData) => {
 				gameObject.transform.root.GetComponent<RaceScriptNew>().adBoxOpenMulti();
 			}
 		);
-		raceMultiplayerComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
+		raceMultiplayerComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener(
+		entry.callback.AddListener(
 			(eventData) => {
 				gameObject.transform.root.GetComponent<RaceScriptNew>().adBoxOpenGP();
 			}
 		);
-		gPResultComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPResultComponent.Find("MultiplyMoney").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => { 
+		entry.callback.AddListener ((eventData) => { 
 			gameObject.transform.root.GetComponent<RaceScriptNew> ().homeAd ();
 		});
-		narrativeLose.Find ("Home").GetComponent<EventTrigger> ().triggers.Add(event7);
-		narrativeWin.Find ("Home").GetComponent<EventTrigger> ().triggers.Add(event7);
+		narrativeLose.Find ("Home").GetComponent<EventTrigger> ().triggers.Add(entry);
+		narrativeWin.Find ("Home").GetComponent<EventTrigger> ().triggers.Add(entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => { 
+		entry.callback.AddListener ((eventData) => { 
 			gameObject.transform.root.GetComponent<RaceScriptNew> ().mapCity ();
 		});
-		narrativeLose.Find ("Map").GetComponent<EventTrigger> ().triggers.Add(event7);
-		narrativeWin.Find ("Map").GetComponent<EventTrigger> ().triggers.Add(event7);
+		narrativeLose.Find ("Map").GetComponent<EventTrigger> ().triggers.Add(entry);
+		narrativeWin.Find ("Map").GetComponent<EventTrigger> ().triggers.Add(entry);
 
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => { 
+		entry.callback.AddListener ((eventData) => { 
 			finishRaceClick();
 		});
-		finishRace.GetComponent<EventTrigger> ().triggers.Add(event7);
+		finishRace.GetComponent<EventTrigger> ().triggers.Add(entry);
 
 		singlePlayer = true;
 
@@ -395,183 +394,183 @@ public class CarPointsScriptNew : MonoBehaviour {
 		grandPrixPoints5 = true;
 		grandPrixTime = 0;
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickRaceQualification();
 		});
-		granPrixRaceComponent.Find("Click").GetComponent<EventTrigger> ().triggers.Add (event7);
+		granPrixRaceComponent.Find("Click").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gameObject.transform.root.GetComponent<RaceScriptNew>().nextRaceAd();
 		});
-		gPComponent.Find("NextRace").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("NextRace").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gameObject.transform.root.GetComponent<RaceScriptNew>().retryRace();
 		});
-		gPComponent.Find("Retry").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("Retry").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gameObject.transform.root.GetComponent<RaceScriptNew>().homeAd();
 		});
-		gPComponent.Find("ExitBox").Find("Yes").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("ExitBox").Find("Yes").GetComponent<EventTrigger> ().triggers.Add (entry);
 
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gPComponent.Find("ExitBox").gameObject.SetActive(false);
 		});
-		gPComponent.Find("ExitBox").Find("No").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("ExitBox").Find("No").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gPComponent.Find("ExitBox").gameObject.SetActive(true);
 		});
-		gPComponent.Find("Home").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("Home").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gPComponent.Find("ExitBox").gameObject.SetActive(false);
 		});
-		gPComponent.Find("ExitBox").Find("Background").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("ExitBox").Find("Background").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gPComponent.Find("ExitBox").gameObject.SetActive(false);
 		});
-		gPComponent.Find("ExitBox").Find("Cancel").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("ExitBox").Find("Cancel").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gameObject.transform.root.GetComponent<RaceScriptNew> ().nextRace ();
 		});
-		gPResultComponent.Find("Click").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPResultComponent.Find("Click").GetComponent<EventTrigger> ().triggers.Add (entry);
 
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerDown;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerDown;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickYesDown();
 		});
-		gPComponent.Find("ExitBox").Find("Yes").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("ExitBox").Find("Yes").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerUp;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerUp;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickYesUp();
 		});
-		gPComponent.Find("ExitBox").Find("Yes").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("ExitBox").Find("Yes").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerDown;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerDown;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickNoDown();
 		});
-		gPComponent.Find("ExitBox").Find("No").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("ExitBox").Find("No").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerUp;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerUp;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickNoUp();
 		});
-		gPComponent.Find("ExitBox").Find("No").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("ExitBox").Find("No").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerDown;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerDown;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickCancelDown();
 		});
-		gPComponent.Find("ExitBox").Find("Cancel").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("ExitBox").Find("Cancel").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerUp;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerUp;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickCancelUp();
 		});
-		gPComponent.Find("ExitBox").Find("Cancel").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("ExitBox").Find("Cancel").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerDown;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerDown;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickHomeDown();
 		});
-		gPComponent.Find("Home").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("Home").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerUp;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerUp;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickHomeUp();
 		});
-		gPComponent.Find("Home").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("Home").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerDown;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerDown;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickNextRaceDown();
 		});
-		gPComponent.Find("NextRace").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("NextRace").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerUp;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerUp;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickNextRaceUp();
 		});
-		gPComponent.Find("NextRace").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("NextRace").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerDown;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerDown;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickRetryRaceDown();
 		});
-		gPComponent.Find("Retry").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("Retry").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerUp;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerUp;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			clickRetryRaceUp();
 		});
-		gPComponent.Find("Retry").GetComponent<EventTrigger> ().triggers.Add (event7);
+		gPComponent.Find("Retry").GetComponent<EventTrigger> ().triggers.Add (entry);
 
-		event7 = new EventTrigger.Entry ();
-		event7.eventID = EventTriggerType.PointerClick;
+		entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
 
-		event7.callback.AddListener ((eventData) => {
+		entry.callback.AddListener ((eventData) => {
 			gameObject.transform.root.GetComponent<RaceScriptNew>().home();
 		});
-		raceMultiplayerComponent.Find("Click").GetComponent<EventTrigger> ().triggers.Add (event7);
+		raceMultiplayerComponent.Find("Click").GetComponent<EventTrigger> ().triggers.Add (entry);
 
 		timeShare = 0;
 		share = true;
@@ -721,28 +720,28 @@ public class CarPointsScriptNew : MonoBehaviour {
 						finishRace.Find ("CashComponent").Find ("CashText").GetComponent<Text> ().text = "+ $ " +
 						string.Format ("{0:N0}", raceCash).Replace (".", ",");
 
-						int d, e, f, g, i, j, k;
+						int minuteTens, minuteUnits, secondTens, secondUnits, milliHundreds, milliTens, milliUnits;
 
 						// This splits the time into mm:ss:mmm digits, truncating and never
 						// rounding. Example: 83.456 s gives min 1, seconds 23, millis 456, shown
 						// as "01:23:456". Times of 100 minutes or more overflow the two minute
 						// digits.
-						int min = (int)(competitiveTime) / 60;
+						int min = (int)competitiveTime / 60;
 						float sec = competitiveTime % 60;
 						int seconds = (int)sec;
 						float milisec = competitiveTime % 1;
 
-						d = min / 10;
-						e = min % 10;
-						f = seconds / 10;
-						g = seconds % 10;
+						minuteTens = min / 10;
+						minuteUnits = min % 10;
+						secondTens = seconds / 10;
+						secondUnits = seconds % 10;
 						milisec = milisec * 1000;
-						i = (int)milisec / 100;
-						j = ((int)milisec % 100) / 10;
-						k = (int)milisec % 10;
+						milliHundreds = (int)milisec / 100;
+						milliTens = ((int)milisec % 100) / 10;
+						milliUnits = (int)milisec % 10;
 
 
-						finishRace.Find ("TimeComponent").Find ("TimeText").GetComponent<Text> ().text = d + "" + e + ":" + f + "" + g + ":" + i + "" + j + "" + k;
+						finishRace.Find ("TimeComponent").Find ("TimeText").GetComponent<Text> ().text = minuteTens + "" + minuteUnits + ":" + secondTens + "" + secondUnits + ":" + milliHundreds + "" + milliTens + "" + milliUnits;
 
 						// A stored record of 0 means no record yet, so the first finish always
 						// sets it.
@@ -761,8 +760,8 @@ public class CarPointsScriptNew : MonoBehaviour {
 
 						// In this branch the sorted list is built but the standings come from the
 						// loop further down.
-						List<int> listaAux = new List<int> { PPC.GetGPPoints ("1"), PPC.GetGPPoints ("2"), PPC.GetGPPoints ("3"), PPC.GetGPPoints ("4") };
-						List<int> SortedList = listaAux.OrderByDescending (x => x).ToList ();
+						List<int> gpPoints = new List<int> { PPC.GetGPPoints ("1"), PPC.GetGPPoints ("2"), PPC.GetGPPoints ("3"), PPC.GetGPPoints ("4") };
+						List<int> sortedPoints = gpPoints.OrderByDescending (x => x).ToList ();
 
 						Transform[] cars = gameObject.transform.root.GetComponent<RaceScriptNew> ().getCars ();
 
@@ -800,10 +799,10 @@ public class CarPointsScriptNew : MonoBehaviour {
 								name1Race.GetComponent<Text> ().text = cars [x].Find("PlayerArtists").GetComponent<SelectedArtistControll> ().getArtistName(PPC.GetInt ("Artist ID "+ (x + 1)));
 
 								// pointsTemp holds the total before this race and is shown on the
-								// board. aux holds the same value so resetGPPoints can roll the
+								// board. rollbackPoints holds the same value so resetGPPoints can roll the
 								// race back on Retry.
 								pointsTemp1 = PPC.GetInt("GP Points " + (x + 1));
-								aux1 = PPC.GetInt("GP Points " + (x + 1));
+								rollbackPoints1 = PPC.GetInt("GP Points " + (x + 1));
 								PPC.SetInt ("GP Points " + (x + 1), PPC.GetInt ("GP Points " + (x + 1)) + 4);
 								_totalPoints1.text = pointsTemp1.ToString();
 
@@ -816,7 +815,7 @@ public class CarPointsScriptNew : MonoBehaviour {
 								name2Race.GetComponent<Text> ().text = cars [x].Find("PlayerArtists").GetComponent<SelectedArtistControll> ().getArtistName(PPC.GetInt ("Artist ID "+ (x + 1)));
 
 								pointsTemp2 = PPC.GetInt("GP Points " + (x + 1));
-								aux2 = PPC.GetInt("GP Points " + (x + 1));
+								rollbackPoints2 = PPC.GetInt("GP Points " + (x + 1));
 								PPC.SetInt ("GP Points " + (x + 1), PPC.GetInt ("GP Points " + (x + 1)) + 3);
 								_totalPoints2.text = pointsTemp2.ToString();
 
@@ -827,7 +826,7 @@ public class CarPointsScriptNew : MonoBehaviour {
 								name3Race.GetComponent<Text> ().text = cars [x].Find("PlayerArtists").GetComponent<SelectedArtistControll> ().getArtistName(PPC.GetInt ("Artist ID "+ (x + 1)));
 
 								pointsTemp3 = PPC.GetInt("GP Points " + (x + 1));
-								aux3 = PPC.GetInt("GP Points " + (x + 1));
+								rollbackPoints3 = PPC.GetInt("GP Points " + (x + 1));
 								PPC.SetInt ("GP Points " + (x + 1), PPC.GetInt ("GP Points " + (x + 1)) + 2);
 								_totalPoints3.text = pointsTemp3.ToString();
 
@@ -838,7 +837,7 @@ public class CarPointsScriptNew : MonoBehaviour {
 								name4Race.GetComponent<Text> ().text = cars [x].Find("PlayerArtists").GetComponent<SelectedArtistControll> ().getArtistName(PPC.GetInt ("Artist ID "+ (x + 1)));
 
 								pointsTemp4 = PPC.GetInt("GP Points " + (x + 1));
-								aux4 = PPC.GetInt("GP Points " + (x + 1));
+								rollbackPoints4 = PPC.GetInt("GP Points " + (x + 1));
 								PPC.SetInt ("GP Points " + (x + 1), PPC.GetInt ("GP Points " + (x + 1)) + 1);
 								_totalPoints4.text = pointsTemp4.ToString();
 
@@ -870,8 +869,8 @@ public class CarPointsScriptNew : MonoBehaviour {
 
 						Transform[] cars =  gameObject.transform.root.GetComponent<RaceScriptNew> ().getCars ();
 
-						List<int> listaAux = new List<int> { PPC.GetGPPoints ("1"), PPC.GetGPPoints ("2"), PPC.GetGPPoints ("3"), PPC.GetGPPoints ("4") };
-						List<int> SortedList = listaAux.OrderByDescending (x => x).ToList ();
+						List<int> gpPoints = new List<int> { PPC.GetGPPoints ("1"), PPC.GetGPPoints ("2"), PPC.GetGPPoints ("3"), PPC.GetGPPoints ("4") };
+						List<int> sortedPoints = gpPoints.OrderByDescending (x => x).ToList ();
 
 						// The value 5 can never equal a car index from 0 to 3, so an unset card
 						// never blocks a match in the exclusion tests.
@@ -885,9 +884,9 @@ public class CarPointsScriptNew : MonoBehaviour {
 						// Example with scores 10,10,7,5: pass one matches indexes 0 and 1 and
 						// keeps card1 = 1. Pass two skips 1 and takes index 0.
 						for (int x = 0; x < 4; x++) {
-							if(PPC.GetInt("GP Points "+ (x+1)) == SortedList[0]){
+							if(PPC.GetInt("GP Points "+ (x+1)) == sortedPoints[0]){
 								name1GP.GetComponent<Text> ().text = cars [x].Find("PlayerArtists").GetComponent<SelectedArtistControll> ().getArtistName(PPC.GetInt ("Artist ID "+ (x + 1)));
-								_totalPoints1.text = SortedList [0].ToString ()+" pts";
+								_totalPoints1.text = sortedPoints [0].ToString ()+" pts";
 								card1 = x;
 								// setCar ends as the last car with the top score. At the final
 								// round it decides whether the player won the whole grand prix.
@@ -911,9 +910,9 @@ public class CarPointsScriptNew : MonoBehaviour {
 							}
 						}
 						for (int x = 0; x < 4; x++) {
-							if(PPC.GetInt("GP Points "+ (x+1)) == SortedList[1] && x != card1){
+							if(PPC.GetInt("GP Points "+ (x+1)) == sortedPoints[1] && x != card1){
 								name2GP.GetComponent<Text> ().text = cars [x].Find("PlayerArtists").GetComponent<SelectedArtistControll> ().getArtistName(PPC.GetInt ("Artist ID "+ (x + 1)));
-								_totalPoints2.text = SortedList [1].ToString ()+" pts";
+								_totalPoints2.text = sortedPoints [1].ToString ()+" pts";
 								card2 = x;
 								if(RaceScriptNew.isPlayerCar(cars [x].name)){
 									view = 2;
@@ -932,9 +931,9 @@ public class CarPointsScriptNew : MonoBehaviour {
 							}
 						}
 						for (int x = 0; x < 4; x++) {
-							if(PPC.GetInt("GP Points "+ (x+1)) == SortedList[2] && x != card1 && x != card2){
+							if(PPC.GetInt("GP Points "+ (x+1)) == sortedPoints[2] && x != card1 && x != card2){
 								name3GP.GetComponent<Text> ().text = cars [x].Find("PlayerArtists").GetComponent<SelectedArtistControll> ().getArtistName(PPC.GetInt ("Artist ID "+ (x + 1)));
-								_totalPoints3.text = SortedList [2].ToString ()+" pts";
+								_totalPoints3.text = sortedPoints [2].ToString ()+" pts";
 								card3 = x;
 								if(RaceScriptNew.isPlayerCar(cars [x].name)){
 									view = 3;
@@ -952,9 +951,9 @@ public class CarPointsScriptNew : MonoBehaviour {
 							}
 						}
 						for (int x = 0; x < 4; x++) {
-							if(PPC.GetInt("GP Points "+ (x+1)) == SortedList[3] && x != card1 && x != card2 && x != card3){
+							if(PPC.GetInt("GP Points "+ (x+1)) == sortedPoints[3] && x != card1 && x != card2 && x != card3){
 								name4GP.GetComponent<Text> ().text = cars [x].Find("PlayerArtists").GetComponent<SelectedArtistControll> ().getArtistName(PPC.GetInt ("Artist ID "+ (x + 1)));
-								_totalPoints4.text = SortedList [3].ToString ()+" pts";
+								_totalPoints4.text = sortedPoints [3].ToString ()+" pts";
 								card4 = x;
 								if(RaceScriptNew.isPlayerCar(cars [x].name)){
 									view = 4;
@@ -1179,13 +1178,13 @@ public class CarPointsScriptNew : MonoBehaviour {
 				// nextRaceAd entry added in Start, so only this click handler remains.
 				if (step == 6) {
 					gPComponent.Find ("NextRace").GetComponent<EventTrigger> ().triggers.Clear ();
-					EventTrigger.Entry event7 = new EventTrigger.Entry ();
-					event7.eventID = EventTriggerType.PointerClick;
+					EventTrigger.Entry entry = new EventTrigger.Entry ();
+					entry.eventID = EventTriggerType.PointerClick;
 
-					event7.callback.AddListener ((eventData) => { 
+					entry.callback.AddListener ((eventData) => { 
 						clickGPQualification();
 					});
-					gPComponent.Find ("NextRace").GetComponent<EventTrigger> ().triggers.Add (event7);
+					gPComponent.Find ("NextRace").GetComponent<EventTrigger> ().triggers.Add (entry);
 				}
 
 				// Any city other than "Chicago" gets the New York title.
@@ -1380,21 +1379,21 @@ public class CarPointsScriptNew : MonoBehaviour {
 	/// 0,1,2,3,4,5,6.
 	/// </summary>
 	private void convertNumberImageTimePoints(float time){
-		int x, y, z, w, q, e, r;
+		int minuteTens, minuteUnits, secondTens, secondUnits, milliHundreds, milliTens, milliUnits;
 
-		int min = (int)(time) / 60;
+		int min = (int)time / 60;
 		float sec = time % 60;
 		int seconds = (int)sec;
 		float milisec = time % 1;
 
-		x = min / 10;
-		y = min % 10;
-		z = seconds / 10;
-		w = seconds % 10;
+		minuteTens = min / 10;
+		minuteUnits = min % 10;
+		secondTens = seconds / 10;
+		secondUnits = seconds % 10;
 		milisec = milisec * 1000;
-		q = (int)milisec / 100;
-		e = ((int)milisec % 100) / 10;
-		r = (int)milisec % 10;
+		milliHundreds = (int)milisec / 100;
+		milliTens = ((int)milisec % 100) / 10;
+		milliUnits = (int)milisec % 10;
 
 		clearNumberImage (timeM1);
 		clearNumberImage (timeM2);
@@ -1404,13 +1403,13 @@ public class CarPointsScriptNew : MonoBehaviour {
 		clearNumberImage (timec2);
 		clearNumberImage (timec3);
 
-		setNumberImage (timeM1, x);
-		setNumberImage (timeM2, y);
-		setNumberImage (timeS1, z);
-		setNumberImage (timeS2, w);
-		setNumberImage (timec1, q);
-		setNumberImage (timec2, e);
-		setNumberImage (timec3, r);
+		setNumberImage (timeM1, minuteTens);
+		setNumberImage (timeM2, minuteUnits);
+		setNumberImage (timeS1, secondTens);
+		setNumberImage (timeS2, secondUnits);
+		setNumberImage (timec1, milliHundreds);
+		setNumberImage (timec2, milliTens);
+		setNumberImage (timec3, milliUnits);
 	}
 
 	/// <summary>
@@ -1616,13 +1615,13 @@ public class CarPointsScriptNew : MonoBehaviour {
 	public void resetGPPoints(Transform[] cars){
 		for (int x = 0; x < cars.Length; x++) {
 			if (gameObject.transform.root.GetComponent<RaceScriptNew> ().getCarPosition (cars [x]) == 1) {
-				PPC.SetInt("GP Points "+(x + 1), aux1);
+				PPC.SetInt("GP Points "+(x + 1), rollbackPoints1);
 			} else if(gameObject.transform.root.GetComponent<RaceScriptNew> ().getCarPosition (cars [x]) == 2){
-				PPC.SetInt("GP Points "+(x + 1), aux2);
+				PPC.SetInt("GP Points "+(x + 1), rollbackPoints2);
 			} else if(gameObject.transform.root.GetComponent<RaceScriptNew> ().getCarPosition (cars [x]) == 3){
-				PPC.SetInt("GP Points "+(x + 1), aux3);
+				PPC.SetInt("GP Points "+(x + 1), rollbackPoints3);
 			} else if(gameObject.transform.root.GetComponent<RaceScriptNew> ().getCarPosition (cars [x]) == 4){
-				PPC.SetInt("GP Points "+(x + 1), aux4);
+				PPC.SetInt("GP Points "+(x + 1), rollbackPoints4);
 			}
 		}
 	}

@@ -77,7 +77,7 @@ public class EndResultsScript : MonoBehaviour {
         time += Time.deltaTime;
 		
 		
-        if(step1 & time>0)
+        if(step1 && time>0)
         {
             
             if ( redLine.localScale.x < 1)
@@ -102,7 +102,7 @@ public class EndResultsScript : MonoBehaviour {
             }
         }
 
-        if(step2 & time>0)
+        if(step2 && time>0)
         {
             
             if (position.localScale.x >1.5)
