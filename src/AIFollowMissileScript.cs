@@ -60,11 +60,11 @@ public class AIFollowMissileScript : MonoBehaviour {
                     StopCar(col);
 
                 }
-                else if (col.transform.GetComponent<CarSkills>().isBubbleForce())
+                else
                 {
                     playExplosion(col);
-                    Transform temp = Instantiate(smoke, transform.position, transform.rotation);
-                    Destroy(temp.gameObject, 3);
+                    Transform effect = Instantiate(smoke, transform.position, transform.rotation);
+                    Destroy(effect.gameObject, 3);
                     Destroy(gameObject);
                     // Destroy takes effect at the end of the frame, so these warning resets still
                     // run.
@@ -80,11 +80,11 @@ public class AIFollowMissileScript : MonoBehaviour {
                     StopCar(col);
 
                 }
-                else if (col.transform.GetComponent<AICarSkills>().isBubbleForce())
+                else
                 {
                     playExplosion(col);
-                    Transform temp = Instantiate(smoke, transform.position, transform.rotation);
-                    Destroy(temp.gameObject, 3);
+                    Transform effect = Instantiate(smoke, transform.position, transform.rotation);
+                    Destroy(effect.gameObject, 3);
                     Destroy(gameObject);
                     (targetTemp != null ? targetTemp : target).GetComponent<CarRace>().handleWarning(false);
                     col.transform.GetComponent<CarRace>().handleWarning(false);
@@ -124,8 +124,8 @@ public class AIFollowMissileScript : MonoBehaviour {
 
         playExplosion(col);
 
-        Transform temp = Instantiate(smoke, transform.position, transform.rotation);
-        Destroy(temp.gameObject, 3);
+        Transform effect = Instantiate(smoke, transform.position, transform.rotation);
+        Destroy(effect.gameObject, 3);
 
         Destroy(transform.gameObject);
        

@@ -20,7 +20,6 @@ public class ColliderLeftSensorScript : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if (other.tag.Equals ("Untagged")) {
 			transform.parent.parent.Rotate (new Vector3(0, 30, 0));
-			transform.parent.parent.Translate (new Vector3(0, 0, 0));
 		}
 	}
 }

@@ -19,7 +19,6 @@ public class ColliderRightSensorScript : MonoBehaviour {
 			// barrier.
 			float angle = other.transform.eulerAngles.y - transform.eulerAngles.y;
 			transform.parent.parent.Rotate (new Vector3(0, angle, 0));
-			transform.parent.parent.Translate (new Vector3(0, 0, 0));
 		}
 	}
 }

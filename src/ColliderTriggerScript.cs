@@ -15,8 +15,7 @@ public class ColliderTriggerScript : MonoBehaviour {
 		if (other.gameObject.tag.Equals ("Ball") && transform.gameObject.tag.Equals ("ColliderTriggerCar")) {
 			transform.parent.parent.GetComponent<CarRace> ().animationCrash ();
 		}else if(other.gameObject.tag.Equals("Smoke") && transform.gameObject.tag.Equals("ColliderTriggerCar")){
-			if (RaceScriptNew.isPlayerCar (transform.parent.parent.transform.name)) {
-				List<GameObject> targetArray = new List<GameObject>();
+			if (RaceScriptNew.isPlayerCar (transform.parent.parent.name)) {
 				// Scans every transform in the scene. Only the first root canvas named
 				// CanvasNew(Clone) or Canvas(Clone) gets its SmokeEffect shown.
 				Transform[] allChildren = FindObjectsOfType<Transform>();
@@ -33,10 +32,10 @@ public class ColliderTriggerScript : MonoBehaviour {
 			}
 		}else if(other.gameObject.tag.Equals("LiquidBottle") && transform.gameObject.tag.Equals("ColliderTriggerCar")){
 			// Player cars carry CarSkills; any car without it is expected to have AICarSkills.
-			if (transform.parent.parent.transform.GetComponent<CarSkills> ()) {
-				transform.parent.parent.transform.GetComponent<CarSkills>().setLiquidBottle (true);
+			if (transform.parent.parent.GetComponent<CarSkills> ()) {
+				transform.parent.parent.GetComponent<CarSkills>().setLiquidBottle (true);
 			} else {
-				transform.parent.parent.transform.GetComponent<AICarSkills>().setLiquidBottle (true);
+				transform.parent.parent.GetComponent<AICarSkills>().setLiquidBottle (true);
 			}
 			// The bottle object is removed two seconds after pickup.
 			Destroy (other.gameObject, 2);

@@ -22,20 +22,20 @@ public class FireBall : MonoBehaviour
         // are ignored.
         if (col.gameObject.tag == "Car")
         {
-            CarSkills carTemp = col.transform.GetComponent<CarSkills>();
-            AICarSkills aicarTemp = col.transform.GetComponent<AICarSkills>();
+            CarSkills carSkills = col.transform.GetComponent<CarSkills>();
+            AICarSkills aiCarSkills = col.transform.GetComponent<AICarSkills>();
 
 
-            if (carTemp)
+            if (carSkills)
             {
-                if (!carTemp.isBubbleForce())
+                if (!carSkills.isBubbleForce())
                 {
                     StopCar(col);
                 }
             }
-            else if (aicarTemp)
+            else if (aiCarSkills)
             {
-                if (!aicarTemp.isBubbleForce())
+                if (!aiCarSkills.isBubbleForce())
                 {
                     StopCar(col);
                 }

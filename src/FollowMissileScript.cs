@@ -48,19 +48,19 @@ public class FollowMissileScript : MonoBehaviour
 
         if (col.gameObject.tag == "Car")
         {
-            CarSkills carTemp = col.transform.GetComponent<CarSkills>();
-            AICarSkills aicarTemp = col.transform.GetComponent<AICarSkills>();
+            CarSkills carSkills = col.transform.GetComponent<CarSkills>();
+            AICarSkills aiCarSkills = col.transform.GetComponent<AICarSkills>();
 
 
             // Unlike the fireball, a shielded car still shows the explosion and the missile is
             // destroyed.
-            if (carTemp)
+            if (carSkills)
             {
-                if (!carTemp.isBubbleForce())
+                if (!carSkills.isBubbleForce())
                 {
                     StopCar(col);
                 }
-                else if (carTemp.isBubbleForce())
+                else
                 {
                     playExplosion(col);
                     Transform effect = Instantiate(smoke, transform.position, transform.rotation);
@@ -70,13 +70,13 @@ public class FollowMissileScript : MonoBehaviour
                     (targetTemp != null ? targetTemp : target).GetComponent<CarRace>().handleWarning(false);
                 }
             }
-            else if (aicarTemp)
+            else if (aiCarSkills)
             {
-                if (!aicarTemp.isBubbleForce())
+                if (!aiCarSkills.isBubbleForce())
                 {
                     StopCar(col);
                 }
-                else if (aicarTemp.isBubbleForce())
+                else
                 {
                     playExplosion(col);
                     Transform effect = Instantiate(smoke, transform.position, transform.rotation);

@@ -16,14 +16,14 @@ public class FollowMultipleMissileScript : MonoBehaviour
         RaceScriptNew race = GameObject.FindGameObjectWithTag("Race").GetComponent<RaceScriptNew>();
         Transform[] carros = race.getCars();
 
-        float temp = float.MaxValue;
+        float nearestDistance = float.MaxValue;
         foreach (Transform x in carros)
         {
             float distance = Vector3.Distance(transform.position, x.position);
 
-            if (distance < temp)
+            if (distance < nearestDistance)
             {
-                temp = distance;
+                nearestDistance = distance;
                 car = x;
             }
         }

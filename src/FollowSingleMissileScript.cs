@@ -29,9 +29,9 @@ public class FollowSingleMissileScript : MonoBehaviour {
 
 		// The homing missile spawns at this missile's position and rotation, then gets both the
 		// target and the chosen car.
-		Transform trans = (Transform) Instantiate (missileLoading, transform.position, transform.rotation) as Transform;
-		trans.GetComponent <FollowMissileLoadingScript>().setTarget (target);
-		trans.GetComponent <FollowMissileLoadingScript>().setCar (car);
+		Transform loading = Instantiate (missileLoading, transform.position, transform.rotation);
+		loading.GetComponent <FollowMissileLoadingScript>().setTarget (target);
+		loading.GetComponent <FollowMissileLoadingScript>().setCar (car);
 
 
 	}

@@ -20,7 +20,7 @@ public class HelicopterScript : MonoBehaviour
 
     void Update()
     {
-        var dustolaki = dust.emission;
+        var dustEmission = dust.emission;
         // Climbs at 5 units per second until 10 above the start, then the else branch takes over.
         if (up && transform.position.y < height + 10)
         {
@@ -29,7 +29,7 @@ public class HelicopterScript : MonoBehaviour
             {
                 // Dust stops once the body passes the helper height and restarts at 15 on the way
                 // down.
-                dustolaki.rateOverTime = 0;
+                dustEmission.rateOverTime = 0;
             }
             if (transform.position.y >= (height+10)) {
                 up = false;
@@ -41,14 +41,14 @@ public class HelicopterScript : MonoBehaviour
             {
 
                 // Snaps to the start height so the descent never undershoots it.
-                transform.position = new Vector3(transform.position.x, (height), transform.position.z);
+                transform.position = new Vector3(transform.position.x, height, transform.position.z);
             }
             else
             {
                 transform.position -= new Vector3(0, Time.deltaTime * 2, 0);
                 if (transform.position.y <= helper.position.y)
                 {
-                    dustolaki.rateOverTime = 15;
+                    dustEmission.rateOverTime = 15;
                 }
             }
             
