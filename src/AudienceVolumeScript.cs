@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class AudienceVolumeScript : MonoBehaviour
 {
-    private AudioSource audioScr;
+    private AudioSource audioSource;
 
     // Start is called before the first frame update
     private void Start()
     {
-        audioScr = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         // Read once at Start; later changes to "Effect volume" don't reach this source.
-        audioScr.volume = PPC.GetFloat("Effect volume");
+        audioSource.volume = PPC.GetFloat("Effect volume");
     }
 }

@@ -46,7 +46,7 @@ public class MMusicRaceScript : MonoBehaviour {
     /// Counts stream requests still in flight. Only the newest request may start playback, and that
     /// happens when this count returns to 0.
     /// </summary>
-    int waitSituation;
+    int pendingStreams;
 
     WWW www;
     /// <summary>
@@ -224,7 +224,7 @@ public class MMusicRaceScript : MonoBehaviour {
     public void next() {
         // Each skip adds a pending request. Only the stream whose completion brings the count back
         // to 0 gets played.
-        waitSituation++;
+        pendingStreams++;
         pauseState = false;
         if (PlayerPrefs.GetInt("Select music") == 1) {
 
@@ -273,7 +273,7 @@ public class MMusicRaceScript : MonoBehaviour {
     }
 
     public void prev() {
-        waitSituation++;
+        pendingStreams++;
         // This wraps to the last track of the list the mode plays: the bundled clips or the radio.
         if (musicId != 0) {
             musicId--;
@@ -442,8 +442,8 @@ public class MMusicRaceScript : MonoBehaviour {
         // Decrement only after the request finishes. With two quick skips the count goes 2, then
         // 1, then 0, so the earlier stream is dropped and only the latest plays.
         yield return myStream;
-        waitSituation--;
-        if (myStream.error == null && waitSituation == 0) {
+        pendingStreams--;
+        if (myStream.error == null && pendingStreams == 0) {
             // The stream is requested as OGG Vorbis and decoded in streaming mode.
             audio.clip = myStream.GetAudioClip(false, true, AudioType.OGGVORBIS);
             audio.volume = musicSoundSlider.value;
@@ -458,7 +458,7 @@ public class MMusicRaceScript : MonoBehaviour {
             Debug.Log("myStream error: " + myStream.error);
             // A failed newest stream leaves the music at 0, where Update's stall check skips to
             // the next song.
-            if (waitSituation == 0)
+            if (pendingStreams == 0)
                 audio.time = 0;
         }
     }
@@ -480,10 +480,10 @@ public class MMusicRaceScript : MonoBehaviour {
 
         //Create JSON String
         var formData = Encoding.ASCII.GetBytes("{\"username\":\"guest\",\"password\":\"guest\",\"grant_type\":\"password\"}");
-        Dictionary<string, string> spriteData = form.headers;
-        spriteData["Content-Type"] = "application/json";
+        Dictionary<string, string> headers = form.headers;
+        headers["Content-Type"] = "application/json";
 
-        var www = new WWW(api("https://api.mymixtapez.com/auth/login"), formData, spriteData);
+        var www = new WWW(api("https://api.mymixtapez.com/auth/login"), formData, headers);
         StartCoroutine(SendPost(www));
     }
 
@@ -525,7 +525,7 @@ public class MMusicRaceScript : MonoBehaviour {
             }
             changeSongName();
             // The first stream is the one request pending, so its completion brings the count to 0.
-            waitSituation = 1;
+            pendingStreams = 1;
             LoadStream(musicRadio[musicId]);
         } else {
             Debug.Log("myStream error: " + www.error);
@@ -564,7 +564,7 @@ public class MMusicRaceScript : MonoBehaviour {
         radioComponent.gameObject.SetActive(true);
         audioNoise.clip = noise;
         audioNoise.Play();
-        waitSituation = 1;
+        pendingStreams = 1;
     }
 
     public static class JsonHelper {

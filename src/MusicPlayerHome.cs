@@ -28,7 +28,7 @@ public class MusicPlayerHome : MonoBehaviour
     void Start()
     {
         // Only the first instance survives. Later copies destroy themselves before setting a path.
-        if (instance != null & instance != this)
+        if (instance != null && instance != this)
         {
             Destroy(gameObject);
             return;

@@ -42,16 +42,16 @@ public class SetEffectVolumeScript : MonoBehaviour
         // A timeScale of zero means the game is paused, so effects start muted.
         if (Time.timeScale == 0)
         {
-            foreach (AudioSource x in audio)
+            foreach (AudioSource source in audio)
             {
-                x.volume = 0;
+                source.volume = 0;
             }
         }
         else
         {
-            foreach (AudioSource x in audio)
+            foreach (AudioSource source in audio)
             {
-                x.volume = SetEffectVolumeVariables.currentVolume;
+                source.volume = SetEffectVolumeVariables.currentVolume;
             }
         }
     }
@@ -61,9 +61,9 @@ public class SetEffectVolumeScript : MonoBehaviour
         // Pushes the shared volume every frame, but only after race end or a volume change.
         if (SetEffectVolumeVariables.endRace || SetEffectVolumeVariables.VolumeChanged)
         {
-            foreach (AudioSource x in audio)
+            foreach (AudioSource source in audio)
             {
-                x.volume = SetEffectVolumeVariables.currentVolume;
+                source.volume = SetEffectVolumeVariables.currentVolume;
             }
         }
     }

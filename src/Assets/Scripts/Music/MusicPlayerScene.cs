@@ -12,7 +12,6 @@ namespace Assets.Scripts.Music
         private AudioSource _audioSource;
         private string _absolutePathMusics;
         private int _numberMusic;
-        private string num;
         private MusicRaceScript _musicRaceScript;
         /// <summary>
         /// Titles are in track order. GetName uses the track number minus 1, so it needs
@@ -20,11 +19,11 @@ namespace Assets.Scripts.Music
         /// </summary>
         List<string> _musics = new List<string>
         {
-            {"Bad Habits ft. BadoDeadFresh" },
-            { "Im On 10" },
-            {"Lil Cali n Pakistan [Prod. By Quay Global] (Feat. Lil Baby)" },
-            {"Rolling Stone [Prod. By Aquality]" },
-            {"Part of the Game" }
+            "Bad Habits ft. BadoDeadFresh",
+            "Im On 10",
+            "Lil Cali n Pakistan [Prod. By Quay Global] (Feat. Lil Baby)",
+            "Rolling Stone [Prod. By Aquality]",
+            "Part of the Game"
         };
 
         private static MusicPlayerScene _instance;
@@ -37,7 +36,7 @@ namespace Assets.Scripts.Music
         private void Awake()
         {
             // Only the first instance stays; later copies destroy themselves in Awake.
-            if (_instance != null & _instance != this)
+            if (_instance != null && _instance != this)
             {
                 Destroy(gameObject);
                 return;
