@@ -12,18 +12,16 @@ public class AnalyticsMethodScript : MonoBehaviour {
     {
         if (!Application.isEditor)
         {
-            AnalyticsResult adIsViewed;
             // The screen name is part of the event name, so each screen is reported as its own
             // event, for example "Navigation - Home".
-            adIsViewed = Analytics.CustomEvent("Navigation - " + screenName);
+            Analytics.CustomEvent("Navigation - " + screenName);
         }
     }
     public void adVideoSkip()
     {
         if (!Application.isEditor)
         {
-            AnalyticsResult adIsViewed;
-            adIsViewed = Analytics.CustomEvent("Ad Video Skipable");
+            Analytics.CustomEvent("Ad Video Skipable");
         }
     }
 
@@ -31,8 +29,7 @@ public class AnalyticsMethodScript : MonoBehaviour {
     {
         if (!Application.isEditor)
         {
-            AnalyticsResult adIsViewed;
-            adIsViewed = Analytics.CustomEvent("Ad Video");
+            Analytics.CustomEvent("Ad Video");
         }
     }
 
@@ -40,8 +37,7 @@ public class AnalyticsMethodScript : MonoBehaviour {
     {
         if (!Application.isEditor)
         {
-            AnalyticsResult adIsViewed;
-            adIsViewed = Analytics.CustomEvent("Ad Video by Roulette");
+            Analytics.CustomEvent("Ad Video by Roulette");
         }
     }
 
@@ -49,8 +45,7 @@ public class AnalyticsMethodScript : MonoBehaviour {
     {
         if (!Application.isEditor)
         {
-            AnalyticsResult adIsViewed;
-            adIsViewed = Analytics.CustomEvent("Ad Video by Restart Grand Prix");
+            Analytics.CustomEvent("Ad Video by Restart Grand Prix");
         }
     }
 
@@ -58,8 +53,7 @@ public class AnalyticsMethodScript : MonoBehaviour {
     {
         if (!Application.isEditor)
         {
-            AnalyticsResult adIsViewed;
-            adIsViewed = Analytics.CustomEvent("Ad Video by Double Money");
+            Analytics.CustomEvent("Ad Video by Double Money");
         }
     }
 
@@ -71,9 +65,7 @@ public class AnalyticsMethodScript : MonoBehaviour {
     {
         if (!Application.isEditor)
         {
-            AnalyticsResult adIsViewed;
-
-            adIsViewed = Analytics.CustomEvent("PlayerPrefs", new Dictionary<string, object>
+            Analytics.CustomEvent("PlayerPrefs", new Dictionary<string, object>
             {
                 { "GameMode", gameMode },
                 { "Artist", artist },

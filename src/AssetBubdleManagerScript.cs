@@ -31,7 +31,7 @@ public class AssetBubdleManagerScript : MonoBehaviour
     public string FileName = "sceneassetbundleAndroid";
     public string IdentityPoolId = "YOUR_IDENTITY_POOL_ID";
     public string extendPath = "/assetbundles/";
-    private int lastTime3;
+    private int lastLoadingSecond;
     public string CognitoIdentityRegion = RegionEndpoint.USEast1.SystemName;
     public string S3Region = RegionEndpoint.USEast1.SystemName;
     private int preparingGame;
@@ -141,9 +141,9 @@ public class AssetBubdleManagerScript : MonoBehaviour
         {
             // The dots step once per whole second of elapsed time (3.9 s to 4.0 s changes 3 to 4)
             // and cycle through four texts.
-            if ((int) time != lastTime3)
+            if ((int) time != lastLoadingSecond)
             {
-                lastTime3 = (int) time;
+                lastLoadingSecond = (int) time;
                 if (preparingGame == 0)
                 {
                     StartCoroutine(setText("Loading Game... "));
@@ -257,8 +257,6 @@ public class AssetBubdleManagerScript : MonoBehaviour
         //Se não, fazer o download normalmente. O Download está aqui.
         else if (Application.internetReachability != NetworkReachability.NotReachable)
         {
-            AssetBundle bundle = null;
-            
             text.text = "Start Update Download   ";
             GetObjectResponse response = null;
             Debug.Log(FileName);
@@ -282,28 +280,28 @@ public class AssetBubdleManagerScript : MonoBehaviour
             // Shown progress is an estimate from measured speed, not bytes received: each new
             // whole second adds speed * 3.
             double downloadProgress = 0;
-            int lastTime = 0;
-            int lastTime2 = 0;
+            int lastProgressSecond = 0;
+            int lastPreparingSecond = 0;
             while (response == null)
             {
-                if ((int) time != lastTime)
+                if ((int) time != lastProgressSecond)
                 {
-                    lastTime = (int) time;
+                    lastProgressSecond = (int) time;
                     downloadProgress += speed * 3;
                 }
 
                 // Example: 28500 gives 50%. Above 100 the text switches to the "Preparing Game"
                 // dots.
-                float porc = (float) (downloadProgress * 100 / 57000);
-                if (porc > 100)
+                float percent = (float) (downloadProgress * 100 / 57000);
+                if (percent > 100)
                 {
-                    porc = 100;
+                    percent = 100;
                     // Keeps timeCheck past 5 while capped, so Update starts a speed check on each
                     // such frame.
                     timeCheck += 200;
-                    if ((int) time != lastTime2)
+                    if ((int) time != lastPreparingSecond)
                     {
-                        lastTime2 = (int) time;
+                        lastPreparingSecond = (int) time;
                         if (preparingGame == 0)
                         {
                             StartCoroutine(setText("Preparing Game... "));
@@ -327,7 +325,7 @@ public class AssetBubdleManagerScript : MonoBehaviour
                     }
                 }
                 else
-                    StartCoroutine(setText("Downloading " + porc.ToString("0") + "%"));
+                    StartCoroutine(setText("Downloading " + percent.ToString("0") + "%"));
 
                 yield return null;
             }

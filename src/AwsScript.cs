@@ -24,9 +24,7 @@ public class AwsScript : MonoBehaviour
     private string S3BucketName = "jalnera-racing";
     private string CognitoIdentityRegion = RegionEndpoint.USEast1.SystemName;
     private string S3Region = RegionEndpoint.USEast1.SystemName;
-    private string object3 = "sceneassetbundleAndroid";
-    private string object7 = "sceneassetbundleIOS";
-    private string object9 = "sceneassetbundleEditor";
+    private string fileNameEditor = "sceneassetbundleEditor";
 
     private RegionEndpoint _CognitoIdentityRegion => RegionEndpoint.GetBySystemName(CognitoIdentityRegion);
     private RegionEndpoint _S3Region => RegionEndpoint.GetBySystemName(S3Region);
@@ -148,7 +146,7 @@ public class AwsScript : MonoBehaviour
     }
 
     /// <summary>
-    /// The Editor bundle uses key object9, which DeleteObjectEditor also targets.
+    /// The Editor bundle uses key fileNameEditor, which DeleteObjectEditor also targets.
     /// </summary>
     public void UploadEditor()
     {
@@ -162,7 +160,7 @@ public class AwsScript : MonoBehaviour
         PostObjectRequest request = new PostObjectRequest()
         {
             Bucket = S3BucketName,
-            Key = object9,
+            Key = fileNameEditor,
             InputStream = input,
             CannedACL = S3CannedACL.Private
         };
@@ -202,7 +200,7 @@ public class AwsScript : MonoBehaviour
     public void DeleteObjectAndroid()
     {
         List<KeyVersion> toDelete = new List<KeyVersion>();
-        toDelete.Add(item: new KeyVersion() {Key = object3,});
+        toDelete.Add(item: new KeyVersion() {Key = fileNameAndroid,});
 
         DeleteObjectsRequest multiObjectDeleteRequest = new DeleteObjectsRequest
         {
@@ -227,12 +225,12 @@ public class AwsScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as DeleteObjectAndroid for key object7.
+    /// Same as DeleteObjectAndroid for key fileNameIOS.
     /// </summary>
     public void DeleteObjectIOS()
     {
         List<KeyVersion> toDelete = new List<KeyVersion>();
-        toDelete.Add(item: new KeyVersion() {Key = object7,});
+        toDelete.Add(item: new KeyVersion() {Key = fileNameIOS,});
 
         DeleteObjectsRequest multiObjectDeleteRequest = new DeleteObjectsRequest
         {
@@ -257,12 +255,12 @@ public class AwsScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as DeleteObjectAndroid for key object9.
+    /// Same as DeleteObjectAndroid for key fileNameEditor.
     /// </summary>
     public void DeleteObjectEditor()
     {
         List<KeyVersion> toDelete = new List<KeyVersion>();
-        toDelete.Add(item: new KeyVersion() {Key = object9,});
+        toDelete.Add(item: new KeyVersion() {Key = fileNameEditor,});
 
         DeleteObjectsRequest multiObjectDeleteRequest = new DeleteObjectsRequest
         {

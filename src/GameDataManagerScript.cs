@@ -13,8 +13,8 @@ public class GameDataManagerScript {
 	[Serializable]
 	public class Save {
 		public int cash;
-		public int[] artists = new int[10];
-		public int[] cars = new int[8];
+		public int[] artists = new int[RacesConstantsScript.TOTALARTISTNUMBER];
+		public int[] cars = new int[RacesConstantsScript.TOTALCARNUMBER];
 		public int[] chicagoStars = new int[6];
 		public int[] newYorkStars = new int[6];
 		public int winTimes;
