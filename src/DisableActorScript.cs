@@ -20,12 +20,12 @@ public class DisableActorScript : MonoBehaviour
     public void disableActor()
     {
         // Stops the Actor at once. The whole object is destroyed after time seconds.
-        transform.GetComponent<eeGames.Actor.Actor>().enabled = false;
+        transform.GetComponent<Actor>().enabled = false;
         Destroy(transform.gameObject, time);
     }
 
     public void enableActor()
     {
-        transform.GetComponent<eeGames.Actor.Actor>().enabled = true;
+        transform.GetComponent<Actor>().enabled = true;
     }
 }

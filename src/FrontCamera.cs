@@ -58,8 +58,8 @@ public class FrontCamera : MonoBehaviour {
 		changeCamera = true;
 	}
 	
-	public void setTarget (Transform transform) {
-		target = transform;
+	public void setTarget (Transform target) {
+		this.target = target;
 	}
 	
 }
